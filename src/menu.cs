@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Forms;
 using System.Drawing;
-using userMnu;
+using static QuranNavigator.userMnu;
 namespace QuranNavigator
 {
     public class menu

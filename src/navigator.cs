@@ -506,5 +506,13 @@ namespace QuranNavigator
         #endregion
     }
 
-
+    /// <summary>
+    /// Drawing state of a play bar button.
+    /// </summary>
+    public enum eButtonState
+    {
+        normal = 0,
+        MOUSE_ON = 1,
+        MOUSE_DOWN = 2
+    }
 }

@@ -1,0 +1,2 @@
+// PLACEHOLDER: to be written
+namespace QPages { public class frmActivate : System.Windows.Forms.Form { public bool oneClick; } }

@@ -1,0 +1,2 @@
+// PLACEHOLDER: to be written
+namespace QuranNavigator { public class frmFavorite : System.Windows.Forms.Form {} }

@@ -1,0 +1,2 @@
+// PLACEHOLDER: to be written
+namespace QuranNavigator { public class frmSuralist : System.Windows.Forms.Form {} }
