@@ -1,0 +1,62 @@
+using System.IO;
+using System.Text;
+using Xunit;
+
+namespace QuranNavigator.Tests
+{
+    public class StorageTests
+    {
+        private static string Temp(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "qn-tests");
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, name);
+        }
+
+        [Fact]
+        public void CabGivesPackedFilesBackByNameAndIndex()
+        {
+            string dir = Temp("cab") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            byte[] first = Encoding.UTF8.GetBytes("1:1\r\n1:2");
+            byte[] second = new byte[300];
+            for (int i = 0; i < second.Length; i++) second[i] = (byte)i;
+            File.WriteAllBytes(dir + "1.txt", first);
+            File.WriteAllBytes(dir + "2.txt", second);
+            string archive = Temp("test.cab");
+
+            Cab cab = new Cab();
+            cab.compactFile(new[] { dir + "1.txt", dir + "2.txt" }, archive, "pw", false, dir.Length);
+            Cab.CabInfo info = cab.getCabInfo(archive, "pw");
+
+            Assert.True(info.isReady);
+            Assert.Equal(2, info.count);
+            Assert.Equal(first, cab.ExportRawString(info, "1.txt"));
+            Assert.Equal(second, cab.ExportRawString(info, 1));
+            Assert.Null(cab.ExportRawString(info, "3.txt"));
+            Assert.Null(cab.ExportRawString(info, 2));
+        }
+
+        [Fact]
+        public void DataFileGivesRowsBackInOrder()
+        {
+            string file = Temp("test.db");
+            Data db = new Data();
+            db.CreateDataBase(file, "pw", 2, false);
+            Data.DBInfo info = db.getDBInfo(file, "pw");
+            Assert.True(info.isReady);
+            info.openDB();
+            info.addItem(new[] { "Al-Fatihah", "7" });
+            info.addItem(new[] { "Al-Baqarah", "286" });
+            info.closeDB();
+
+            info = db.getDBInfo(file, "pw");
+            Assert.Equal(2, info.count);
+            info.openDB();
+            Assert.Equal(new[] { "Al-Fatihah", "7" }, info.Field());
+            info.moveNext();
+            Assert.Equal(new[] { "Al-Baqarah", "286" }, info.Field());
+            info.closeDB();
+        }
+    }
+}
