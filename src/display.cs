@@ -75,7 +75,7 @@ namespace QuranNavigator
             {
                 logo_loc = Quran.proglocation + @"\data\bg2.png";
             }
-            Image logo = Image.FromFile(logo_loc);
+            Image logo = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(logo_loc)));
             
             Graphics g = Graphics.FromImage(hBoard);            
             g.Clear(QuranSetting.Default.BackColor);

@@ -261,7 +261,7 @@ namespace QuranNavigator
         }
         private Bitmap getImage(string filename)
         {
-          Image titleimge = Bitmap.FromFile(Quran.proglocation + "view\\" + filename);
+          Image titleimge = Bitmap.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Quran.proglocation + "view\\" + filename)));
             int w1 =0 , h1 = 0;
             // Fits the file into an 800x500 box. Any side that ends up below 200 is forced to 300.
             StretchRect(titleimge.Width ,titleimge.Height ,800,500,ref w1,ref h1);

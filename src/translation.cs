@@ -132,9 +132,9 @@ namespace QuranNavigator
                 j = 1;
                 Quran.AyaFromLine(l, ref sura, ref aya);
 
-                // Suras 1 and 10 get no opening line here, every other sura does when its first
+                // Suras 1 and 9 get no opening line here, every other sura does when its first
                 // verse appears.
-                if ((aya == 1) && (sura != 1) && (sura != 10))
+                if ((aya == 1) && (sura != 1) && (sura != 9))
                 {
                     htmlsb.Append("<tr><td colspan='2' dir='rtl' class='fHeaderArab' align='center'>بِسْمِ اللهِ الرَّحْمَنِ الرَّحِيْمِ</td></tr>");
                 }

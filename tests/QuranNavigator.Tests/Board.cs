@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using QuranNavigator;
 using Xunit;
 
@@ -15,6 +16,15 @@ namespace QuranNavigator.Tests
     {
         protected override void OnLoad(EventArgs e)
         {
+        }
+
+        // Form1_Load ends an unactivated run with Application.Exit; a test board stays open.
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.ApplicationExitCall)
+                e.Cancel = true;
+            else
+                base.OnFormClosing(e);
         }
     }
 
