@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using QuranNavigator;
 using Xunit;
@@ -45,6 +47,36 @@ namespace QuranNavigator.Tests
                 board.resumeprogram();
             }
             return board;
+        }
+
+        /// <summary>
+        /// Runs a path that shows modal boxes (messages, dialogs), closing each one unanswered as
+        /// it comes up; gives the types of the boxes it closed.
+        /// </summary>
+        public static List<string> Unattended(Action run)
+        {
+            List<string> closed = new List<string>();
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.Modal)
+                    {
+                        closed.Add(f.GetType().Name);
+                        f.Close();
+                    }
+            };
+            closer.Start();
+            try
+            {
+                run();
+            }
+            finally
+            {
+                closer.Stop();
+                closer.Dispose();
+            }
+            return closed;
         }
     }
 }
