@@ -259,7 +259,7 @@ namespace QuranNavigator
 
         public void loadWavePoint()
         {
-            string path = Quran.proglocation + "Data\\loImg";
+            string path = Quran.proglocation + "data\\loImg";
             string fileContain = "";
             fileContain = this.getFile(path, QuranSetting.Default.ReciterID);
             // One wave point line per verse, split on CRLF; getFileInfo indexes it by table line.
