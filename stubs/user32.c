@@ -34,7 +34,9 @@ int GetAsyncKeyState(int vKey)
     case VK_SHIFT: down = keyDown(d, keys, XK_Shift_L) || keyDown(d, keys, XK_Shift_R); break;
     case VK_CONTROL: down = keyDown(d, keys, XK_Control_L) || keyDown(d, keys, XK_Control_R); break;
     }
-    return down ? 0x8000 : 0;
+    /* 0x8000 is "down"; bit 0 ("pressed since the last call", which Windows may set too) is added
+     * because Mono here reads the program's bool return from the low byte only. */
+    return down ? 0x8001 : 0;
 }
 
 int GetCursorPos(POINT *p)
