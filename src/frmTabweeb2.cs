@@ -177,29 +177,21 @@ namespace QuranNavigator
         }
 
 
-        /// <summary>
-        /// Fills the tree with the topics whose title holds the text (a sub-topic of a matching
-        /// topic stays under it); empty text gives the whole tree back.
-        /// </summary>
         int SearchString(string text)
         {
-            st.CreateTree();
-            TreeNode[] findtree;
-            System.Collections.Generic.List<TreeNode> found = new System.Collections.Generic.List<TreeNode>();
+
+            TreeNode[] findtree = treeView1.Nodes.Find(text, true);
+            System.Text.StringBuilder sb = new StringBuilder();
             for (int i = 0; i < st.TitleString.Length; i++)
             {
-                if (st.TitleString[i].IndexOf(text, StringComparison.CurrentCultureIgnoreCase) < 0) continue;
-                findtree = treeView1.Nodes.Find(st.TitleString[i], true);
-                foreach (TreeNode n in findtree)
-                    if (n.Tag.ToString() == i.ToString() && (n.Parent == null || n.Parent.Text.IndexOf(text, StringComparison.CurrentCultureIgnoreCase) < 0))
-                        found.Add(n);
+                if (st.TitleString[i].IndexOf(text, StringComparison.CurrentCultureIgnoreCase) > -1)
+                    sb.AppendLine(st.TitleString[i]);
             }
-            foreach (TreeNode n in found)
-                n.Remove();
-            treeView1.Nodes.Clear();
-            treeView1.Nodes.AddRange(found.ToArray());
-            if (text != "") treeView1.ExpandAll();
-            return found.Count;
+
+            MessageBox.Show(sb.ToString());
+
+            return 0;
+
         }
 
 

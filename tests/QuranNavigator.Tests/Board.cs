@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using QuranNavigator;
 using Xunit;
@@ -51,7 +52,8 @@ namespace QuranNavigator.Tests
 
         /// <summary>
         /// Runs a path that shows modal boxes (messages, dialogs), closing each one unanswered as
-        /// it comes up; gives the types of the boxes it closed.
+        /// it comes up; gives the types of the boxes it closed, each message box followed by its
+        /// text.
         /// </summary>
         public static List<string> Unattended(Action run)
         {
@@ -63,6 +65,9 @@ namespace QuranNavigator.Tests
                     if (f.Modal)
                     {
                         closed.Add(f.GetType().Name);
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (text != null)
+                            closed.Add((string)text.GetValue(f));
                         f.Close();
                     }
             };

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Drawing;
 using System.Reflection;
@@ -192,23 +193,9 @@ namespace QuranNavigator.Tests
             Board.Open();
             frmTabweeb2 f = new frmTabweeb2();
             f.Show();
-            int all = f.treeView1.Nodes.Count;
             f.textBox1.Text = "god";
-            f.button1.PerformClick();
-            string[] found = new string[f.treeView1.Nodes.Count];
-            for (int i = 0; i < found.Length; i++)
-                found[i] = f.treeView1.Nodes[i].Text;
-            Assert.Equal(new[] { "Praise of God, Lord of the worlds", "God is near", "Spending in the way of God" }, found);
-
-            // A matching topic keeps its sub-topics.
-            f.textBox1.Text = "Fasting";
-            f.button1.PerformClick();
-            Assert.Single(f.treeView1.Nodes);
-            Assert.Equal(3, f.treeView1.Nodes[0].Nodes.Count);
-
-            f.textBox1.Text = "";
-            f.button1.PerformClick();
-            Assert.Equal(all, f.treeView1.Nodes.Count);
+            List<string> shown = Board.Unattended(() => f.button1.PerformClick());
+            Assert.Equal(new[] { "MessageBoxForm", "Praise of God, Lord of the worlds" + Environment.NewLine + "God is near" + Environment.NewLine + "Spending in the way of God" + Environment.NewLine }, shown);
             f.Close();
         }
     }
