@@ -1025,7 +1025,7 @@ namespace QuranNavigator
 
             // With no last position, the first aya on the page is used instead. If neither exists,
             // no menu opens.
-            if (lastsura == 0)
+            if (lastsura < 1)
             {
                 lastsura = firstsura;
                 lastaya = firstaya;

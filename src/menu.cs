@@ -482,8 +482,7 @@ namespace QuranNavigator
         public void setChk()
         {
             clearMenuAndChk(6, QuranSetting.Default.ReciterID);
-            // Sura child tags are 1-based numbers, while this passes curSura - 1.
-            clearMenuAndChk(7, curSura - 1);
+            clearMenuAndChk(7, curSura);
             clearMenuAndChk(13, QuranSetting.Default.LanguageID);
             clearMenuAndChk(86, QuranSetting.Default.Style);
             int cnt = 0;
