@@ -40,6 +40,8 @@ namespace QuranNavigator.Tests
         {
             if (board == null)
             {
+                // Mono loads the settings file on first read; read first after Reset, it would undo it.
+                Assert.NotNull(QuranSetting.Default.SerialNumber);
                 QuranSetting.Default.Reset();
                 QuranSetting.Default.SerialNumber = NotAKey;
                 Quran.chkSerial();
