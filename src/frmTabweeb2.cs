@@ -173,9 +173,7 @@ namespace QuranNavigator
 
         private void button1_Click(object sender, EventArgs e)
         {
-
-
-
+            SearchString(textBox1.Text);
         }
 
 
@@ -186,6 +184,8 @@ namespace QuranNavigator
             System.Text.StringBuilder sb = new StringBuilder();
             for (int i = 0; i < st.TitleString.Length; i++)
             {
+                if (st.TitleString[i].IndexOf(text, StringComparison.CurrentCultureIgnoreCase) > -1)
+                    sb.AppendLine(st.TitleString[i]);
             }
 
             MessageBox.Show(sb.ToString());
