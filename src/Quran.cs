@@ -265,6 +265,8 @@ namespace QuranNavigator
         {
             frmBoard.pictureBox2.Visible = true;
             frmBoard.pictureBox2.BringToFront();
+            // The bar's buttons depend on the queue (prev and next only with more than one item).
+            frmBoard.nv.refresh();
         }
 
         public static void unloadNavigator()
