@@ -389,6 +389,7 @@ namespace QuranNavigator
         {
             Quran.frmBoard.closeMenu();
             Application.DoEvents();
+            new QPages.frmActivate().ShowDialog(Quran.frmBoard);
         }
         private void Menu_Favorite(object sender, EventArgs e)
         {
