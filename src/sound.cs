@@ -259,7 +259,7 @@ namespace QuranNavigator
 
         public void loadWavePoint()
         {
-            string path = Quran.proglocation + "Data\\loImg";
+            string path = Quran.proglocation + "data\\loImg";
             string fileContain = "";
             fileContain = this.getFile(path, QuranSetting.Default.ReciterID);
             // One wave point line per verse, split on CRLF; getFileInfo indexes it by table line.
@@ -271,7 +271,7 @@ namespace QuranNavigator
 
         private String getSoundContain(int index)
         {
-            string path = Quran.proglocation + "Data\\loImg"; 
+            string path = Quran.proglocation + "data\\loImg"; 
             string path2 = Quran.proglocation + "Sound\\" + Quran.Reciter[index].location + "\\s.bin";
             return this.getFile(path, index);
         }

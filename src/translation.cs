@@ -539,7 +539,7 @@ namespace QuranNavigator
 
         public string getTranslation(int sura, int aya)
         {
-            string localfile = Quran.proglocation + "Tran\\" + Quran.translationInfo[QuranSetting.Default.TranslationID].location + ".txt";
+            string localfile = Quran.proglocation + "tran\\" + Quran.translationInfo[QuranSetting.Default.TranslationID].location + ".txt";
 
             // The offset table is rebuilt only when the translation changes, so every later verse
             // lookup costs one seek and one read instead of a whole-file read.
