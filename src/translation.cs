@@ -539,7 +539,7 @@ namespace QuranNavigator
 
         public string getTranslation(int sura, int aya)
         {
-            string localfile = Quran.proglocation + "Tran\\" + Quran.translationInfo[QuranSetting.Default.TranslationID].location + ".txt";
+            string localfile = Quran.proglocation + "tran\\" + Quran.translationInfo[QuranSetting.Default.TranslationID].location + ".txt";
 
             // The offset table is rebuilt only when the translation changes, so every later verse
             // lookup costs one seek and one read instead of a whole-file read.
@@ -583,9 +583,9 @@ namespace QuranNavigator
             int starting_position = 0, ending_position = 0;
             if (lineno > 0)
             {
-                // Line N begins right after the CR that ends line N-1; line 0 begins at offset 0.
-                // With CRs at 10 and 25, line 1 covers bytes 11 to 24.
-                starting_position = buff[lineno - 1] + 1;
+                // Line N begins right after the CRLF that ends line N-1; line 0 begins at offset 0.
+                // With CRs at 10 and 25, line 1 covers bytes 12 to 24.
+                starting_position = buff[lineno - 1] + 2;
             }
             ending_position = buff[lineno];
             // The length excludes the ending CR, so the bytes returned carry no line break.
@@ -628,7 +628,7 @@ namespace QuranNavigator
             {
                 // Only byte 13 (CR) marks a line end, so the offsets assume CRLF line breaks; the
                 // LF after each CR becomes the first byte of the next line, which loadLine skips
-                // by starting one byte past the CR.
+                // by starting two bytes past the CR.
                 if (buff[i] == 13)
                 {
                     result[no++] = i;
