@@ -393,7 +393,7 @@ namespace QuranNavigator
         {
             string path = System.IO.Path.GetTempPath();
 
-            string fileName = Guid.NewGuid().ToString() + extension;
+            string fileName = Guid.NewGuid().ToString() + "." + extension;
 
             return Path.Combine(path, fileName);
         }
