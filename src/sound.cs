@@ -271,7 +271,7 @@ namespace QuranNavigator
 
         private String getSoundContain(int index)
         {
-            string path = Quran.proglocation + "Data\\loImg"; 
+            string path = Quran.proglocation + "data\\loImg"; 
             string path2 = Quran.proglocation + "Sound\\" + Quran.Reciter[index].location + "\\s.bin";
             return this.getFile(path, index);
         }
