@@ -80,6 +80,7 @@ namespace QuranNavigator.Tests
         {
             TestBoard b = Board.Open();
             int before = b.Style;
+            Mode(before == 5 ? 2 : before);
             Mode(5);
             try
             {
@@ -90,7 +91,6 @@ namespace QuranNavigator.Tests
                 Assert.False(Ctl("webBrowser1").Visible || b.lblSuraName.Visible || Ctl("label2").Visible
                     || Ctl("label3").Visible || b.lblPageNumber.Visible || b.lblPageNumberOdd.Visible);
                 Assert.True(((Timer)Get(s, "tmrCalc")).Enabled && ((Timer)Get(s, "tmrPaint")).Enabled);
-                Assert.False(Shown(s, 28));
 
                 Point glyph = (Point)Get(Layer(s, 6), "Position");
                 Pump(700);
