@@ -53,6 +53,22 @@ namespace QuranNavigator.Tests
         }
 
         /// <summary>
+        /// A private handler (of the board, the menu or a form), called as its control calls it.
+        /// </summary>
+        public static void Call(Type type, object target, string name, object sender, EventArgs e)
+        {
+            type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new[] { sender, e });
+        }
+
+        /// <summary>
+        /// A menu.cs handler, called as a click on an item of that tag.
+        /// </summary>
+        public static void Menu(string handler, string tag)
+        {
+            Call(typeof(menu), Quran.frmBoard.QuranMenu, handler, new userMnu.menuitems { Tag = tag }, EventArgs.Empty);
+        }
+
+        /// <summary>
         /// Runs a path that shows modal boxes (messages, dialogs), closing each one unanswered as
         /// it comes up; gives the types of the boxes it closed, each message box followed by its
         /// text.

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using QuranNavigator;
 using Xunit;
+using static QuranNavigator.Tests.Board;
 
 namespace QuranNavigator.Tests
 {
@@ -25,14 +26,6 @@ namespace QuranNavigator.Tests
         static void Click(Form f, string button)
         {
             Get<Button>(f, button).PerformClick();
-        }
-
-        // Calls a menu.cs handler as a click on an item of that tag.
-        static void Menu(string handler, string tag)
-        {
-            userMnu.menuitems item = new userMnu.menuitems();
-            item.Tag = tag;
-            typeof(menu).GetMethod(handler, Any).Invoke(Quran.frmBoard.QuranMenu, new object[] { item, EventArgs.Empty });
         }
 
         [Fact]

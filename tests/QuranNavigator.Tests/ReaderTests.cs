@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static QuranNavigator.Tests.Board;
 
 namespace QuranNavigator.Tests
 {
@@ -34,21 +35,9 @@ namespace QuranNavigator.Tests
             board.Page = 1;
         }
 
-        // A private handler of the board (FrmBoard) or of the menu, called as its control calls it.
-        private static void Call(Type type, object target, string name, object sender, EventArgs e)
-        {
-            type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new[] { sender, e });
-        }
-
         private void OnBoard(string handler, EventArgs e = null)
         {
             Call(typeof(FrmBoard), board, handler, null, e ?? EventArgs.Empty);
-        }
-
-        // The menu passes the clicked item, whose tag says what was chosen.
-        private void Menu(string handler, string tag)
-        {
-            Call(typeof(menu), board.QuranMenu, handler, new userMnu.menuitems { Tag = tag }, EventArgs.Empty);
         }
 
         // Opens the main menu on an aya, as a right click on it does.

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static QuranNavigator.Tests.Board;
 
 namespace QuranNavigator.Tests
 {
@@ -33,11 +34,6 @@ namespace QuranNavigator.Tests
             if (QuranSetting.Default.ReciterID != 0)
                 board.setReader(0);
             board.Page = 1;
-        }
-
-        private static void Call(Type type, object target, string name, object sender, EventArgs e)
-        {
-            type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new[] { sender, e });
         }
 
         // Opens the main menu on an aya, as a right click does, and chooses the item of that tag.

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using QuranNavigator;
 using Xunit;
 using static QuranNavigator.userMnu;
+using static QuranNavigator.Tests.Board;
 
 namespace QuranNavigator.Tests
 {
@@ -23,12 +24,6 @@ namespace QuranNavigator.Tests
         private static Control Ctl(string name) { return (Control)typeof(FrmBoard).GetField(name, Any).GetValue(Quran.frmBoard); }
         private static object Layer(superSlide s, int n) { return ((Array)Get(s, "obj")).GetValue(n); }
         private static bool Shown(superSlide s, int n) { return (bool)Get(Layer(s, n), "status"); }
-
-        private static void Menu(string handler, string tag)
-        {
-            typeof(menu).GetMethod(handler, Any).Invoke(Quran.frmBoard.QuranMenu,
-                new object[] { new menuitems { Tag = tag }, EventArgs.Empty });
-        }
 
         private static void Mode(int style) { Menu("Menu_Mode", style.ToString()); }
 

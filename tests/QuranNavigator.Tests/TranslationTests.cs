@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using QuranNavigator;
 using Xunit;
+using static QuranNavigator.Tests.Board;
 
 namespace QuranNavigator.Tests
 {
@@ -33,17 +34,6 @@ namespace QuranNavigator.Tests
             foreach (string f in mine)
                 File.Delete(f);
             return html;
-        }
-
-        private static void Invoke(Type type, object target, string handler, object sender, EventArgs e)
-        {
-            type.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(target, new object[] { sender, e });
-        }
-
-        private static void Menu(string handler, string tag)
-        {
-            Invoke(typeof(menu), B.QuranMenu, handler, new userMnu.menuitems { Tag = tag }, EventArgs.Empty);
         }
 
         private static string Tran(int line) { return translation.QuranTranslation[line]; }
@@ -219,7 +209,7 @@ namespace QuranNavigator.Tests
         private static bool Navigate(string code)
         {
             WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri("about:blank" + code), "");
-            Invoke(typeof(FrmBoard), B, "webBrowser1_Navigating", B.QuranTranslation.Web, e);
+            Call(typeof(FrmBoard), B, "webBrowser1_Navigating", B.QuranTranslation.Web, e);
             return e.Cancel;
         }
 
