@@ -180,6 +180,7 @@ namespace QuranNavigator
 
                 frm.Height = 147;
                 frm.ShowDialog(this);
+                frm.Dispose();
 
             }
             
@@ -1250,6 +1251,7 @@ namespace QuranNavigator
 
             frmSuralist frm = new frmSuralist();
             frm.ShowDialog(this);
+            frm.Dispose();
         }
 
         /// <summary>
@@ -1261,6 +1263,7 @@ namespace QuranNavigator
 
             frmMoveToPage frm = new frmMoveToPage();
             frm.ShowDialog(this);
+            frm.Dispose();
         }
 
         /// <summary>

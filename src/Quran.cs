@@ -49,7 +49,7 @@ namespace QuranNavigator
 
         public static FrmBoard frmBoard;
         public static frmTranslationList frmTrasList;
-        public static string proglocation = "";
+        public static string proglocation = Application.StartupPath + Path.DirectorySeparatorChar;
         public static string soundlocation = "";
 
         public static Sura[] SuraTable = new Sura[114];

@@ -124,13 +124,6 @@ namespace QPages
         /// <summary>
         /// Stores what was typed and runs the licence check; true when the serial is valid.
         /// </summary>
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            // Mono's finalizer would otherwise lay out the owner after the program has ended.
-            Owner = null;
-            base.OnFormClosed(e);
-        }
-
         private bool saveAndCheck()
         {
             QuranSetting.Default.SerialNumber = textBox2.Text.Trim();

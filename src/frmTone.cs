@@ -100,6 +100,7 @@ namespace QuranNavigator
             dlg.Color = p.BackColor;
             if (dlg.ShowDialog(this) == DialogResult.OK)
                 p.BackColor = dlg.Color;
+            dlg.Dispose();
         }
 
         private void button1_Click(object sender, EventArgs e)

@@ -330,6 +330,7 @@ namespace QuranNavigator
             frm.BackColor = QuranSetting.Default.BackColor;
             frm.ForeColor = QuranSetting.Default.ForeColor;
             frm.ShowDialog(Quran.frmBoard);
+            frm.Dispose();
         }
         /// <summary>
         /// Every id must exist as a menu tag, or findItem's result is dereferenced without a check.
@@ -366,12 +367,14 @@ namespace QuranNavigator
                     QuranSetting.Default.bookmark = books;
                     QuranSetting.Default.Save();
                 }
+                f1.Dispose();
                 return;
             }
             if (Tg == 1)
             {
                 frmBookmark f1 = new frmBookmark();
                 f1.ShowDialog();
+                f1.Dispose();
                 return;
             }
             string bookmark = QuranSetting.Default.bookmark;
@@ -389,7 +392,8 @@ namespace QuranNavigator
         {
             Quran.frmBoard.closeMenu();
             Application.DoEvents();
-            new QPages.frmActivate().ShowDialog(Quran.frmBoard);
+            using (QPages.frmActivate frm = new QPages.frmActivate())
+                frm.ShowDialog(Quran.frmBoard);
         }
         private void Menu_Favorite(object sender, EventArgs e)
         {
@@ -402,6 +406,7 @@ namespace QuranNavigator
                 new frmFavorite();
                 frmFavorite frm = new frmFavorite();
                 frm.ShowDialog(Quran.frmBoard);
+                frm.Dispose();
                 return;
             }
             string fav = QuranSetting.Default.favourite;
@@ -580,6 +585,7 @@ namespace QuranNavigator
                     f1.RightToLeftLayout = true;
                 }
                 f1.ShowDialog(Quran.frmBoard);
+                f1.Dispose();
             }
             if (Tg == 9)
             {
@@ -591,6 +597,7 @@ namespace QuranNavigator
                 frm.curSura = curSura;
                 frm.curAya = curAya;
                 frm.ShowDialog();
+                frm.Dispose();
             }
             if (Tg == 10)
             {
@@ -619,6 +626,7 @@ namespace QuranNavigator
                 frm.curSura = curSura;
                 frm.curAya = curAya;
                 frm.ShowDialog(Quran.frmBoard);
+                frm.Dispose();
             }
             if (Tg == 2)//read this aya
             {
@@ -680,6 +688,7 @@ namespace QuranNavigator
                     f1.treeView1.RightToLeftLayout = true;
                 }
                 f1.ShowDialog();
+                f1.Dispose();
             }
             if (Tg == 88)//Tone Function
             {
@@ -859,6 +868,7 @@ namespace QuranNavigator
                 Application.DoEvents();
                 frmTone f1 = new frmTone();
                 f1.ShowDialog(Quran.frmBoard);
+                f1.Dispose();
             }
             else
             {
@@ -909,6 +919,7 @@ namespace QuranNavigator
         {
             frmMoveToPage frm = new frmMoveToPage();
             frm.ShowDialog(Quran.frmBoard);
+            frm.Dispose();
         }
         private void movetoPart()
         {
@@ -925,6 +936,7 @@ namespace QuranNavigator
             frm.listBox1.BackColor = QuranSetting.Default.BackColor;
             frm.listBox1.ForeColor = QuranSetting.Default.ForeColor;
             frm.ShowDialog(Quran.frmBoard);
+            frm.Dispose();
         }
         private void movetoAya()
         {
@@ -940,6 +952,7 @@ namespace QuranNavigator
             frm.curSura = curSura;
             frm.curAya = curAya;
             frm.ShowDialog(Quran.frmBoard);
+            frm.Dispose();
         }
 
         //Safe Values
