@@ -1126,7 +1126,7 @@ namespace QuranNavigator
             {
                 if (aya)
                 {
-                    displayMenu(pictureBox1, e.X, e.Y, 1, 1, 1, 1, 1, 1);
+                    displayMenu(pictureBox1, pictureBox1.PointToScreen(e.Location).X, pictureBox1.PointToScreen(e.Location).Y, 1, 1, 1, 1, 1, 1);
 
                 }
                 else
@@ -1302,7 +1302,7 @@ namespace QuranNavigator
             {
                 if (aya)
                 {
-                    displayMenu(pictureBox1, e.X, e.Y, 1, 1, 1, 1, 1, 1);
+                    displayMenu(pictureBox1, pictureBox1.PointToScreen(e.Location).X, pictureBox1.PointToScreen(e.Location).Y, 1, 1, 1, 1, 1, 1);
                 }
                 else
                 {

@@ -1236,7 +1236,7 @@ namespace QuranNavigator
             {
                 // Right click opens the menu with the hovered verse and the last hovered verse;
                 // these are equal after any hover, since both are set together.
-                Quran.frmBoard.displayMenu(pBox, e.X, e.Y, curSura, curAya, this.lastSura, this.lastAya, firstSura, firstAya);
+                Quran.frmBoard.displayMenu(pBox, pBox.PointToScreen(e).X, pBox.PointToScreen(e).Y, curSura, curAya, this.lastSura, this.lastAya, firstSura, firstAya);
             }
             else
             {

@@ -169,6 +169,21 @@ namespace QuranNavigator.Tests
         }
 
         [Fact]
+        public void WordsOfALaterPageRunRightToLeft()
+        {
+            board.Style = 0;
+            board.Page = 3;
+            qsd_font._myChar[] pc = Qsd.pageChar;
+            int lines = 0;
+            for (int i = 1; i < pc.Length; i++)
+                if (pc[i - 1].EndWithNewLine)
+                    lines++;
+                else
+                    Assert.True(pc[i].RC.Right <= pc[i - 1].RC.Left, "glyph " + i + " of line " + lines);
+            Assert.True(lines > 10);
+        }
+
+        [Fact]
         public void HoverColoursTheAyaAndLeavingRestoresIt()
         {
             board.Page = 2;   // pages 2 and 1: fixed word boxes
@@ -217,8 +232,13 @@ namespace QuranNavigator.Tests
             Assert.Equal(0, Quran.menuCount);
             Assert.False(board.timer2.Enabled);
 
+            Point at = board.Location;
+            board.Location = new Point(500, 300);   // away from the screen's corner
             OnBoard("pictureBox1_MouseUp", Mouse(MouseButtons.Right, 100, 100));
             Assert.Equal(1, Quran.menuCount);
+            Control page = (Control)typeof(FrmBoard).GetField("pictureBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board);
+            Assert.True(Quran.menuMain.Contains(page.PointToScreen(new Point(100, 100))), Quran.menuMain.ToString());
+            board.Location = at;
             OnBoard("pictureBox1_MouseUp", Mouse(MouseButtons.Left, 1, 1));
             Assert.Equal(0, Quran.menuCount);
             Assert.False(Quran.isReading);

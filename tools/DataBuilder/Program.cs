@@ -141,6 +141,14 @@ namespace QuranNavigator.DataBuilder
                 var text = new List<string>(); var size = new List<string>();
                 var plain = new List<string>(); var marked = new List<string>();
                 var page = new List<string>(); var codes = new Dictionary<string, char>();
+                // A glyph is one character, the same one for the same word (or aya-end mark) on a
+                // page, from U+FB51 on: Arabic presentation forms, laid out right to left.
+                Func<string, string> code = key =>
+                {
+                    char c;
+                    if (!codes.TryGetValue(key, out c)) codes[key] = c = (char)(0xFB51 + codes.Count);
+                    return c.ToString();
+                };
                 var suraStart = new List<int>(); var head = new List<int>(); var bism = new List<int>();
                 int slots = p == 207 ? PageSlots - 1 : PageSlots; // 207: title of sura 10 at its foot
                 int end = p < 604 ? start[p] : ayas.Count;
@@ -158,15 +166,12 @@ namespace QuranNavigator.DataBuilder
                     }
                     foreach (string word in a.Text.Split(' '))
                     {
-                        // A word is one private-use character, the same one for the same word on a page.
-                        char c;
-                        if (!codes.TryGetValue(word, out c)) codes[word] = c = (char)(0xE000 + codes.Count);
-                        text.Add(c.ToString());
+                        text.Add(code(word));
                         plain.Add(Plain(word));
                         marked.Add(word);
                         size.Add((15 + 2 * Plain(word).Length).ToString());
                     }
-                    text.Add(((char)(0xF000 + a.Number)).ToString()); // aya-end mark
+                    text.Add(code("#" + a.Number)); // aya-end mark
                     plain.Add("x");
                     marked.Add(a.Number.ToString());
                     size.Add("20");
