@@ -176,7 +176,7 @@ namespace QuranNavigator
         public void next()
         {
             cursoundItem++;
-            // With an empty queue this gives -1, which would index out of range.
+            // Clamped at the last item; next on the last item replays it.
             if (cursoundItem > nsoundItem - 1) { cursoundItem = nsoundItem - 1; }
             playSound(soundItem[cursoundItem].mediaSrc, soundItem[cursoundItem].startPos, soundItem[cursoundItem].endPos);
             mplayer.Seek((ulong)(soundItem[cursoundItem].startPos * 1000));
@@ -192,6 +192,7 @@ namespace QuranNavigator
         {
             if (nsoundItem == 0)
             {
+                stopSound();
                 return;
             }
             // A later verse number dropping back within the same chapter (as after makeRepeat

@@ -122,11 +122,13 @@ namespace QuranNavigator.Tests
             Assert.Equal(1, Quran.MouseClickAya);
             Bitmap bar = (Bitmap)board.pictureBox2.Image;   // a queue: the prev button is drawn
             Assert.NotEqual(bar.GetPixel(5, 12), bar.GetPixel(25, 12));
-            Sound.stopSound();
-            // From here to the Qur'an's end reaches past sura 2.
+            // While it recites: from here to the Qur'an's end reaches past sura 2. Refused, the
+            // recitation stops and its bar, Next with it, goes.
             AsksForActivation(() => q.chkMouseUp(Point.Empty, false, 1));
             Assert.Equal(0, Sound.nsoundItem);
             Assert.False(Quran.isReading);
+            Assert.False(board.pictureBox2.Visible);
+            Assert.False(Sound.mplayer.IsPlaying);
 
             // A plain click on a basmala (or on 1:1) recites the sura; off the ayas, nothing.
             Hover(2, 0);
