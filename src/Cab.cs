@@ -86,7 +86,7 @@ namespace QuranNavigator
         private static bool isInsideFolder(string folder, string target)
         {
             string root = Path.GetFullPath(folder + "\\");
-            if (!root.EndsWith("\\"))
+            if (!root.EndsWith("\\") && !root.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 root = root + "\\";
             }

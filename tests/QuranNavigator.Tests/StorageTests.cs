@@ -35,6 +35,33 @@ namespace QuranNavigator.Tests
             Assert.Equal(second, cab.ExportRawString(info, 1));
             Assert.Null(cab.ExportRawString(info, "3.txt"));
             Assert.Null(cab.ExportRawString(info, 2));
+
+            string one = Temp("one"), all = Temp("all");
+            foreach (string folder in new[] { one, all })
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            Assert.True(cab.ExportFile(info, one, "2.txt"));
+            Assert.Equal(second, File.ReadAllBytes(Path.Combine(one, "2.txt")));
+            cab.ExportFiles(info, all);
+            Assert.Equal(first, File.ReadAllBytes(Path.Combine(all, "1.txt")));
+            Assert.Equal(second, File.ReadAllBytes(Path.Combine(all, "2.txt")));
+        }
+
+        [Fact]
+        public void CabWritesNothingOutsideTheFolder()
+        {
+            string dir = Temp("in") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Temp("up.txt"), "up");
+            string archive = Temp("up.cab");
+            Cab cab = new Cab();
+            cab.compactFile(new[] { dir + "..\\up.txt" }, archive, "pw", false, dir.Length);
+            Cab.CabInfo info = cab.getCabInfo(archive, "pw");
+            Assert.Equal("..\\up.txt", info.Files[0].Fullpath);
+            string folder = Temp("out"), outside = Temp("up.txt");
+            File.Delete(outside);
+            cab.ExportFiles(info, folder);
+            cab.ExportFile(info, folder, 0);
+            Assert.False(File.Exists(outside));
         }
 
         [Fact]
