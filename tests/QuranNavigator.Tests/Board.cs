@@ -61,6 +61,14 @@ namespace QuranNavigator.Tests
         }
 
         /// <summary>
+        /// A field of a form or object (a private one too), read as its own code reads it.
+        /// </summary>
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>
         /// A menu.cs handler, called as a click on an item of that tag.
         /// </summary>
         public static void Menu(string handler, string tag)

@@ -18,11 +18,6 @@ namespace QuranNavigator.Tests
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-        static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, Any).GetValue(o);
-        }
-
         static void Click(Form f, string button)
         {
             Get<Button>(f, button).PerformClick();

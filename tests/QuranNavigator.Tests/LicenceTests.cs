@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using QPages;
 using QuranNavigator;
@@ -43,8 +42,8 @@ namespace QuranNavigator.Tests
                 if (shown == null || !shown.Visible)
                     return;
                 typist.Stop();
-                ((TextBox)typeof(frmActivate).GetField("textBox2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown)).Text = "1234-5678";
-                ((Button)typeof(frmActivate).GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown)).PerformClick();
+                Board.Get<TextBox>(shown, "textBox2").Text = "1234-5678";
+                Board.Get<Button>(shown, "btnOK").PerformClick();
             };
             typist.Start();
             Assert.Contains("The serial number is not valid.", Board.Unattended(() => Board.Menu("Menu_Activation", "0")));

@@ -2,16 +2,12 @@ using System.Reflection;
 using System.Windows.Forms;
 using QPages;
 using Xunit;
+using static QuranNavigator.Tests.Board;
 
 namespace QuranNavigator.Tests
 {
     public class NavigationTests
     {
-        private static T Get<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void CompactActivationRefusesAWrongSerial()
         {

@@ -236,8 +236,7 @@ namespace QuranNavigator.Tests
             board.Location = new Point(500, 300);   // away from the screen's corner
             OnBoard("pictureBox1_MouseUp", Mouse(MouseButtons.Right, 100, 100));
             Assert.Equal(1, Quran.menuCount);
-            Control page = (Control)typeof(FrmBoard).GetField("pictureBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board);
-            Assert.True(Quran.menuMain.Contains(page.PointToScreen(new Point(100, 100))), Quran.menuMain.ToString());
+            Assert.True(Quran.menuMain.Contains(board.QuranDisplay.pictureBox1.PointToScreen(new Point(100, 100))), Quran.menuMain.ToString());
             board.Location = at;
             OnBoard("pictureBox1_MouseUp", Mouse(MouseButtons.Left, 1, 1));
             Assert.Equal(0, Quran.menuCount);

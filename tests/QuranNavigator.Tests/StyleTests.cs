@@ -20,10 +20,9 @@ namespace QuranNavigator.Tests
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-        private static object Get(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
         private static Control Ctl(string name) { return (Control)typeof(FrmBoard).GetField(name, Any).GetValue(Quran.frmBoard); }
-        private static object Layer(superSlide s, int n) { return ((Array)Get(s, "obj")).GetValue(n); }
-        private static bool Shown(superSlide s, int n) { return (bool)Get(Layer(s, n), "status"); }
+        private static object Layer(superSlide s, int n) { return Get<Array>(s, "obj").GetValue(n); }
+        private static bool Shown(superSlide s, int n) { return Get<bool>(Layer(s, n), "status"); }
 
         private static void Mode(int style) { Menu("Menu_Mode", style.ToString()); }
 
@@ -85,14 +84,14 @@ namespace QuranNavigator.Tests
                 Assert.Null(d.qsd);
                 Assert.False(Ctl("webBrowser1").Visible || b.lblSuraName.Visible || Ctl("label2").Visible
                     || Ctl("label3").Visible || b.lblPageNumber.Visible || b.lblPageNumberOdd.Visible);
-                Assert.True(((Timer)Get(s, "tmrCalc")).Enabled && ((Timer)Get(s, "tmrPaint")).Enabled);
+                Assert.True(Get<Timer>(s, "tmrCalc").Enabled && Get<Timer>(s, "tmrPaint").Enabled);
 
-                Point glyph = (Point)Get(Layer(s, 6), "Position");
+                Point glyph = Get<Point>(Layer(s, 6), "Position");
                 Pump(700);
                 // tmrCalc moved the floating glyphs and took a picture from view/; tmrPaint
                 // composed the board (its gradient starts in TitleBarColor) into the page image.
-                Assert.NotEqual(glyph, (Point)Get(Layer(s, 6), "Position"));
-                Assert.True(Shown(s, 1) && Get(Layer(s, 1), "DC") != null);
+                Assert.NotEqual(glyph, Get<Point>(Layer(s, 6), "Position"));
+                Assert.True(Shown(s, 1) && Get<object>(Layer(s, 1), "DC") != null);
                 Assert.Same(d.hBoard, ((PictureBox)Ctl("pictureBox1")).Image);
                 Color c = d.hBoard.GetPixel(32 + 15, 28 + 300), t = QuranSetting.Default.TitleBarColor;
                 Assert.True(Math.Abs(c.R - t.R) + Math.Abs(c.G - t.G) + Math.Abs(c.B - t.B) < 30, c.ToString());
@@ -104,7 +103,7 @@ namespace QuranNavigator.Tests
                 b.QuranSound.readThisAya(1, 3);
                 Pump(300);
                 Assert.True(Shown(s, 26) && Shown(s, 27) && Shown(s, 28) && Shown(s, 29));
-                AyaImage a = (AyaImage)Get(s, "ayaimage");
+                AyaImage a = Get<AyaImage>(s, "ayaimage");
                 Assert.Equal(1, a.Page);
                 AyaImage._myChar[] shown = a.myChar.Where(ch => ch.visible).ToArray();
                 Assert.Equal(3, shown.Length);
@@ -131,8 +130,8 @@ namespace QuranNavigator.Tests
             try
             {
                 Assert.Null(b.QuranDisplay.mySlide);
-                Assert.Null(Get(s, "tmrCalc"));
-                Assert.Null(Get(s, "tmrPaint"));
+                Assert.Null(Get<object>(s, "tmrCalc"));
+                Assert.Null(Get<object>(s, "tmrPaint"));
                 Pump(500);
                 // The gutter between the two pages keeps the background: no slide paints on it.
                 Assert.Equal(QuranSetting.Default.BackColor.ToArgb(), b.QuranDisplay.hBoard.GetPixel(490, 328).ToArgb());
