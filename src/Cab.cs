@@ -148,7 +148,7 @@ namespace QuranNavigator
         }
         private bool isFileFormat(FileStream fs)
         {
-            int val = ReadInt32(fs, 0);
+            int val = fs.Length < 4 ? 0 : ReadInt32(fs, 0);
             if (val == _stamp)
             {
                 return true;
@@ -159,7 +159,9 @@ namespace QuranNavigator
         private bool isFileFormat(string compactFile)
         {
             FileStream fs = new FileStream(compactFile, FileMode.Open, FileAccess.Read);
-            return isFileFormat(fs);
+            bool ok = isFileFormat(fs);
+            fs.Close();
+            return ok;
         }
         private bool isPasswordOK(FileStream fs, string password)
         {
@@ -169,7 +171,7 @@ namespace QuranNavigator
             bool passwordOK = true;
             for (int x = 0; x < 8; x++)
             {
-                if (bytes[x] != crypto[x])
+                if (x >= bytes.Length || bytes[x] != crypto[x])
                 {
                     passwordOK = false;
                 }
@@ -195,10 +197,12 @@ namespace QuranNavigator
             FileStream fs = new FileStream(compactFile, FileMode.Open, FileAccess.Read);
             if (!isFileFormat(fs))
             {
+                fs.Close();
                 return -1;
             }
             if (!isPasswordOK(fs, password))
             {
+                fs.Close();
                 return -1;
             }
             int lng = crypto.Length;
@@ -232,10 +236,12 @@ namespace QuranNavigator
             }
             if (!(cf.isCab))
             {
+                fs.Close();
                 return cf;
             }
             if (!(cf.isPassword))
             {
+                fs.Close();
                 return cf;
             }
             cf.isReady = true;
@@ -291,6 +297,14 @@ namespace QuranNavigator
             br.Close();
             fs.Close();
             EncodeSd(bytes, password, true);
+            if (compress)
+            {
+                MemoryStream ms = new MemoryStream();
+                GZipStream gz = new GZipStream(new MemoryStream(bytes), CompressionMode.Decompress);
+                gz.CopyTo(ms);
+                gz.Close();
+                bytes = ms.ToArray();
+            }
             return bytes;
         }
         private void extractFile(string cabFile, string NewFile, int startPos, int count, string password, bool compress)
@@ -329,68 +343,74 @@ namespace QuranNavigator
             int[] filesize = new int[lng];
             FileStream fs = new FileStream(dstFile, FileMode.Create, FileAccess.Write);
             BinaryWriter bw = new BinaryWriter(fs);
-            //1.00 file verification stamp
-            bw.Write(_stamp);
-            //1.00 compress marker
-            int lng2 = crypto.Length;
-            byte[] bytes2 = new byte[lng2];
-            Array.Copy(crypto, bytes2, lng2);
-            EncodeSd(bytes2, password, false);
-            bw.Write(bytes2);//stamp
+            try
+            {
+                //1.00 file verification stamp
+                bw.Write(_stamp);
+                //1.00 compress marker
+                int lng2 = crypto.Length;
+                byte[] bytes2 = new byte[lng2];
+                Array.Copy(crypto, bytes2, lng2);
+                EncodeSd(bytes2, password, false);
+                bw.Write(bytes2);//stamp
 
-            bw.Write(withCompress);
-            //1.1 total files
-            bw.Write(lng);
+                bw.Write(withCompress);
+                //1.1 total files
+                bw.Write(lng);
 
-            string fname = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\~tmp.dir";
+                string fname = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\~tmp.dir";
            
-            int startContentFile=Convert.ToInt32(fs.Position);//file processed
-            for (int x = 0; x < lng; x++)
-            {
-                File.Delete(fname);
-                byte[] bytes;
-                if (withCompress)
+                int startContentFile=Convert.ToInt32(fs.Position);//file processed
+                for (int x = 0; x < lng; x++)
                 {
-                    CompressFile(fileName[x], fname);
-                    bytes = File.ReadAllBytes(fname);
-                }
-                else
-                {
-                    bytes = File.ReadAllBytes(fileName[x]);
-                }
+                    File.Delete(fname);
+                    byte[] bytes;
+                    if (withCompress)
+                    {
+                        CompressFile(fileName[x], fname);
+                        bytes = File.ReadAllBytes(fname);
+                    }
+                    else
+                    {
+                        bytes = File.ReadAllBytes(fileName[x]);
+                    }
 
-                filesize[x] = bytes.Length;
-                EncodeSd(bytes, password, false);
-                bw.Write(bytes);
-                if ((x + 1) % 100 == 0)
-                {
-                    Application.DoEvents();
+                    filesize[x] = bytes.Length;
+                    EncodeSd(bytes, password, false);
+                    bw.Write(bytes);
+                    if ((x + 1) % 100 == 0)
+                    {
+                        Application.DoEvents();
+                    }
                 }
+                File.Delete(fname);
+                int startFileSize =0;
+                startFileSize=Convert.ToInt32(fs.Position);//2.content files size
+                for (int x = 0; x < lng; x++)
+                {
+                    bw.Write(filesize[x]);
+                }
+                int startFilename = Convert.ToInt32(fs.Position);
+                //============================for showing file name option. I want to show the file structure tree :)
+                StringBuilder sb = new StringBuilder();
+                for (int x = 0; x < lng; x++)
+                {
+                    sb.Append(fileName[x].Substring(pathLength)+";");
+                }
+                string strfileName = sb.ToString();
+                byte[] bytfileName = StringToByte(strfileName);
+                EncodeSd(bytfileName, password, false);
+                bw.Write(bytfileName);
+                bw.Write(startContentFile);
+                bw.Write(startFileSize);
+                bw.Write(startFilename);
+                bw.Write(bytfileName.Length);//for taking input to get all the info later...
             }
-            File.Delete(fname);
-            int startFileSize =0;
-            startFileSize=Convert.ToInt32(fs.Position);//2.content files size
-            for (int x = 0; x < lng; x++)
+            finally
             {
-                bw.Write(filesize[x]);
+                bw.Close();
+                fs.Close();
             }
-            int startFilename = Convert.ToInt32(fs.Position);
-            //============================for showing file name option. I want to show the file structure tree :)
-            StringBuilder sb = new StringBuilder();
-            for (int x = 0; x < lng; x++)
-            {
-                sb.Append(fileName[x].Substring(pathLength)+";");
-            }
-            string strfileName = sb.ToString();
-            byte[] bytfileName = StringToByte(strfileName);
-            EncodeSd(bytfileName, password, false);
-            bw.Write(bytfileName);
-            bw.Write(startContentFile);
-            bw.Write(startFileSize);
-            bw.Write(startFilename);
-            bw.Write(bytfileName.Length);//for taking input to get all the info later...
-            bw.Close();
-            fs.Close();
             
            
         }

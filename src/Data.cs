@@ -222,10 +222,12 @@ namespace QuranNavigator
             }
             if (!(di.isDb))
             {
+                fs.Close();
                 return di;
             }
             if (!(di.isPassword))
             {
+                fs.Close();
                 return di;
             }
             di.isReady = true;
@@ -267,7 +269,7 @@ namespace QuranNavigator
         }
         private bool isFileFormat(FileStream fs)
         {
-            int val = ReadInt32(fs, 0);
+            int val = fs.Length < 4 ? 0 : ReadInt32(fs, 0);
             if (val == _stamp)
             {
                 return true;
@@ -278,7 +280,9 @@ namespace QuranNavigator
         private bool isFileFormat(string compactFile)
         {
             FileStream fs = new FileStream(compactFile, FileMode.Open, FileAccess.Read);
-            return isFileFormat(fs);
+            bool ok = isFileFormat(fs);
+            fs.Close();
+            return ok;
         }
         private bool isPasswordOK(FileStream fs, string password)
         {
@@ -288,7 +292,7 @@ namespace QuranNavigator
             bool passwordOK = true;
             for (int x = 0; x < 8; x++)
             {
-                if (bytes[x] != crypto[x])
+                if (x >= bytes.Length || bytes[x] != crypto[x])
                 {
                     passwordOK = false;
                 }

@@ -44,6 +44,13 @@ namespace QuranNavigator.Tests
             cab.ExportFiles(info, all);
             Assert.Equal(first, File.ReadAllBytes(Path.Combine(all, "1.txt")));
             Assert.Equal(second, File.ReadAllBytes(Path.Combine(all, "2.txt")));
+
+            // compactFile keeps its temp file on the desktop, which a test host may lack.
+            Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
+            cab.compactFile(new[] { dir + "1.txt", dir + "2.txt" }, archive, "pw", true, dir.Length);
+            info = cab.getCabInfo(archive, "pw");
+            Assert.True(info.isCompress);
+            Assert.Equal(second, cab.ExportRawString(info, "2.txt"));
         }
 
         [Fact]
@@ -84,6 +91,16 @@ namespace QuranNavigator.Tests
             info.moveNext();
             Assert.Equal(new[] { "Al-Baqarah", "286" }, info.Field());
             info.closeDB();
+        }
+
+        [Fact]
+        public void DataFileIsFreedAfterAWrongPassword()
+        {
+            string file = Temp("locked.db");
+            Data db = new Data();
+            db.CreateDataBase(file, "pw", 2, false);
+            Assert.Contains("Incorrect Password", Board.Unattended(() => Assert.False(db.getDBInfo(file, "other").isReady)));
+            File.WriteAllText(file, "");
         }
     }
 }
