@@ -153,8 +153,9 @@ namespace QuranNavigator
         }
         private void checkedListBox1_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-
-           
+            // A check of the selected item changes no selection. ItemCheck comes before the box
+            // takes the new state, so the mask is worked out once it has taken it.
+            if (status) BeginInvoke(new EventHandler(checkedListBox1_SelectedIndexChanged), sender, e);
         }
     }
 }

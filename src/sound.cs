@@ -41,8 +41,8 @@ namespace QuranNavigator
         public int cursoundItem;
 
         /// <summary>
-        /// Set by changeReader so the next playSound reopens the file even when the current item is
-        /// not a run start.
+        /// Set by changeReader and prev so the next playSound reopens the file even when the current
+        /// item is not a run start.
         /// </summary>
         public bool isDirty = false;
         public bool isRepeat = false;
@@ -164,6 +164,9 @@ namespace QuranNavigator
 
         public void prev()
         {
+            // Leaving the first item of a run, the player holds that run's file, so the item
+            // before opens its own.
+            if (soundItem[cursoundItem].isStart) { isDirty = true; }
             cursoundItem--;
             // Clamped at the first item; prev on item 0 replays it.
             if (cursoundItem < 0) { cursoundItem = 0; }
@@ -249,13 +252,18 @@ namespace QuranNavigator
                 suras[i] = soundItem[i].sura;
                 ayas[i] = soundItem[i].aya;
             }
+            // addAya turns repeat mode off; the queue stays the same, so its mode is kept.
+            bool repeat = isRepeat;
             nsoundItem = 0;
             for (int i = 0; i < n; i++)
             {
                 addAya(suras[i], ayas[i]);
             }
-            // Paths changed, so the next playSound must reopen even mid-run.
+            isRepeat = repeat;
+            // Paths changed, so the next playSound must reopen even mid-run, and the runs are
+            // worked out again for the new files.
             isDirty = true;
+            isInvalidate = true;
         }
 
         public void loadWavePoint()

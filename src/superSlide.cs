@@ -118,9 +118,9 @@ namespace QuranNavigator
 
             // imagetick starts at 250, so the first tick already passes the test below and loads a
             // picture straight away. After that the picture changes every 251 ticks, which is
-            // about 25 seconds at a 100 ms interval.
+            // about 25 seconds at a 100 ms interval. With no picture in view/ none is shown.
             imagetick++;
-            if (imagetick > 250)
+            if (imagetick > 250 && fList.Length > 0)
             {
                  
  
@@ -210,26 +210,35 @@ namespace QuranNavigator
         }
 
         /// <summary>
-        /// Stops both timers and detaches their handlers, so neither tick runs after this call.
+        /// Stops both timers and detaches their handlers, so neither tick runs after this call, and
+        /// releases the timers, the board, the layers and the font collection.
         /// </summary>
         public void Dispose()
         {
             if (Board != null)
             {
+                Board.Dispose();
                 Board = null;
             }
             if (tmrCalc != null)
             {
                 tmrCalc.Enabled = false;
                 tmrCalc.Tick -= new EventHandler(tmrCalc_Tick);
+                tmrCalc.Dispose();
                 tmrCalc = null;
             }
             if (tmrPaint != null)
             {
                 tmrPaint.Enabled = false;
                 tmrPaint.Tick -= new EventHandler(tmrPaint_Tick);
+                tmrPaint.Dispose();
                 tmrPaint = null;
             }
+            for (int n = 0; n < obj.Length; n++)
+            {
+                if (obj[n].DC != null) { obj[n].DC.Dispose(); }
+            }
+            myFont.Dispose();
         }
             
         private void createBackgroud()
@@ -274,6 +283,7 @@ namespace QuranNavigator
               // mostly inside the bitmap.
               g.DrawRectangle(new Pen(new SolidBrush(QuranSetting.Default.TitleBarColor), 5), new Rectangle(0, 0, w1 - 3, h1 - 3));
 
+              titleimge.Dispose();
               titleimge = null;
               g.Dispose();
               return tmpbitmap;
@@ -431,7 +441,11 @@ namespace QuranNavigator
             obj[29].status = false;
             obj[26].status = false;
             obj[27].status = false;
-            
+            // The verse layers of the last call are released before they are made again.
+            foreach (int n in new int[] { 3, 4, 26, 27, 28, 29 })
+            {
+                if (obj[n].DC != null) { obj[n].DC.Dispose(); }
+            }
 
             if (sura > 0)
             {
@@ -588,7 +602,7 @@ namespace QuranNavigator
 
 
             Bitmap returnbitmap = new Bitmap(2, 2);
-            string txt = Quran.frmBoard.QuranTranslation.getTranslation(sura, aya);
+            string txt = Quran.frmBoard.QuranTranslation.getTranslation(getsura, getaya);
             txt = txt.Replace("<br>", "  ");
 
             GraphicsPath aPath = new GraphicsPath();

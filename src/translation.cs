@@ -303,7 +303,7 @@ namespace QuranNavigator
 
                 if (( QuranSetting.Default.Style == 3) || ( QuranSetting.Default.Style == 4))
                 {
-                    htmlsb.Append("<tr><td align='right' colspan='2' class='fArab' dir='rlt'>" + QuranText[i].Replace(" ", "         ") + "</td></tr>");
+                    htmlsb.Append("<tr><td align='right' colspan='2' class='fArab' dir='rtl'>" + QuranText[i].Replace(" ", "         ") + "</td></tr>");
                 }
                 if (( QuranSetting.Default.Style == 2) || ( QuranSetting.Default.Style == 3))
                 {
@@ -452,7 +452,7 @@ namespace QuranNavigator
             {
                 arr[0] = arr[0].Replace("(*" + i.ToString() + ")", "(*" + i.ToString() + "*)");
                 arr[0] = arr[0].Replace("(" + i.ToString() + "*)", "(*" + i.ToString() + "*)");
-                arr[0] = arr[0].Replace("(*" + i.ToString() + "*)", "<font class='supscript'><sup>[" + i.ToString() + "]</sup></font>");
+                arr[0] = arr[0].Replace("(*" + i.ToString() + "*)", "<font class='fsupscript'><sup>[" + i.ToString() + "]</sup></font>");
             }
 
             // Footnote numbering is rewritten only when the text holds exactly one marker; with
@@ -479,7 +479,7 @@ namespace QuranNavigator
             // under the verse text column.
             if (arr.Length > 1)
             {
-                txt += "</td</tr><tr><td>&nbsp;</td><td><p class='fBookmark' style='margin-left: 10px;text-align: justify; direction: ltr;'>" + arr[1] + "</p>";
+                txt += "</td></tr><tr><td>&nbsp;</td><td><p class='fBookmark' style='margin-left: 10px;text-align: justify; direction: ltr;'>" + arr[1] + "</p>";
             }
 
             return (txt);

@@ -225,13 +225,21 @@ namespace QuranNavigator.Tests
             Bar(3);
             Assert.False(Quran.isReading);
             Assert.False(board.pictureBox2.Visible);
+
+            // Back from 2:0 (besm.wav) to 1:7, the end of a run in S1.wav: S1.wav is opened again.
+            Menu(1, 1, "Menu_longRead", "3");   // 1:1 - 2:141
+            for (int i = 0; i < 7; i++)
+                Bar(4);
+            Assert.Equal(File("basit", "besm.wav"), Sound.mplayer.FileName);
+            Bar(0);
+            Assert.Equal(File("basit", "S1.wav"), Sound.mplayer.FileName);
         }
 
         [Fact]
         public void StoredFavouritePlaysItsRangesWithTheirReciters()
         {
             // Sura 1 with reciter 1, then 2:1 - 2:5 with reciter 0 (suras stored from 0).
-            QuranSetting.Default.favourite = "Mix@0;1;0;7;1|1;1;1;5;0";
+            QuranSetting.Default.favourite = "Mix@0;1;0;7;1|1;1;1;5;0#@_@#Split@0;1;0;3;1|0;4;0;7;0";
             try
             {
                 Menu(1, 1, "Menu_Favorite", "1");
@@ -241,6 +249,15 @@ namespace QuranNavigator.Tests
                 Assert.Equal(File("basit", "besm.wav"), Sound.soundItem[7].mediaSrc);
                 Assert.Equal(File("basit", "S2.wav"), Sound.soundItem[8].mediaSrc);
                 Assert.Equal(0, QuranSetting.Default.ReciterID);
+
+                // 1:1 - 1:3 of reciter 1, 1:4 - 1:7 of reciter 0: two runs. Reciter 1 chosen while
+                // they play takes the whole queue, which is then one run.
+                Menu(1, 1, "Menu_Favorite", "2");
+                Assert.True(Sound.soundItem[3].isStart);
+                Menu(1, 1, "Menu_SetReader", "1");
+                Assert.True(Until(() => Sound.cursoundItem == 2));
+                Assert.Equal(File("sudes", "S1.wav"), Sound.soundItem[3].mediaSrc);
+                Assert.False(Sound.soundItem[3].isStart);
             }
             finally
             {

@@ -120,6 +120,32 @@ namespace QuranNavigator.Tests
         }
 
         [Fact]
+        public void SlideShowRunsWithoutPictures()
+        {
+            TestBoard b = Board.Open();
+            int before = b.Style;
+            string view = Quran.proglocation + "view";
+            Directory.Move(view, view + ".away");
+            Directory.CreateDirectory(view);
+            try
+            {
+                Mode(before == 5 ? 2 : before);
+                Mode(5);
+                superSlide s = b.QuranDisplay.mySlide;
+                Point glyph = Get<Point>(Layer(s, 6), "Position");
+                Pump(700);
+                Assert.NotEqual(glyph, Get<Point>(Layer(s, 6), "Position"));
+                Assert.False(Shown(s, 1));
+            }
+            finally
+            {
+                Mode(before == 5 ? 2 : before);
+                Directory.Delete(view);
+                Directory.Move(view + ".away", view);
+            }
+        }
+
+        [Fact]
         public void AnotherStyleDisposesTheSlideShow()
         {
             TestBoard b = Board.Open();

@@ -73,7 +73,7 @@ namespace QuranNavigator.Tests
                 Assert.Contains("class='fHeaderArab'>سورة البقرة</td>", html);
                 Assert.Contains("class='fBismArab'>" + translation.QuranText[0].Replace(" ", "      ") + "</td>", html);
                 for (int aya = 1; aya <= 5; aya++)
-                    Assert.Contains("class='fArab' dir='rlt'>" + translation.QuranText[Quran.LineFromAya(2, aya)].Replace(" ", "         ") + "</td>", html);
+                    Assert.Contains("class='fArab' dir='rtl'>" + translation.QuranText[Quran.LineFromAya(2, aya)].Replace(" ", "         ") + "</td>", html);
                 Assert.Contains("class='fNormal'>" + Tran(Quran.LineFromAya(2, 5)) + "</td>", html);
             }
             finally
@@ -165,6 +165,11 @@ namespace QuranNavigator.Tests
                 Assert.Equal(17L, S.TranslationXtra);
                 Assert.DoesNotContain(">English&nbsp;", html);
                 Assert.Contains(">French&nbsp;", html);
+
+                // Checking the selected item again (a second click, or space) stores and rebuilds too.
+                html = Built(() => { list.SetItemChecked(0, true); Application.DoEvents(); }, "s2_a1");
+                Assert.Equal(19L, S.TranslationXtra);
+                Assert.Contains(">English&nbsp;", html);
             }
             finally
             {
@@ -299,8 +304,8 @@ namespace QuranNavigator.Tests
             MethodInfo format = typeof(translation).GetMethod("FormatString", BindingFlags.NonPublic | BindingFlags.Instance);
             string html = (string)format.Invoke(B.QuranTranslation,
                 new object[] { "Text (*1) and (2*) and (*12*)<bookmark>(1) one<br>(2) two (12) twelve" });
-            Assert.StartsWith("<p style='text-align: justify; direction: ltr;'>Text <font class='supscript'><sup>[1]</sup></font> and "
-                + "<font class='supscript'><sup>[2]</sup></font> and <font class='supscript'><sup>[12]</sup></font></p>", html);
+            Assert.StartsWith("<p style='text-align: justify; direction: ltr;'>Text <font class='fsupscript'><sup>[1]</sup></font> and "
+                + "<font class='fsupscript'><sup>[2]</sup></font> and <font class='fsupscript'><sup>[12]</sup></font></p>", html);
             Assert.EndsWith("<td>&nbsp;</td><td><p class='fBookmark' style='margin-left: 10px;text-align: justify; direction: ltr;'>"
                 + "[1] one<br />[2] two <br />[12] twelve</p>", html);
 
