@@ -75,12 +75,16 @@ namespace QuranNavigator
         public void loadpage(int page)
         {
             _page = page;
+            // The previous page's collection and the font memory it reads are released here.
+            if (myFont != null) { myFont.Dispose(); Marshal.FreeCoTaskMem(MemFont); }
             myFont = new PrivateFontCollection();
             byte[] fontArray = exportFile(fontPath, _page);
 
-            // The font bytes are passed by address to AddMemoryFont, and the collection holds only
-            // that page's font, so Families[0] is the page font.
-            MemFont = Marshal.UnsafeAddrOfPinnedArrayElement(fontArray, 0);
+            // The font bytes are copied to memory the garbage collector does not move, kept until
+            // the collection is replaced, and the collection holds only that page's font, so
+            // Families[0] is the page font.
+            MemFont = Marshal.AllocCoTaskMem(fontArray.Length);
+            Marshal.Copy(fontArray, 0, MemFont, fontArray.Length);
             myFont.AddMemoryFont(MemFont, fontArray.Length);
 
 
@@ -169,10 +173,10 @@ namespace QuranNavigator
 
                     // The text is drawn first in the back color and then in the fore color,
                     // shifted by 1 pixel, which gives a shadow effect.
-                    g.DrawString(myChar[i].chr, myChar[i].font, new SolidBrush(QuranSetting.Default.BackColor), rc);
+                    using (SolidBrush back = new SolidBrush(QuranSetting.Default.BackColor)) g.DrawString(myChar[i].chr, myChar[i].font, back, rc);
                     rc.X += 1;
                     rc.Y += 1;
-                    g.DrawString(myChar[i].chr, myChar[i].font, new SolidBrush(QuranSetting.Default.ForeColor), rc);
+                    using (SolidBrush fore = new SolidBrush(QuranSetting.Default.ForeColor)) g.DrawString(myChar[i].chr, myChar[i].font, fore, rc);
                 }
             }
 
@@ -185,6 +189,8 @@ namespace QuranNavigator
             // stroked in black and filled in white. The first bitmap only serves to build istr.
             path.AddString(istr, pageFont, 1, 32f, new RectangleF(0, 0, 800, 500), sf);
             RectangleF rc2 = path.GetBounds();
+            g.Dispose();
+            newbit.Dispose();
 
             // The height is taken from the path bounds plus 100 pixels of margin, and the width is
             // fixed at 800.
@@ -193,10 +199,10 @@ namespace QuranNavigator
             gg.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
             gg.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
-            gg.DrawPath(new System.Drawing.Pen(new SolidBrush(Color.Black), 2), path);
-            gg.FillPath(new SolidBrush(Color.White), path);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(Color.Black, 2)) gg.DrawPath(pen, path);
+            using (SolidBrush white = new SolidBrush(Color.White)) gg.FillPath(white, path);
             path.Dispose();
-            g.Dispose();
+            sf.Dispose();
             gg.Dispose();
 
             return newbit;
@@ -234,7 +240,9 @@ namespace QuranNavigator
                 st = ed + 1;
                 ed = getEndChar(st, ref tstr);
 
-                RectangleF[] rf = getOutletAya(tstr, layoutRectA, new Font(pageFont, fontSize + addFont), g);
+                Font lineFont = new Font(pageFont, fontSize + addFont);
+                RectangleF[] rf = getOutletAya(tstr, layoutRectA, lineFont, g);
+                lineFont.Dispose();
                 int j = 0;
                 // The rectangles are assigned to characters by position, so this assumes the
                 // measured or stored count matches the number of characters in the line.
@@ -256,6 +264,8 @@ namespace QuranNavigator
                 Font myFont = new Font(pageFont, (float)fontSize);
                 myChar[i].font = myFont;
             }
+            g.Dispose();
+            newbit.Dispose();
             newbit = null;
         }
         /// <summary>
@@ -383,7 +393,9 @@ namespace QuranNavigator
             {
                 boundsA[i] = stringRegionsA[i].GetBounds(g);
                 boundsA[i].X -= 40;
+                stringRegionsA[i].Dispose();
             }
+            stringFormatA.Dispose();
             return boundsA;
         }
         public string[] getFile(string compactfile, string filename)
@@ -568,7 +580,7 @@ namespace QuranNavigator
             AyaPos = getFile(AppDataPath + "page", fileName);
             string[] arr2 = getFile(AppDataPath + "size", fileName);
             // The size file must have one numeric line per character line. If the counts differ, a
-            // message box is shown and loading still goes on, indexing ChrSize by Chr's length.
+            // message box is shown and loading still goes on; a character without a size keeps 0.
             ChrSize = new double[arr2.Length];
             for (int i = 0; i < arr2.Length; i++) ChrSize[i] = Convert.ToDouble(arr2[i]);
             if (Chr.Length != ChrSize.Length)
@@ -579,7 +591,7 @@ namespace QuranNavigator
             for (int i = 0; i < Chr.Length; i++)
             {
                 myChar[i].chr = Chr[i];
-                myChar[i].chrSize = ChrSize[i];
+                if (i < ChrSize.Length) myChar[i].chrSize = ChrSize[i];
                 myChar[i].signID = 0;
                 myChar[i].arb = "";
                 myChar[i].aya = 0;

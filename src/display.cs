@@ -57,6 +57,8 @@ namespace QuranNavigator
         
         public void refresh()
         {
+            // The board shown so far is released once the picture box shows the new one.
+            Bitmap oldBoard = hBoard;
             if (QuranSetting.Default.Style == 0)
             {
                 // Style 0 is a single 490-pixel page; every other style uses a 980-pixel board,
@@ -81,15 +83,15 @@ namespace QuranNavigator
             g.Clear(QuranSetting.Default.BackColor);
             if (QuranSetting.Default.Style == 0)
             {
-                g.DrawRectangle(new Pen(new SolidBrush(QuranSetting.Default.TitleBarColor), 15), 10, 10, 471, 677);
+                using (Pen frame = new Pen(QuranSetting.Default.TitleBarColor, 15)) g.DrawRectangle(frame, 10, 10, 471, 677);
                 g.DrawImageUnscaledAndClipped(logo, new Rectangle(0, 0, logo.Width, logo.Height));
             }
             else if ( QuranSetting.Default.Style == 1 || QuranSetting.Default.Style == 2)
             {
-                g.DrawRectangle(new Pen(new SolidBrush(QuranSetting.Default.TitleBarColor), 15), 10, 10, 471, 677);
+                using (Pen frame = new Pen(QuranSetting.Default.TitleBarColor, 15)) g.DrawRectangle(frame, 10, 10, 471, 677);
                 // The second frame starts at x=500: the first spans 10 to 481 plus the pen width,
                 // leaving a gutter between the pages.
-                g.DrawRectangle(new Pen(new SolidBrush(QuranSetting.Default.TitleBarColor), 15), 500, 10, 471, 677);
+                using (Pen frame = new Pen(QuranSetting.Default.TitleBarColor, 15)) g.DrawRectangle(frame, 500, 10, 471, 677);
                 g.DrawImageUnscaledAndClipped(logo, new Rectangle(0, 0, logo.Width, logo.Height));
                 // The logo is repeated at x=logo.Width so each page gets its own copy; this lines
                 // up with the second frame only when the image is about half the board wide.
@@ -97,9 +99,11 @@ namespace QuranNavigator
             }
             else if  ( QuranSetting.Default.Style == 3 || QuranSetting.Default.Style == 4 || QuranSetting.Default.Style == 5 )
             {
-                g.DrawRectangle(new Pen(new SolidBrush(QuranSetting.Default.TitleBarColor), 15), 10, 10, 962, 677);
+                using (Pen frame = new Pen(QuranSetting.Default.TitleBarColor, 15)) g.DrawRectangle(frame, 10, 10, 962, 677);
                 g.DrawImageUnscaledAndClipped(logo, new Rectangle(0, 0, logo.Width, logo.Height));
             }
+            g.Dispose();
+            logo.Dispose();
             // Page content is painted after the background so it stays on top of the frame.
             if (qsd != null)
             {
@@ -107,6 +111,7 @@ namespace QuranNavigator
                 qsd.paintBlock();
             }
             pictureBox1.Image = hBoard;
+            if (oldBoard != null) oldBoard.Dispose();
         }
 
         public void OpenPage()

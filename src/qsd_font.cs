@@ -112,8 +112,12 @@ namespace QuranNavigator
             myFont = new PrivateFontCollection();
             byte[] exportpage2 = exportFile(fontPath, 0);
             byte[] exportpage1 = exportFile(fontPath, 1);
-            MemFont[0] = Marshal.UnsafeAddrOfPinnedArrayElement(exportpage2, 0);
-            MemFont[1] = Marshal.UnsafeAddrOfPinnedArrayElement(exportpage1, 0);
+            // The font bytes are copied to memory the garbage collector does not move; the title
+            // fonts are used as long as this object lives, so the memory is kept with it.
+            MemFont[0] = Marshal.AllocCoTaskMem(exportpage2.Length);
+            MemFont[1] = Marshal.AllocCoTaskMem(exportpage1.Length);
+            Marshal.Copy(exportpage2, 0, MemFont[0], exportpage2.Length);
+            Marshal.Copy(exportpage1, 0, MemFont[1], exportpage1.Length);
             myFont.AddMemoryFont(MemFont[0], exportpage2.Length);
             myFont.AddMemoryFont(MemFont[1], exportpage1.Length);
             pageFont[0] = myFont.Families[0];
@@ -299,14 +303,16 @@ namespace QuranNavigator
         void loadFont()
         {
             // Destroy font
-            if (myFont2 != null) { myFont2.Dispose(); myFont2 = null; }
+            if (myFont2 != null) { myFont2.Dispose(); myFont2 = null; Marshal.FreeCoTaskMem(MemFont[2]); Marshal.FreeCoTaskMem(MemFont[3]); }
             myFont2 = new PrivateFontCollection();
             if (doublepage)
             {
                 byte[] exportpage1 = exportFile(fontPath, _page);
                 byte[] exportpage2 = exportFile(fontPath, _page - 1);
-                MemFont[2] = Marshal.UnsafeAddrOfPinnedArrayElement(exportpage1, 0);
-                MemFont[3] = Marshal.UnsafeAddrOfPinnedArrayElement(exportpage2, 0);
+                MemFont[2] = Marshal.AllocCoTaskMem(exportpage1.Length);
+                MemFont[3] = Marshal.AllocCoTaskMem(exportpage2.Length);
+                Marshal.Copy(exportpage1, 0, MemFont[2], exportpage1.Length);
+                Marshal.Copy(exportpage2, 0, MemFont[3], exportpage2.Length);
                 myFont2.AddMemoryFont(MemFont[2], exportpage1.Length);
                 myFont2.AddMemoryFont(MemFont[3], exportpage2.Length);
                 // second font
@@ -321,7 +327,8 @@ namespace QuranNavigator
             else
             {
                 byte[] exportpage1 = exportFile(fontPath, _page);
-                MemFont[2] = Marshal.UnsafeAddrOfPinnedArrayElement(exportpage1, 0);
+                MemFont[2] = Marshal.AllocCoTaskMem(exportpage1.Length);
+                Marshal.Copy(exportpage1, 0, MemFont[2], exportpage1.Length);
                 myFont2.AddMemoryFont(MemFont[2], exportpage1.Length);
                 pageFont[2] = null;
                 pageFont[2] = myFont2.Families[0];
@@ -397,18 +404,18 @@ namespace QuranNavigator
             {
                 ChrSize[i] = Convert.ToDouble(ss[i]);
             }
-            // A length mismatch only shows a message and carries on; if ChrSize is shorter, the
-            // allocation loop below throws.
+            // A length mismatch only shows a message and carries on; a character without a size
+            // keeps 0.
             if (Chr.Length != ChrSize.Length)
             {
-                MessageBox.Show("Some Error occured, Chr & ChrSize is not Equal\n" + Chr.ToString() + " : " + ChrSize.ToString(), "initData function");
+                MessageBox.Show("Some Error occured, Chr & ChrSize is not Equal\n" + Chr.Length.ToString() + " : " + ChrSize.Length.ToString(), "initData function");
             }
             // allocate
             myChar = new _myChar[Chr.Length];
             for (int i = 0; i < Chr.Length; i++)
             {
                 myChar[i].chr = Chr[i];
-                myChar[i].chrSize = ChrSize[i];
+                if (i < ChrSize.Length) { myChar[i].chrSize = ChrSize[i]; }
                 myChar[i].signID = 0;
                 myChar[i].arb = "";
                 myChar[i].aya = 0;
@@ -630,10 +637,10 @@ namespace QuranNavigator
             get
             {
                 string s = "";
-                for (int i = 0; i < myChar.Length; i++)
+                for (int i = 0; i < pageChar.Length; i++)
                 {
-                    s += myChar[i].chr;
-                    if (myChar[i].EndWithNewLine) { s += "\n"; }
+                    s += pageChar[i].chr;
+                    if (pageChar[i].EndWithNewLine) { s += "\n"; }
                 }
                 return s;
             }
@@ -682,7 +689,9 @@ namespace QuranNavigator
                     endID = getEndChar(startID, ref str);
                     if (addHeader(startID) > -1) { layoutRect.Y += linePixel; }
                     if (addBisml(startID)) { layoutRect.Y += linePixel; }
-                    RectangleF[] val = getOutletAya(str, layoutRect, new Font(pageFont[curpageFont], fontSize + sizeDecrease), hdc);
+                    Font lineFont = new Font(pageFont[curpageFont], fontSize + sizeDecrease);
+                    RectangleF[] val = getOutletAya(str, layoutRect, lineFont, hdc);
+                    lineFont.Dispose();
                     Int32 jls = 0;
                     if (endID > -1)
                     {
@@ -753,6 +762,8 @@ namespace QuranNavigator
             // Recording _lastpage here lets openPage and CalcImage skip work when the same page is
             // requested again.
             _lastpage = _page;
+            hdc.Dispose();
+            HDC.Dispose();
             HDC = null;
         }
 
@@ -869,7 +880,9 @@ namespace QuranNavigator
             {
                 cr[i] = r[i].GetBounds(g);
                 cr[i].X -= 40;
+                r[i].Dispose();
             }
+            S.Dispose();
             return cr;
         }
         bool addBisml(Int32 id)
@@ -1066,21 +1079,24 @@ namespace QuranNavigator
         public Bitmap getAyaBlock(Int32 surano, Int32 ayano, Size margin, Color textColor, Color backgroundColor)
         {
             string strblock = "";
-            for (int i = 0; i < myChar.Length; i++)
+            // The aya is read from the opened page(s) and drawn in the font of its page.
+            FontFamily family = pageFont[curpageFont];
+            for (int i = 0; i < pageChar.Length; i++)
             {
-                if (myChar[i].sura == surano && myChar[i].aya == ayano)
+                if (pageChar[i].sura == surano && pageChar[i].aya == ayano)
                 {
-                    strblock += myChar[i].chr;
-                    if (myChar[i].EndWithNewLine) { strblock += "       "; }
+                    strblock += pageChar[i].chr;
+                    family = pageChar[i].font.FontFamily;
+                    if (pageChar[i].EndWithNewLine) { strblock += "       "; }
                 }
             }
             string[] ls = new string[50];
             string otxt = strblock;
             string str = "";
             string str2 = "";
-            Graphics g = Graphics.FromImage(HDC);
+            Graphics g = Graphics.FromImage(Quran.frmBoard.QuranDisplay.hBoard);
             Int32 linetotal = 0;
-            Font fc = new Font(pageFont[curpageFont], fontSize);
+            Font fc = new Font(family, fontSize);
             SizeF len;
             if (otxt.Length > 0)
             {
@@ -1129,10 +1145,13 @@ namespace QuranNavigator
                 {
                     for (Int32 h = 0; h < val.Length; h++)
                     {
-                        g2.DrawString(strwrite.Substring(h, 1), fc, new SolidBrush(textColor), val[h].X, val[h].Y);
+                        using (SolidBrush brush = new SolidBrush(textColor)) { g2.DrawString(strwrite.Substring(h, 1), fc, brush, val[h].X, val[h].Y); }
                     }
                 }
             }
+            g.Dispose();
+            g2.Dispose();
+            fc.Dispose();
             return returnbmp;
         }
         //------ END -----
@@ -1142,10 +1161,10 @@ namespace QuranNavigator
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
             System.Drawing.Rectangle pagebg1 = new Rectangle(PageRect[0].X, PageRect[0].Y, PageRect[0].Width, PageRect[0].Height + 10);
             System.Drawing.Rectangle pagebg2 = new Rectangle(PageRect[1].X, PageRect[1].Y, PageRect[1].Width, PageRect[1].Height + 10);
-            g.FillRectangle(new SolidBrush(QuranSetting.Default.BackColor), pagebg1);
+            using (SolidBrush back = new SolidBrush(QuranSetting.Default.BackColor)) { g.FillRectangle(back, pagebg1); }
             if (doublepage)
             {
-                g.FillRectangle(new SolidBrush(QuranSetting.Default.BackColor), pagebg2);
+                using (SolidBrush back = new SolidBrush(QuranSetting.Default.BackColor)) { g.FillRectangle(back, pagebg2); }
             }
 
             System.Drawing.RectangleF cr;
@@ -1158,7 +1177,7 @@ namespace QuranNavigator
                     // The rectangle is widened so glyphs that extend past their measured box are
                     // not clipped.
                     cr.Width = cr.Width + 20;
-                    g.DrawString(pageChar[i].chr, pageChar[i].font, new SolidBrush(pageChar[i].color), cr);
+                    using (SolidBrush brush = new SolidBrush(pageChar[i].color)) { g.DrawString(pageChar[i].chr, pageChar[i].font, brush, cr); }
                 }
             }
             if (PageSuraTitle != null)
@@ -1168,7 +1187,7 @@ namespace QuranNavigator
                     cr = PageSuraTitle[i].RC;
                     cr.Width = 400;
                     cr.Height = 70;
-                    g.DrawString(PageSuraTitle[i].chr, PageSuraTitle[i].font, new SolidBrush(PageSuraTitle[i].color), cr);
+                    using (SolidBrush brush = new SolidBrush(PageSuraTitle[i].color)) { g.DrawString(PageSuraTitle[i].chr, PageSuraTitle[i].font, brush, cr); }
                 }
             }
             pBox.Image = Quran.frmBoard.QuranDisplay.hBoard;

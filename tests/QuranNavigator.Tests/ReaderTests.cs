@@ -338,6 +338,21 @@ namespace QuranNavigator.Tests
             Assert.Equal(new RectangleF(298 - 40 + 500 + 30, 175 + 25, 49, 58), pc[split].RC);
         }
 
+        [Fact]
+        public void TextAndAyaBlockReadTheOpenedPages()
+        {
+            board.Page = 3;   // opens 4 and 3
+            string text = Qsd.Text;
+            Assert.StartsWith(Qsd.pageChar[0].chr, text);
+            Assert.Equal(Qsd.pageChar.Count(c => c.EndWithNewLine), text.Count(ch => ch == '\n'));
+            // 2:6 opens page 3: a block as wide as the margin, a row of 42 pixels a line.
+            using (Bitmap block = Qsd.getAyaBlock(2, 6, new Size(400, 0), Color.Black, Color.White))
+            {
+                Assert.Equal(400, block.Width);
+                Assert.True(block.Height > 0 && block.Height % 42 == 0, block.Height.ToString());
+            }
+        }
+
         private static int[] LineLengths(qsd_font._myChar[] chars)
         {
             return chars.Where(c => c.RC.Height == 58).GroupBy(c => c.RC.Y).Select(g => g.Count()).ToArray();
