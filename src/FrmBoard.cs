@@ -40,7 +40,7 @@ namespace QuranNavigator
         public static int curAya = 1;
         #region PlaySound
         [DllImport("user32.dll", EntryPoint = "GetAsyncKeyState")]
-        private static extern bool GetAsyncKeyState(Keys vKey);
+        private static extern short GetAsyncKeyState(Keys vKey);
         #endregion
      
         #region Windows Form
@@ -391,19 +391,26 @@ namespace QuranNavigator
                 p[6] = new Point(x + w + h, map.Height - (map.Height - h2) / 2);
             }
 
-            g.FillPolygon(new SolidBrush(foreColor), p);
+            SolidBrush fill = new SolidBrush(foreColor);
+            g.FillPolygon(fill, p);
+            fill.Dispose();
 
             // The outline uses the line colour at alpha 90 of 255, so it only softens the edge.
-            g.DrawPolygon(new Pen(new SolidBrush(Color.FromArgb(90, lineColor.R, lineColor.G, lineColor.B)), 2), p);
+            Pen outline = new Pen(Color.FromArgb(90, lineColor.R, lineColor.G, lineColor.B), 2);
+            g.DrawPolygon(outline, p);
+            outline.Dispose();
 
             // A white strip over the top half, 13 of the 25 rows, is drawn at low alpha to give a
             // gloss.
             Bitmap gl = new Bitmap(map.Width, map.Height / 2 + 1);
             Graphics hi = Graphics.FromImage(gl);
             hi.FillRectangle(Brushes.White, 0, 0, gl.Width, gl.Height);
+            hi.Dispose();
             this.maketransparent(gl, 60);
 
             g.DrawImage(gl, new Point(0, 0));
+            gl.Dispose();
+            g.Dispose();
             return map;
 
         }
@@ -863,11 +870,11 @@ namespace QuranNavigator
 
 
                     int prev = 0;
-                    if (GetAsyncKeyState(Keys.ShiftKey))
+                    if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
                         prev = 2;
 
                     // Ctrl is checked after Shift, so holding both acts as Ctrl.
-                    if (GetAsyncKeyState(Keys.ControlKey))
+                    if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
                         prev = 1;
 
                     if (prev == 1)
@@ -1106,10 +1113,10 @@ namespace QuranNavigator
             int prev = 0;
             // Shift means the whole sura and Ctrl means from this aya on. Ctrl wins when both are
             // held.
-            if (GetAsyncKeyState(Keys.ShiftKey))
+            if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
                 prev = 2;
 
-            if (GetAsyncKeyState(Keys.ControlKey))
+            if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
                 prev = 1;
 
 
@@ -1202,7 +1209,9 @@ namespace QuranNavigator
         /// </summary>
         private void label2_MouseLeave(object sender, EventArgs e)
         {
+            Image old = label2.Image;
             label2.Image = createArrow(false, Color.Black, QuranSetting.Default.BackColor, QuranSetting.Default.BackColor);
+            if (old != null) old.Dispose();
         }
 
         /// <summary>
@@ -1210,7 +1219,9 @@ namespace QuranNavigator
         /// </summary>
         private void label3_MouseLeave(object sender, EventArgs e)
         {
-            label3.Image =  createArrow(true, Color.Black, QuranSetting.Default.BackColor, QuranSetting.Default.BackColor);
+            Image old = label3.Image;
+            label3.Image = createArrow(true, Color.Black, QuranSetting.Default.BackColor, QuranSetting.Default.BackColor);
+            if (old != null) old.Dispose();
         }
 
         /// <summary>
@@ -1218,7 +1229,9 @@ namespace QuranNavigator
         /// </summary>
         private void label2_MouseHover(object sender, EventArgs e)
         {
+            Image old = label2.Image;
             label2.Image = createArrow(false, Color.Black, QuranSetting.Default.MouseOnColor, QuranSetting.Default.MouseOnColor);
+            if (old != null) old.Dispose();
         }
 
         /// <summary>
@@ -1226,7 +1239,9 @@ namespace QuranNavigator
         /// </summary>
         private void label3_MouseHover(object sender, EventArgs e)
         {
+            Image old = label3.Image;
             label3.Image = createArrow(true, Color.Black, QuranSetting.Default.MouseOnColor, QuranSetting.Default.MouseOnColor);
+            if (old != null) old.Dispose();
         }
 
         private void pictureBox2_MouseMove(object sender, MouseEventArgs e)
@@ -1287,10 +1302,10 @@ namespace QuranNavigator
             {
 
                 int prev = 0;
-                if (GetAsyncKeyState(Keys.ShiftKey))
+                if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
                     prev = 2;
 
-                if (GetAsyncKeyState(Keys.ControlKey))
+                if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
                     prev = 1;
 
 

@@ -466,15 +466,18 @@ namespace QuranNavigator
                 return "";
             }
             Microsoft.Win32.RegistryKey k2 = registryKey.OpenSubKey(SECTION);
+            registryKey.Close();
             if (k2 == null)
             {
                 return "";
             }
             if (k2.GetValue(KEY) == null)
             {
+                k2.Close();
                 return "";
             }
             returnString = k2.GetValue(KEY).ToString();
+            k2.Close();
             if (returnString == null)
             {
                 return "";

@@ -78,7 +78,7 @@ namespace QuranNavigator
                         Buttons[i].status = 0;
                     }
                 }
-                pbox.Image = createbar();
+                refresh();
 
                 if (lastIndex == 0)// prev
                 {
@@ -128,7 +128,7 @@ namespace QuranNavigator
             }
 
             lastIndex = curIndex;
-            pbox.Image = createbar();
+            refresh();
         }
                 
         private void initbar()
@@ -200,8 +200,12 @@ namespace QuranNavigator
             Bitmap glass = new Bitmap(bitmap1.Width, bitmap1.Height / 2+1);
             Graphics gs = Graphics.FromImage(glass);
             gs.FillRectangle(Brushes.White, 0, 0, glass.Width, glass.Height);
+            gs.Dispose();
             maketransparent(glass, 60);
             g.DrawImage(glass, new Point(0, 0));
+            glass.Dispose();
+            g.Dispose();
+            for (int i = 0; i < bmp.Length; i++) bmp[i].Dispose();
 
             return bitmap1;
 
@@ -288,11 +292,16 @@ namespace QuranNavigator
             plist[1] = new Point(size1.Width + x, size1.Height / 2 + y);
             plist[2] = new Point(x, size1.Height + y);
 
-            g.FillPolygon(new SolidBrush(nAreaColor), plist);
-            g.DrawPolygon(new Pen(new SolidBrush(nlineColor)), plist);
+            SolidBrush area = new SolidBrush(nAreaColor);
+            Pen line = new Pen(nlineColor);
+            g.FillPolygon(area, plist);
+            g.DrawPolygon(line, plist);
 
             // Outline frame at (1,1) sized 22x18, shared by every icon.
-            g.DrawRectangle(new Pen(new SolidBrush(nlineColor)), new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            g.DrawRectangle(line, new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            area.Dispose();
+            line.Dispose();
+            g.Dispose();
             return bitmap1;
 
 
@@ -323,20 +332,25 @@ namespace QuranNavigator
             plist[1] = new Point(size1.Width + x, bitmap1.Height / 2);
             plist[2] = new Point(x, size1.Height + y);
 
-            g.FillPolygon(new SolidBrush(nAreaColor), plist);
+            SolidBrush area = new SolidBrush(nAreaColor);
+            g.FillPolygon(area, plist);
 
             x += 6;
             plist[0] = new Point(x, y);
             plist[1] = new Point(size1.Width + x, bitmap1.Height / 2);
             plist[2] = new Point(x, size1.Height + y);
 
-            g.FillPolygon(new SolidBrush(nAreaColor), plist);
+            g.FillPolygon(area, plist);
 
             x += 7;
             size1 = new Size(2, 12);
-            g.FillRectangle(new SolidBrush(nAreaColor), new Rectangle(x, y, size1.Width, size1.Height));
+            g.FillRectangle(area, new Rectangle(x, y, size1.Width, size1.Height));
 
-            g.DrawRectangle(new Pen(new SolidBrush(nlineColor)), new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            Pen line = new Pen(nlineColor);
+            g.DrawRectangle(line, new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            area.Dispose();
+            line.Dispose();
+            g.Dispose();
           
             return bitmap1;
 
@@ -359,7 +373,8 @@ namespace QuranNavigator
 
             x = (bitmap1.Width - 15) / 2;
             y = (bitmap1.Height - size1.Height) / 2;
-            g.FillRectangle(new SolidBrush(nAreaColor), new Rectangle(x, y, size1.Width, size1.Height));
+            SolidBrush area = new SolidBrush(nAreaColor);
+            g.FillRectangle(area, new Rectangle(x, y, size1.Width, size1.Height));
 
 
             size1 = new Size(6, 12);
@@ -370,16 +385,20 @@ namespace QuranNavigator
             plist[1] = new Point(x, bitmap1.Height / 2);
             plist[2] = new Point(size1.Width + x, size1.Height + y);
 
-            g.FillPolygon(new SolidBrush(nAreaColor), plist);
+            g.FillPolygon(area, plist);
 
             x += 6;
             plist[0] = new Point(size1.Width + x, y);
             plist[1] = new Point(x, bitmap1.Height / 2);
             plist[2] = new Point(size1.Width + x, size1.Height + y);
 
-            g.FillPolygon(new SolidBrush(nAreaColor), plist);
+            g.FillPolygon(area, plist);
 
-            g.DrawRectangle(new Pen(new SolidBrush(nlineColor)), new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            Pen line = new Pen(nlineColor);
+            g.DrawRectangle(line, new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            area.Dispose();
+            line.Dispose();
+            g.Dispose();
 
             return bitmap1;
 
@@ -387,13 +406,14 @@ namespace QuranNavigator
         }
 
         /// <summary>
-        /// Drops the hover state before moving the pressed look to index; refresh then redraws.
+        /// Drops the hover state and the old selection's pressed look before moving the pressed
+        /// look to index; refresh then redraws.
         /// </summary>
         public void setSelect(int index)
         {
             for (int i = 0; i < Buttons.Length; i++)
             {
-                if (Buttons[i].status == 1)
+                if (Buttons[i].status == 1 || i == selectedItem)
                 {
                     Buttons[i].status = 0;
                 }
@@ -405,7 +425,9 @@ namespace QuranNavigator
 
         public void refresh()
         {
+            Image old = pbox.Image;
             pbox.Image = createbar();
+            if (old != null) old.Dispose();
         }
 
         /// <summary>
@@ -430,12 +452,19 @@ namespace QuranNavigator
             x = (bitmap1.Width - size1[0].Width * 3) / 2;
             y = (bitmap1.Height - size1[0].Height) / 2;
 
-            g.FillRectangle(new SolidBrush(nAreaColor), new Rectangle(x, y, size1[0].Width, size1[0].Height));
-            g.DrawRectangle(new Pen(new SolidBrush(nAreaColor), 1), new Rectangle(x, y, size1[0].Width, size1[0].Height));
+            SolidBrush area = new SolidBrush(nAreaColor);
+            Pen edge = new Pen(nAreaColor, 1);
+            Pen line = new Pen(nlineColor);
+            g.FillRectangle(area, new Rectangle(x, y, size1[0].Width, size1[0].Height));
+            g.DrawRectangle(edge, new Rectangle(x, y, size1[0].Width, size1[0].Height));
             x += size1[0].Width * 2;
-            g.FillRectangle(new SolidBrush(nAreaColor), new Rectangle(x, y, size1[1].Width, size1[1].Height));
-            g.DrawRectangle(new Pen(new SolidBrush(nAreaColor), 1), new Rectangle(x, y, size1[1].Width, size1[1].Height));
-            g.DrawRectangle(new Pen(new SolidBrush(nlineColor)), new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            g.FillRectangle(area, new Rectangle(x, y, size1[1].Width, size1[1].Height));
+            g.DrawRectangle(edge, new Rectangle(x, y, size1[1].Width, size1[1].Height));
+            g.DrawRectangle(line, new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            area.Dispose();
+            edge.Dispose();
+            line.Dispose();
+            g.Dispose();
 
             return bitmap1;
 
@@ -462,10 +491,17 @@ namespace QuranNavigator
             x = (bitmap1.Width - size1.Width) / 2;
             y = (bitmap1.Height - size1.Height) / 2;
 
-            g.FillRectangle(new SolidBrush(nAreaColor), new Rectangle(x, y, size1.Width, size1.Height));
-            g.DrawRectangle(new Pen(new SolidBrush(nAreaColor), 1), new Rectangle(x, y, size1.Width, size1.Height));
+            SolidBrush area = new SolidBrush(nAreaColor);
+            Pen edge = new Pen(nAreaColor, 1);
+            Pen line = new Pen(nlineColor);
+            g.FillRectangle(area, new Rectangle(x, y, size1.Width, size1.Height));
+            g.DrawRectangle(edge, new Rectangle(x, y, size1.Width, size1.Height));
 
-            g.DrawRectangle(new Pen(new SolidBrush(nlineColor)), new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            g.DrawRectangle(line, new Rectangle(1, 1, bitmap1.Width - 2, bitmap1.Height - 2));
+            area.Dispose();
+            edge.Dispose();
+            line.Dispose();
+            g.Dispose();
 
 
             return bitmap1;

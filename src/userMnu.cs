@@ -69,10 +69,8 @@ namespace QuranNavigator
                 thisMenuItem.Selected = false;
                 thisMenuItem.isExistChild = false;
 
-                // The new item's colours are always taken from the QuranSetting defaults. The
-                // colour arguments passed to this overload are not assigned to it.
-                thisMenuItem.BackColor = QuranSetting.Default.BackColor;
-                thisMenuItem.ForeColor = QuranSetting.Default.ForeColor;
+                thisMenuItem.BackColor = backColor;
+                thisMenuItem.ForeColor = foreColor;
 
                 thisMenuItem.Font = font;
 
@@ -222,6 +220,7 @@ namespace QuranNavigator
                 System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 
                 g.FillRectangle(lb, rf);
+                lb.Dispose();
                 g.Dispose();
                 return b;
             }
@@ -430,6 +429,9 @@ namespace QuranNavigator
             {
                 if (newLoad)
                 {
+                    // A form built before (by the constructor, or by ShowMenu when there was none)
+                    // is released as this one replaces it.
+                    if (frmMenu != null) frmMenu.Dispose();
                     frmMenu = new Form();
                     frmMenu.Width = 200;
                     frmMenu.Height = 200;
@@ -446,14 +448,16 @@ namespace QuranNavigator
                 int maxH = 0;
                 int i;
                 float mw2, mh2;
+                Graphics mg = frmMenu.CreateGraphics();
                 for (i = 0; i < nmyMenu; i++)
                 {
-                    SizeF DrawString = frmMenu.CreateGraphics().MeasureString(myMenu[i].Text, myMenu[i].Font);
+                    SizeF DrawString = mg.MeasureString(myMenu[i].Text, myMenu[i].Font);
                     mw2 = DrawString.Width;
-                    mh2 = frmMenu.CreateGraphics().MeasureString(myMenu[i].Text, myMenu[i].Font).Height;
+                    mh2 = DrawString.Height;
                     if (mw2 > maxW) maxW = (int)mw2;
                     if (mh2 > maxH) maxH = (int)mh2;
                 }
+                mg.Dispose();
                 // Rows are padded by 10px in width and 4px in height beyond the widest and tallest
                 // text. For example, a tallest text of 18px gives 22px rows placed 23px apart, one
                 // pixel for the gap.
@@ -657,6 +661,7 @@ namespace QuranNavigator
                 // This form is replaced by the new one that loadMenu creates.
                 if (frmMenu == null) frmMenu = new Form();
                 curBK = -1;
+                lastBk = -1;
 
                 loadMenu();
 
@@ -711,10 +716,11 @@ namespace QuranNavigator
             public void paintImage()
             {
                 if (frmMenu == null) return;
-                // The back buffer is created once, with the size at first paint. Later changes to
-                // the width or menuHeight do not resize it.
-                if (bt == null)
+                // The back buffer is made again when the width or menuHeight has changed since the
+                // last paint.
+                if (bt == null || bt.Width != frmMenu.Width || bt.Height != menuHeight)
                 {
+                    if (bt != null) bt.Dispose();
                     bt = new Bitmap(frmMenu.Width, menuHeight);
                 }
                 if (frmMenu == null) return;
@@ -723,7 +729,9 @@ namespace QuranNavigator
 
                 // This draws a 25px gradient strip down the left side, behind the check marks and
                 // icons.
-                g.DrawImage(createBar(25, menuHeight), 0, 0);
+                Bitmap bar = createBar(25, menuHeight);
+                g.DrawImage(bar, 0, 0);
+                bar.Dispose();
 
                 for (int i = 0; i < nmyMenu; i++)
                 {
@@ -800,7 +808,9 @@ namespace QuranNavigator
                 g.DrawRectangle(new Pen(new SolidBrush(QuranSetting.Default.ForeColor), 1), 2, 2, frmMenu.Width - 5, menuHeight - 4);
                 // The buffer is drawn at AutoScrollPosition.Y, which is negative when scrolled, so
                 // the visible part follows the scroll offset.
-                frmMenu.CreateGraphics().DrawImage(bt, 0, frmMenu.AutoScrollPosition.Y);
+                Graphics fg = frmMenu.CreateGraphics();
+                fg.DrawImage(bt, 0, frmMenu.AutoScrollPosition.Y);
+                fg.Dispose();
                 g.Dispose();
                 GC.Collect();
             }

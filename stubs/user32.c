@@ -34,8 +34,8 @@ int GetAsyncKeyState(int vKey)
     case VK_SHIFT: down = keyDown(d, keys, XK_Shift_L) || keyDown(d, keys, XK_Shift_R); break;
     case VK_CONTROL: down = keyDown(d, keys, XK_Control_L) || keyDown(d, keys, XK_Control_R); break;
     }
-    /* 0x8000 is "down"; bit 0 ("pressed since the last call", which Windows may set too) is added
-     * because Mono here reads the program's bool return from the low byte only. */
+    /* 0x8000 is "down", the bit the program reads; bit 0 ("pressed since the last call") is set
+     * too, as Windows may set it. */
     return down ? 0x8001 : 0;
 }
 

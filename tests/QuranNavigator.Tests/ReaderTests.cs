@@ -244,6 +244,23 @@ namespace QuranNavigator.Tests
         }
 
         [Fact]
+        public void ASubmenuKeepsOneFormAndIsDrawnWholeWhenShownAgainWithMoreRows()
+        {
+            MenuOn(1, 1);
+            userMnu.userMenu main = board.QuranMenu.MainMenu;
+            // Built on its item and shown, as showSubMenu does.
+            userMnu.userMenu sub = new userMnu.userMenu(main.findItem("97"));
+            Form built = sub.frmMenu;
+            sub.ShowMenu(main.frmMenu.Right, main.frmMenu.Top);
+            Assert.True(built == sub.frmMenu || built.IsDisposed);
+            sub.CloseMenu();
+            sub.doRefresh(main.findItem("7"));   // 114 suras: more rows
+            sub.ShowMenu(main.frmMenu.Right, main.frmMenu.Top);
+            Assert.Equal(new Size(sub.frmMenu.Width, Get<int>(sub, "menuHeight")), Get<Bitmap>(sub, "bt").Size);
+            sub.CloseMenu();
+        }
+
+        [Fact]
         public void ZoomScalesTheWindowAndIsCheckedNextTime()
         {
             MenuOn(1, 1);

@@ -222,6 +222,11 @@ namespace QuranNavigator.Tests
             Assert.Equal(at, Sound.mplayer.CurrentPosition);
             Bar(1);
             Assert.True(Sound.mplayer.IsPlaying);
+            board.nv.setSelect(2);   // the pressed look moves from play to pause
+            Bitmap bar = (Bitmap)board.pictureBox2.Image;
+            Assert.Equal(bar.GetPixel(139, 16), bar.GetPixel(58, 16));   // play looks as stop does
+            Assert.NotEqual(bar.GetPixel(139, 16), bar.GetPixel(98, 16));
+            board.nv.setSelect(1);
             Bar(3);
             Assert.False(Quran.isReading);
             Assert.False(board.pictureBox2.Visible);
