@@ -299,11 +299,7 @@ namespace QuranNavigator
             EncodeSd(bytes, password, true);
             if (compress)
             {
-                MemoryStream ms = new MemoryStream();
-                GZipStream gz = new GZipStream(new MemoryStream(bytes), CompressionMode.Decompress);
-                gz.CopyTo(ms);
-                gz.Close();
-                bytes = ms.ToArray();
+                bytes = CompressByte(bytes, CompressionMode.Decompress);
             }
             return bytes;
         }
@@ -609,8 +605,8 @@ namespace QuranNavigator
         }
         private byte[] CompressByte(byte[] buffer, CompressionMode comPress)
         {
-            string fname1 = "c:\\tmp.dir";
-            string fname2 = "c:\\tmp2.dir";
+            string fname1 = Path.GetTempPath() + "tmp.dir";
+            string fname2 = Path.GetTempPath() + "tmp2.dir";
             File.WriteAllBytes(fname1, buffer);
             if (comPress == CompressionMode.Compress)
             {
