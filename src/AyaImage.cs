@@ -83,8 +83,7 @@ namespace QuranNavigator
             // The font bytes are copied to memory the garbage collector does not move, kept until
             // the collection is replaced, and the collection holds only that page's font, so
             // Families[0] is the page font.
-            MemFont = Marshal.AllocCoTaskMem(fontArray.Length);
-            Marshal.Copy(fontArray, 0, MemFont, fontArray.Length);
+            MemFont = qsd_font.fixedCopy(fontArray);
             myFont.AddMemoryFont(MemFont, fontArray.Length);
 
 

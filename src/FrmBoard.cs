@@ -344,6 +344,16 @@ namespace QuranNavigator
         }
 
         /// <summary>
+        /// Shows image on the label and releases the one it showed before.
+        /// </summary>
+        private static void setImage(Label label, Image image)
+        {
+            Image old = label.Image;
+            label.Image = image;
+            if (old != null) old.Dispose();
+        }
+
+        /// <summary>
         /// Drawing arrow
         /// </summary>
         private Bitmap createArrow(bool reverse, Color backColor, Color foreColor, Color lineColor)
@@ -1209,9 +1219,7 @@ namespace QuranNavigator
         /// </summary>
         private void label2_MouseLeave(object sender, EventArgs e)
         {
-            Image old = label2.Image;
-            label2.Image = createArrow(false, Color.Black, QuranSetting.Default.BackColor, QuranSetting.Default.BackColor);
-            if (old != null) old.Dispose();
+            setImage(label2, createArrow(false, Color.Black, QuranSetting.Default.BackColor, QuranSetting.Default.BackColor));
         }
 
         /// <summary>
@@ -1219,9 +1227,7 @@ namespace QuranNavigator
         /// </summary>
         private void label3_MouseLeave(object sender, EventArgs e)
         {
-            Image old = label3.Image;
-            label3.Image = createArrow(true, Color.Black, QuranSetting.Default.BackColor, QuranSetting.Default.BackColor);
-            if (old != null) old.Dispose();
+            setImage(label3, createArrow(true, Color.Black, QuranSetting.Default.BackColor, QuranSetting.Default.BackColor));
         }
 
         /// <summary>
@@ -1229,9 +1235,7 @@ namespace QuranNavigator
         /// </summary>
         private void label2_MouseHover(object sender, EventArgs e)
         {
-            Image old = label2.Image;
-            label2.Image = createArrow(false, Color.Black, QuranSetting.Default.MouseOnColor, QuranSetting.Default.MouseOnColor);
-            if (old != null) old.Dispose();
+            setImage(label2, createArrow(false, Color.Black, QuranSetting.Default.MouseOnColor, QuranSetting.Default.MouseOnColor));
         }
 
         /// <summary>
@@ -1239,9 +1243,7 @@ namespace QuranNavigator
         /// </summary>
         private void label3_MouseHover(object sender, EventArgs e)
         {
-            Image old = label3.Image;
-            label3.Image = createArrow(true, Color.Black, QuranSetting.Default.MouseOnColor, QuranSetting.Default.MouseOnColor);
-            if (old != null) old.Dispose();
+            setImage(label3, createArrow(true, Color.Black, QuranSetting.Default.MouseOnColor, QuranSetting.Default.MouseOnColor));
         }
 
         private void pictureBox2_MouseMove(object sender, MouseEventArgs e)

@@ -114,14 +114,22 @@ namespace QuranNavigator
             byte[] exportpage1 = exportFile(fontPath, 1);
             // The font bytes are copied to memory the garbage collector does not move; the title
             // fonts are used as long as this object lives, so the memory is kept with it.
-            MemFont[0] = Marshal.AllocCoTaskMem(exportpage2.Length);
-            MemFont[1] = Marshal.AllocCoTaskMem(exportpage1.Length);
-            Marshal.Copy(exportpage2, 0, MemFont[0], exportpage2.Length);
-            Marshal.Copy(exportpage1, 0, MemFont[1], exportpage1.Length);
+            MemFont[0] = fixedCopy(exportpage2);
+            MemFont[1] = fixedCopy(exportpage1);
             myFont.AddMemoryFont(MemFont[0], exportpage2.Length);
             myFont.AddMemoryFont(MemFont[1], exportpage1.Length);
             pageFont[0] = myFont.Families[0];
             pageFont[1] = myFont.Families[1];
+        }
+        /// <summary>
+        /// Copies font bytes to memory the garbage collector does not move, where AddMemoryFont
+        /// reads them for as long as the collection lives; freed with Marshal.FreeCoTaskMem.
+        /// </summary>
+        internal static IntPtr fixedCopy(byte[] bytes)
+        {
+            IntPtr mem = Marshal.AllocCoTaskMem(bytes.Length);
+            Marshal.Copy(bytes, 0, mem, bytes.Length);
+            return mem;
         }
         public byte[] exportFile(string compactfile, Int32 fileno)
         {
@@ -309,10 +317,8 @@ namespace QuranNavigator
             {
                 byte[] exportpage1 = exportFile(fontPath, _page);
                 byte[] exportpage2 = exportFile(fontPath, _page - 1);
-                MemFont[2] = Marshal.AllocCoTaskMem(exportpage1.Length);
-                MemFont[3] = Marshal.AllocCoTaskMem(exportpage2.Length);
-                Marshal.Copy(exportpage1, 0, MemFont[2], exportpage1.Length);
-                Marshal.Copy(exportpage2, 0, MemFont[3], exportpage2.Length);
+                MemFont[2] = fixedCopy(exportpage1);
+                MemFont[3] = fixedCopy(exportpage2);
                 myFont2.AddMemoryFont(MemFont[2], exportpage1.Length);
                 myFont2.AddMemoryFont(MemFont[3], exportpage2.Length);
                 // second font
@@ -327,8 +333,7 @@ namespace QuranNavigator
             else
             {
                 byte[] exportpage1 = exportFile(fontPath, _page);
-                MemFont[2] = Marshal.AllocCoTaskMem(exportpage1.Length);
-                Marshal.Copy(exportpage1, 0, MemFont[2], exportpage1.Length);
+                MemFont[2] = fixedCopy(exportpage1);
                 myFont2.AddMemoryFont(MemFont[2], exportpage1.Length);
                 pageFont[2] = null;
                 pageFont[2] = myFont2.Families[0];
