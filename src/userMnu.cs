@@ -216,7 +216,7 @@ namespace QuranNavigator
 
                 System.Drawing.Drawing2D.LinearGradientBrush lb =
                 new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, 0, width, height),
-                QuranSetting.Default.BackColor, QuranSetting.Default.TitleBarColor,
+                bgColor, QuranSetting.Default.TitleBarColor,
                 System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 
                 g.FillRectangle(lb, rf);
@@ -725,7 +725,7 @@ namespace QuranNavigator
                 }
                 if (frmMenu == null) return;
                 Graphics g = Graphics.FromImage(bt);
-                g.Clear(QuranSetting.Default.BackColor);
+                g.Clear(bgColor);
 
                 // This draws a 25px gradient strip down the left side, behind the check marks and
                 // icons.
@@ -741,14 +741,14 @@ namespace QuranNavigator
                         SolidBrush br_color = new SolidBrush(myMenu[i].ForeColor);
 
                         // With useChildColor, each item's own BackColor and ForeColor are used.
-                        // Otherwise every row uses the settings colours.
+                        // Otherwise every row uses the menu's background colour and the settings' text colour.
                         if (useChildColor)
                         {
                             g.FillRectangle(br_bk, myMenu[i].bk.Left - 5, myMenu[i].bk.Top, frmMenu.Width - 6, myMenu[i].bk.Height + 5);
                         }
                         else
                         {
-                            g.FillRectangle(new SolidBrush(QuranSetting.Default.BackColor), myMenu[i].bk.Left - 5, myMenu[i].bk.Top, frmMenu.Width - 6, myMenu[i].bk.Height + 5);
+                            g.FillRectangle(new SolidBrush(bgColor), myMenu[i].bk.Left - 5, myMenu[i].bk.Top, frmMenu.Width - 6, myMenu[i].bk.Height + 5);
                         }
                         // The hovered row is drawn with the hover colour and a frame. A selected
                         // row's highlight shows only when it is not hovered, but its check mark is
