@@ -1143,7 +1143,8 @@ namespace QuranNavigator
             {
                 if (aya)
                 {
-                    displayMenu(pictureBox1, pictureBox1.PointToScreen(e.Location).X, pictureBox1.PointToScreen(e.Location).Y, 1, 1, 1, 1, 1, 1);
+                    Point at = pictureBox1.PointToScreen(e.Location);
+                    displayMenu(pictureBox1, at.X, at.Y, 1, 1, 1, 1, 1, 1);
 
                 }
                 else
@@ -1319,7 +1320,8 @@ namespace QuranNavigator
             {
                 if (aya)
                 {
-                    displayMenu(pictureBox1, pictureBox1.PointToScreen(e.Location).X, pictureBox1.PointToScreen(e.Location).Y, 1, 1, 1, 1, 1, 1);
+                    Point at = pictureBox1.PointToScreen(e.Location);
+                    displayMenu(pictureBox1, at.X, at.Y, 1, 1, 1, 1, 1, 1);
                 }
                 else
                 {

@@ -1260,7 +1260,8 @@ namespace QuranNavigator
             {
                 // Right click opens the menu with the hovered verse and the last hovered verse;
                 // these are equal after any hover, since both are set together.
-                Quran.frmBoard.displayMenu(pBox, pBox.PointToScreen(e).X, pBox.PointToScreen(e).Y, curSura, curAya, this.lastSura, this.lastAya, firstSura, firstAya);
+                Point at = pBox.PointToScreen(e);
+                Quran.frmBoard.displayMenu(pBox, at.X, at.Y, curSura, curAya, this.lastSura, this.lastAya, firstSura, firstAya);
             }
             else
             {
