@@ -312,13 +312,13 @@ namespace QuranNavigator
                 setUnvisible(new int[] { 9 });
             }
             // Icons are attached last and by tag. These items are looked up even when hidden.
-            MainMenu.findItem("33").Icon = Resou.search;
-            MainMenu.findItem("85").Icon = Resou.Favorite;
-            MainMenu.findItem("112").Icon = Resou.index;
-            MainMenu.findItem("86").Icon = Resou.style;
-            MainMenu.findItem("88").Icon = Resou.tone;
-            MainMenu.findItem("6").Icon = Resou.reciter;
-            MainMenu.findItem("9").Icon = Resou.tafseer;
+            MainMenu.findItem("33").Icon = Properties.Resources.search;
+            MainMenu.findItem("85").Icon = Properties.Resources.Favorite;
+            MainMenu.findItem("112").Icon = Properties.Resources.index;
+            MainMenu.findItem("86").Icon = Properties.Resources.style;
+            MainMenu.findItem("88").Icon = Properties.Resources.tone;
+            MainMenu.findItem("6").Icon = Properties.Resources.reciter;
+            MainMenu.findItem("9").Icon = Properties.Resources.tafseer;
 
         }
 

@@ -67,5 +67,54 @@ namespace QuranNavigator.Properties {
 				return ((System.Drawing.Bitmap)(obj));
 			}
 		}
+		
+		internal static System.Drawing.Bitmap search {
+			get {
+				object obj = ResourceManager.GetObject("search", resourceCulture);
+				return ((System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static System.Drawing.Bitmap Favorite {
+			get {
+				object obj = ResourceManager.GetObject("Favorite", resourceCulture);
+				return ((System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static System.Drawing.Bitmap index {
+			get {
+				object obj = ResourceManager.GetObject("index", resourceCulture);
+				return ((System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static System.Drawing.Bitmap style {
+			get {
+				object obj = ResourceManager.GetObject("style", resourceCulture);
+				return ((System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static System.Drawing.Bitmap tone {
+			get {
+				object obj = ResourceManager.GetObject("tone", resourceCulture);
+				return ((System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static System.Drawing.Bitmap reciter {
+			get {
+				object obj = ResourceManager.GetObject("reciter", resourceCulture);
+				return ((System.Drawing.Bitmap)(obj));
+			}
+		}
+		
+		internal static System.Drawing.Bitmap tafseer {
+			get {
+				object obj = ResourceManager.GetObject("tafseer", resourceCulture);
+				return ((System.Drawing.Bitmap)(obj));
+			}
+		}
 	}
 }
