@@ -370,13 +370,12 @@ namespace QuranNavigator
 
             Point[] p = new Point[7];
 
-            int x = 5;
             int w = 15;
             int h = 20;
             int h2 = 22;
             int h3 = 4;
             int h4 = 20;
-            x = (map.Width - (w + h)) / 2;
+            int x = (map.Width - (w + h)) / 2;
             // reverse points the tip to the right at x = 37. Otherwise the tip points left at x =
             // 2.
             if (reverse)
@@ -941,7 +940,7 @@ namespace QuranNavigator
                 QuranTranslation.Focus(Quran.MouseClickSura, Quran.MouseClickAya);
 
             if (Quran.MouseClickSura > 0)
-                lblSuraName.Text = Quran.SuraTable[(int)Quran.MouseClickSura - 1].strTitle;
+                lblSuraName.Text = Quran.SuraTable[Quran.MouseClickSura - 1].strTitle;
 
         }
 
