@@ -481,13 +481,10 @@ namespace QuranNavigator
             Application.DoEvents();
             this.AutoScroll = false;
 
-            int sSize = 0;
-            int HSize = 0;
-
             Rectangle rect = Screen.PrimaryScreen.WorkingArea;
 
-            sSize = rect.Width;
-            HSize = Screen.PrimaryScreen.WorkingArea.Height;
+            int screenWidth = rect.Width;
+            int screenHeight = rect.Height;
 
             float Zoom = QuranSetting.Default.zoom;
 
@@ -507,19 +504,18 @@ namespace QuranNavigator
             //fix position every page.
             if (this.WindowState == System.Windows.Forms.FormWindowState.Maximized)
             {
-                // When maximized, the page is centred. tt is the horizontal offset and ll the
-                // vertical one. If the page is larger than the form, it falls back to the 5,4
-                // margin.
-                int tt = (this.Width - pictureBox1.Width) / 2;
-                int ll = (this.Height - pictureBox1.Height) / 2;
-                if (tt < 0)
-                    tt = pagex;
+                // When maximized, the page is centred. If the page is larger than the form, it
+                // falls back to the 5,4 margin.
+                int left = (this.Width - pictureBox1.Width) / 2;
+                int top = (this.Height - pictureBox1.Height) / 2;
+                if (left < 0)
+                    left = pagex;
 
-                if (ll < 0)
-                    ll = pagey;
+                if (top < 0)
+                    top = pagey;
 
-                pictureBox1.Left = tt;
-                pictureBox1.Top = ll;
+                pictureBox1.Left = left;
+                pictureBox1.Top = top;
             }
             else
             {
@@ -532,22 +528,22 @@ namespace QuranNavigator
             int formWidth = pw + pagex + 11;
             int formHeight = ph + pagey + 38;
 
-            if (formWidth > sSize)
+            if (formWidth > screenWidth)
             {
                 // When the form is clipped to the working area, this tiny label is placed near the
                 // far edge of the full content. AutoScroll then still scrolls to the whole page.
                 lblfrmsize.Left = formWidth - lblfrmsize.Width - 5;
-                formWidth = sSize;
+                formWidth = screenWidth;
             }
             else
             {
                 lblfrmsize.Left = 10;
             }
 
-            if (formHeight > HSize)
+            if (formHeight > screenHeight)
             {
                 lblfrmsize.Top = formHeight - lblfrmsize.Height - 30;
-                formHeight = HSize;
+                formHeight = screenHeight;
             }
             else
             {
