@@ -811,12 +811,12 @@ namespace QuranNavigator
                 //if it's not an "about:blank" don't let the WebBrowser open the link
                 e.Cancel = true;
 
-                string zz = e.Url.ToString();
+                string url = e.Url.ToString();
                 // "blank" is removed first, so the codes still match if the address arrives with
                 // an about:blank prefix.
-                zz = zz.Replace("blank", "");
+                url = url.Replace("blank", "");
 
-                if (zz.StartsWith("about:[right]"))
+                if (url.StartsWith("about:[right]"))
                 {
                     closeMenu();
 
@@ -824,27 +824,27 @@ namespace QuranNavigator
                     // A right click carries eight underscore-separated fields: sura, aya, last
                     // sura and aya, first sura and aya, and x, y inside the browser. Stripping
                     // every 'a' and 's' removes the letter markers. Fewer fields throw.
-                    zz = zz.Replace("about:[right]s", "").Replace("a", "").Replace("s", "");
-                    string[] txt3 = zz.Split("_".ToCharArray());
-                    int sura = Quran.val(txt3[0]);
-                    int aya = Quran.val(txt3[1]);
+                    url = url.Replace("about:[right]s", "").Replace("a", "").Replace("s", "");
+                    string[] fields = url.Split("_".ToCharArray());
+                    int sura = Quran.val(fields[0]);
+                    int aya = Quran.val(fields[1]);
 
-                    int lastSura = Quran.val(txt3[2]);
-                    int lastAya = Quran.val(txt3[3]);
-                    int firstSura = Quran.val(txt3[4]);
-                    int firstAya = Quran.val(txt3[5]);
+                    int lastSura = Quran.val(fields[2]);
+                    int lastAya = Quran.val(fields[3]);
+                    int firstSura = Quran.val(fields[4]);
+                    int firstAya = Quran.val(fields[5]);
 
 
                     // The browser-relative x, y are turned into screen coordinates by adding the
                     // browser and form offsets.
-                    displayMenu(webBrowser1, Quran.val(txt3[6]) + webBrowser1.Left + this.Left, Quran.val(txt3[7]) + webBrowser1.Top + this.Top, sura, aya, lastSura, lastAya, firstSura, firstAya);
+                    displayMenu(webBrowser1, Quran.val(fields[6]) + webBrowser1.Left + this.Left, Quran.val(fields[7]) + webBrowser1.Top + this.Top, sura, aya, lastSura, lastAya, firstSura, firstAya);
                 }
-                else if (zz.StartsWith("about:m;"))
+                else if (url.StartsWith("about:m;"))
                 {
                     // The "m;" code only updates the sura name label, so no menu is closed.
-                    zz = zz.Replace("about:m;", "").Replace("a", "").Replace("s", "");
-                    string[] txt3 = zz.Split("_".ToCharArray());
-                    int sura = Quran.val(txt3[0]);
+                    url = url.Replace("about:m;", "").Replace("a", "").Replace("s", "");
+                    string[] fields = url.Split("_".ToCharArray());
+                    int sura = Quran.val(fields[0]);
                     lblSuraName.Text = Quran.SuraTable[sura - 1].strTitle;
 
                 }
@@ -854,10 +854,10 @@ namespace QuranNavigator
 
                     //sura_aya
                     //sura_0 = sura voice
-                    zz = zz.Replace("about:s", "").Replace("a", "").Replace("s", "");
-                    string[] txt2 = zz.Split("_".ToCharArray());
-                    int sura = Quran.val(txt2[0]);
-                    int aya = Quran.val(txt2[1]);
+                    url = url.Replace("about:s", "").Replace("a", "").Replace("s", "");
+                    string[] fields = url.Split("_".ToCharArray());
+                    int sura = Quran.val(fields[0]);
+                    int aya = Quran.val(fields[1]);
 
                     if (sura == 0)
                     {
