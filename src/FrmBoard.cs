@@ -874,22 +874,22 @@ namespace QuranNavigator
 
 
 
-                    int prev = 0;
+                    int modifierKey = 0;
                     if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
-                        prev = 2;
+                        modifierKey = 2;
 
                     // Ctrl is checked after Shift, so holding both acts as Ctrl.
                     if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
-                        prev = 1;
+                        modifierKey = 1;
 
-                    if (prev == 1)
+                    if (modifierKey == 1)
                     {
                         Quran.frmBoard.QuranSound.addFromThisAya(sura, aya);
                         return;
                     }
 
 
-                    if (prev == 2)
+                    if (modifierKey == 2)
                     {
                         Quran.frmBoard.QuranSound.readThisSura(sura);
                         return;
@@ -1109,20 +1109,20 @@ namespace QuranNavigator
 
         private void pictureBox1_MouseUp(object sender, MouseEventArgs e)
         {
-            bool aya = false;
+            bool rightClick = false;
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                aya = true;
+                rightClick = true;
             }
 
-            int prev = 0;
+            int modifierKey = 0;
             // Shift means the whole sura and Ctrl means from this aya on. Ctrl wins when both are
             // held.
             if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
-                prev = 2;
+                modifierKey = 2;
 
             if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
-                prev = 1;
+                modifierKey = 1;
 
 
 
@@ -1130,13 +1130,13 @@ namespace QuranNavigator
             // skipped.
             if (Quran.frmBoard.QuranDisplay.qsd != null)
             {
-                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), aya, prev);
+                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), rightClick, modifierKey);
                 return;
             }
 
             if (Quran.frmBoard.QuranDisplay.mySlide != null)
             {
-                if (aya)
+                if (rightClick)
                 {
                     Point at = pictureBox1.PointToScreen(e.Location);
                     displayMenu(pictureBox1, at.X, at.Y, 1, 1, 1, 1, 1, 1);
@@ -1290,30 +1290,30 @@ namespace QuranNavigator
 
         private void FrmBoard_MouseUp(object sender, MouseEventArgs e)
         {
-            bool aya = false;
+            bool rightClick = false;
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                aya = true;
+                rightClick = true;
             }
 
             if (Quran.frmBoard.QuranDisplay.qsd != null)
             {
 
-                int prev = 0;
+                int modifierKey = 0;
                 if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
-                    prev = 2;
+                    modifierKey = 2;
 
                 if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
-                    prev = 1;
+                    modifierKey = 1;
 
 
-                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), aya, prev);
+                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), rightClick, modifierKey);
                 return;
             }
 
             if (Quran.frmBoard.QuranDisplay.mySlide != null)
             {
-                if (aya)
+                if (rightClick)
                 {
                     Point at = pictureBox1.PointToScreen(e.Location);
                     displayMenu(pictureBox1, at.X, at.Y, 1, 1, 1, 1, 1, 1);
