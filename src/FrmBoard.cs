@@ -273,9 +273,9 @@ namespace QuranNavigator
             // The Style setter skips a value equal to the stored one. Storing -1 directly first
             // makes the real value differ, so setStyle always runs once at startup and lays out
             // the controls.
-            int temp = QuranSetting.Default.Style;
+            int style = QuranSetting.Default.Style;
             QuranSetting.Default.Style = -1;
-            Style = temp ;
+            Style = style ;
 
             OpenPage(QuranSetting.Default.Page);
 
@@ -439,11 +439,11 @@ namespace QuranNavigator
 
                 IntPtr imagePointer = bitmapData.Scan0;
                 byte* p = (byte*)((void*)imagePointer);
-                // This counts pixels, not bytes. Each pixel is four bytes, so position = i * 4.
-                int bytes = userBitmap.Width * userBitmap.Height;
+                // Each pixel is four bytes, so position = i * 4.
+                int pixels = userBitmap.Width * userBitmap.Height;
                 int position = 0;
 
-                for (int i = 0; i < bytes; i++)
+                for (int i = 0; i < pixels; i++)
                 {
                     position = i * 4;
                     // Pure black pixels keep their alpha. Every other pixel gets the given level.
@@ -985,12 +985,12 @@ namespace QuranNavigator
             // is outside the main menu and the sub menu, so the menu closes after a few seconds
             // away from it.
             bool check = false;
-            Point B = new Point();
-            Quran.GetCursorPos(ref B);
+            Point cursor = new Point();
+            Quran.GetCursorPos(ref cursor);
 
-            if (B.X >= Quran.menuMain.X && B.X <= Quran.menuMain.X + Quran.menuMain.Width
+            if (cursor.X >= Quran.menuMain.X && cursor.X <= Quran.menuMain.X + Quran.menuMain.Width
 
-                && B.Y >= Quran.menuMain.Y && B.Y <= Quran.menuMain.Y + Quran.menuMain.Height)
+                && cursor.Y >= Quran.menuMain.Y && cursor.Y <= Quran.menuMain.Y + Quran.menuMain.Height)
 
             {
                 check = true;
@@ -1000,9 +1000,9 @@ namespace QuranNavigator
             // The sub menu rectangle is only tested when two menus are open.
             if (Quran.menuCount == 2)
             {
-                Quran.GetCursorPos(ref B);
-                if (B.X >= Quran.menuSub.X && B.X <= Quran.menuSub.X + Quran.menuSub.Width
-                  && B.Y >= Quran.menuSub.Y && B.Y <= Quran.menuSub.Y + Quran.menuSub.Height)
+                Quran.GetCursorPos(ref cursor);
+                if (cursor.X >= Quran.menuSub.X && cursor.X <= Quran.menuSub.X + Quran.menuSub.Width
+                  && cursor.Y >= Quran.menuSub.Y && cursor.Y <= Quran.menuSub.Y + Quran.menuSub.Height)
                 {
                     check = true;
                 }
@@ -1185,13 +1185,13 @@ namespace QuranNavigator
         {
             closeMenu();
 
-            int num = QuranSetting.Default.Page + 1;
+            int page = QuranSetting.Default.Page + 1;
 
             //+++ If 2 page,
             if (QuranSetting.Default.Style == 1)
-                num = num + 1;
+                page = page + 1;
 
-            this.Page = num ;
+            this.Page = page ;
          }
 
         /// <summary>
@@ -1201,13 +1201,13 @@ namespace QuranNavigator
         {
             closeMenu();
 
-            int num = QuranSetting.Default.Page - 1;
+            int page = QuranSetting.Default.Page - 1;
 
             //+++ If 2 page,
             if (QuranSetting.Default.Style == 1)
-                num = num - 1;
+                page = page - 1;
 
-            this.Page = num;
+            this.Page = page;
         }
 
         /// <summary>
