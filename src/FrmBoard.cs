@@ -273,9 +273,9 @@ namespace QuranNavigator
             // The Style setter skips a value equal to the stored one. Storing -1 directly first
             // makes the real value differ, so setStyle always runs once at startup and lays out
             // the controls.
-            int temp = QuranSetting.Default.Style;
+            int style = QuranSetting.Default.Style;
             QuranSetting.Default.Style = -1;
-            Style = temp ;
+            Style = style ;
 
             OpenPage(QuranSetting.Default.Page);
 
@@ -370,13 +370,12 @@ namespace QuranNavigator
 
             Point[] p = new Point[7];
 
-            int x = 5;
             int w = 15;
             int h = 20;
             int h2 = 22;
             int h3 = 4;
             int h4 = 20;
-            x = (map.Width - (w + h)) / 2;
+            int x = (map.Width - (w + h)) / 2;
             // reverse points the tip to the right at x = 37. Otherwise the tip points left at x =
             // 2.
             if (reverse)
@@ -440,11 +439,11 @@ namespace QuranNavigator
 
                 IntPtr imagePointer = bitmapData.Scan0;
                 byte* p = (byte*)((void*)imagePointer);
-                // This counts pixels, not bytes. Each pixel is four bytes, so position = i * 4.
-                int bytes = userBitmap.Width * userBitmap.Height;
+                // Each pixel is four bytes, so position = i * 4.
+                int pixels = userBitmap.Width * userBitmap.Height;
                 int position = 0;
 
-                for (int i = 0; i < bytes; i++)
+                for (int i = 0; i < pixels; i++)
                 {
                     position = i * 4;
                     // Pure black pixels keep their alpha. Every other pixel gets the given level.
@@ -482,13 +481,10 @@ namespace QuranNavigator
             Application.DoEvents();
             this.AutoScroll = false;
 
-            int sSize = 0;
-            int HSize = 0;
-
             Rectangle rect = Screen.PrimaryScreen.WorkingArea;
 
-            sSize = rect.Width;
-            HSize = Screen.PrimaryScreen.WorkingArea.Height;
+            int screenWidth = rect.Width;
+            int screenHeight = rect.Height;
 
             float Zoom = QuranSetting.Default.zoom;
 
@@ -508,19 +504,18 @@ namespace QuranNavigator
             //fix position every page.
             if (this.WindowState == System.Windows.Forms.FormWindowState.Maximized)
             {
-                // When maximized, the page is centred. tt is the horizontal offset and ll the
-                // vertical one. If the page is larger than the form, it falls back to the 5,4
-                // margin.
-                int tt = (this.Width - pictureBox1.Width) / 2;
-                int ll = (this.Height - pictureBox1.Height) / 2;
-                if (tt < 0)
-                    tt = pagex;
+                // When maximized, the page is centred. If the page is larger than the form, it
+                // falls back to the 5,4 margin.
+                int left = (this.Width - pictureBox1.Width) / 2;
+                int top = (this.Height - pictureBox1.Height) / 2;
+                if (left < 0)
+                    left = pagex;
 
-                if (ll < 0)
-                    ll = pagey;
+                if (top < 0)
+                    top = pagey;
 
-                pictureBox1.Left = tt;
-                pictureBox1.Top = ll;
+                pictureBox1.Left = left;
+                pictureBox1.Top = top;
             }
             else
             {
@@ -533,22 +528,22 @@ namespace QuranNavigator
             int formWidth = pw + pagex + 11;
             int formHeight = ph + pagey + 38;
 
-            if (formWidth > sSize)
+            if (formWidth > screenWidth)
             {
                 // When the form is clipped to the working area, this tiny label is placed near the
                 // far edge of the full content. AutoScroll then still scrolls to the whole page.
                 lblfrmsize.Left = formWidth - lblfrmsize.Width - 5;
-                formWidth = sSize;
+                formWidth = screenWidth;
             }
             else
             {
                 lblfrmsize.Left = 10;
             }
 
-            if (formHeight > HSize)
+            if (formHeight > screenHeight)
             {
                 lblfrmsize.Top = formHeight - lblfrmsize.Height - 30;
-                formHeight = HSize;
+                formHeight = screenHeight;
             }
             else
             {
@@ -816,12 +811,12 @@ namespace QuranNavigator
                 //if it's not an "about:blank" don't let the WebBrowser open the link
                 e.Cancel = true;
 
-                string zz = e.Url.ToString();
+                string url = e.Url.ToString();
                 // "blank" is removed first, so the codes still match if the address arrives with
                 // an about:blank prefix.
-                zz = zz.Replace("blank", "");
+                url = url.Replace("blank", "");
 
-                if (zz.StartsWith("about:[right]"))
+                if (url.StartsWith("about:[right]"))
                 {
                     closeMenu();
 
@@ -829,27 +824,27 @@ namespace QuranNavigator
                     // A right click carries eight underscore-separated fields: sura, aya, last
                     // sura and aya, first sura and aya, and x, y inside the browser. Stripping
                     // every 'a' and 's' removes the letter markers. Fewer fields throw.
-                    zz = zz.Replace("about:[right]s", "").Replace("a", "").Replace("s", "");
-                    string[] txt3 = zz.Split("_".ToCharArray());
-                    int sura = Quran.val(txt3[0]);
-                    int aya = Quran.val(txt3[1]);
+                    url = url.Replace("about:[right]s", "").Replace("a", "").Replace("s", "");
+                    string[] fields = url.Split("_".ToCharArray());
+                    int sura = Quran.val(fields[0]);
+                    int aya = Quran.val(fields[1]);
 
-                    int lastSura = Quran.val(txt3[2]);
-                    int lastAya = Quran.val(txt3[3]);
-                    int firstSura = Quran.val(txt3[4]);
-                    int firstAya = Quran.val(txt3[5]);
+                    int lastSura = Quran.val(fields[2]);
+                    int lastAya = Quran.val(fields[3]);
+                    int firstSura = Quran.val(fields[4]);
+                    int firstAya = Quran.val(fields[5]);
 
 
                     // The browser-relative x, y are turned into screen coordinates by adding the
                     // browser and form offsets.
-                    displayMenu(webBrowser1, Quran.val(txt3[6]) + webBrowser1.Left + this.Left, Quran.val(txt3[7]) + webBrowser1.Top + this.Top, sura, aya, lastSura, lastAya, firstSura, firstAya);
+                    displayMenu(webBrowser1, Quran.val(fields[6]) + webBrowser1.Left + this.Left, Quran.val(fields[7]) + webBrowser1.Top + this.Top, sura, aya, lastSura, lastAya, firstSura, firstAya);
                 }
-                else if (zz.StartsWith("about:m;"))
+                else if (url.StartsWith("about:m;"))
                 {
                     // The "m;" code only updates the sura name label, so no menu is closed.
-                    zz = zz.Replace("about:m;", "").Replace("a", "").Replace("s", "");
-                    string[] txt3 = zz.Split("_".ToCharArray());
-                    int sura = Quran.val(txt3[0]);
+                    url = url.Replace("about:m;", "").Replace("a", "").Replace("s", "");
+                    string[] fields = url.Split("_".ToCharArray());
+                    int sura = Quran.val(fields[0]);
                     lblSuraName.Text = Quran.SuraTable[sura - 1].strTitle;
 
                 }
@@ -859,10 +854,10 @@ namespace QuranNavigator
 
                     //sura_aya
                     //sura_0 = sura voice
-                    zz = zz.Replace("about:s", "").Replace("a", "").Replace("s", "");
-                    string[] txt2 = zz.Split("_".ToCharArray());
-                    int sura = Quran.val(txt2[0]);
-                    int aya = Quran.val(txt2[1]);
+                    url = url.Replace("about:s", "").Replace("a", "").Replace("s", "");
+                    string[] fields = url.Split("_".ToCharArray());
+                    int sura = Quran.val(fields[0]);
+                    int aya = Quran.val(fields[1]);
 
                     if (sura == 0)
                     {
@@ -879,22 +874,22 @@ namespace QuranNavigator
 
 
 
-                    int prev = 0;
+                    int modifierKey = 0;
                     if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
-                        prev = 2;
+                        modifierKey = 2;
 
                     // Ctrl is checked after Shift, so holding both acts as Ctrl.
                     if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
-                        prev = 1;
+                        modifierKey = 1;
 
-                    if (prev == 1)
+                    if (modifierKey == 1)
                     {
                         Quran.frmBoard.QuranSound.addFromThisAya(sura, aya);
                         return;
                     }
 
 
-                    if (prev == 2)
+                    if (modifierKey == 2)
                     {
                         Quran.frmBoard.QuranSound.readThisSura(sura);
                         return;
@@ -941,7 +936,7 @@ namespace QuranNavigator
                 QuranTranslation.Focus(Quran.MouseClickSura, Quran.MouseClickAya);
 
             if (Quran.MouseClickSura > 0)
-                lblSuraName.Text = Quran.SuraTable[(int)Quran.MouseClickSura - 1].strTitle;
+                lblSuraName.Text = Quran.SuraTable[Quran.MouseClickSura - 1].strTitle;
 
         }
 
@@ -990,12 +985,12 @@ namespace QuranNavigator
             // is outside the main menu and the sub menu, so the menu closes after a few seconds
             // away from it.
             bool check = false;
-            Point B = new Point();
-            Quran.GetCursorPos(ref B);
+            Point cursor = new Point();
+            Quran.GetCursorPos(ref cursor);
 
-            if (B.X >= Quran.menuMain.X && B.X <= Quran.menuMain.X + Quran.menuMain.Width
+            if (cursor.X >= Quran.menuMain.X && cursor.X <= Quran.menuMain.X + Quran.menuMain.Width
 
-                && B.Y >= Quran.menuMain.Y && B.Y <= Quran.menuMain.Y + Quran.menuMain.Height)
+                && cursor.Y >= Quran.menuMain.Y && cursor.Y <= Quran.menuMain.Y + Quran.menuMain.Height)
 
             {
                 check = true;
@@ -1005,9 +1000,9 @@ namespace QuranNavigator
             // The sub menu rectangle is only tested when two menus are open.
             if (Quran.menuCount == 2)
             {
-                Quran.GetCursorPos(ref B);
-                if (B.X >= Quran.menuSub.X && B.X <= Quran.menuSub.X + Quran.menuSub.Width
-                  && B.Y >= Quran.menuSub.Y && B.Y <= Quran.menuSub.Y + Quran.menuSub.Height)
+                Quran.GetCursorPos(ref cursor);
+                if (cursor.X >= Quran.menuSub.X && cursor.X <= Quran.menuSub.X + Quran.menuSub.Width
+                  && cursor.Y >= Quran.menuSub.Y && cursor.Y <= Quran.menuSub.Y + Quran.menuSub.Height)
                 {
                     check = true;
                 }
@@ -1114,20 +1109,20 @@ namespace QuranNavigator
 
         private void pictureBox1_MouseUp(object sender, MouseEventArgs e)
         {
-            bool aya = false;
+            bool rightClick = false;
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                aya = true;
+                rightClick = true;
             }
 
-            int prev = 0;
+            int modifierKey = 0;
             // Shift means the whole sura and Ctrl means from this aya on. Ctrl wins when both are
             // held.
             if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
-                prev = 2;
+                modifierKey = 2;
 
             if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
-                prev = 1;
+                modifierKey = 1;
 
 
 
@@ -1135,13 +1130,13 @@ namespace QuranNavigator
             // skipped.
             if (Quran.frmBoard.QuranDisplay.qsd != null)
             {
-                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), aya, prev);
+                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), rightClick, modifierKey);
                 return;
             }
 
             if (Quran.frmBoard.QuranDisplay.mySlide != null)
             {
-                if (aya)
+                if (rightClick)
                 {
                     Point at = pictureBox1.PointToScreen(e.Location);
                     displayMenu(pictureBox1, at.X, at.Y, 1, 1, 1, 1, 1, 1);
@@ -1190,13 +1185,13 @@ namespace QuranNavigator
         {
             closeMenu();
 
-            int num = QuranSetting.Default.Page + 1;
+            int page = QuranSetting.Default.Page + 1;
 
             //+++ If 2 page,
             if (QuranSetting.Default.Style == 1)
-                num = num + 1;
+                page = page + 1;
 
-            this.Page = num ;
+            this.Page = page ;
          }
 
         /// <summary>
@@ -1206,13 +1201,13 @@ namespace QuranNavigator
         {
             closeMenu();
 
-            int num = QuranSetting.Default.Page - 1;
+            int page = QuranSetting.Default.Page - 1;
 
             //+++ If 2 page,
             if (QuranSetting.Default.Style == 1)
-                num = num - 1;
+                page = page - 1;
 
-            this.Page = num;
+            this.Page = page;
         }
 
         /// <summary>
@@ -1295,30 +1290,30 @@ namespace QuranNavigator
 
         private void FrmBoard_MouseUp(object sender, MouseEventArgs e)
         {
-            bool aya = false;
+            bool rightClick = false;
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                aya = true;
+                rightClick = true;
             }
 
             if (Quran.frmBoard.QuranDisplay.qsd != null)
             {
 
-                int prev = 0;
+                int modifierKey = 0;
                 if ((GetAsyncKeyState(Keys.ShiftKey) & 0x8000) != 0)
-                    prev = 2;
+                    modifierKey = 2;
 
                 if ((GetAsyncKeyState(Keys.ControlKey) & 0x8000) != 0)
-                    prev = 1;
+                    modifierKey = 1;
 
 
-                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), aya, prev);
+                Quran.frmBoard.QuranDisplay.qsd.chkMouseUp(new Point(e.X, e.Y), rightClick, modifierKey);
                 return;
             }
 
             if (Quran.frmBoard.QuranDisplay.mySlide != null)
             {
-                if (aya)
+                if (rightClick)
                 {
                     Point at = pictureBox1.PointToScreen(e.Location);
                     displayMenu(pictureBox1, at.X, at.Y, 1, 1, 1, 1, 1, 1);
