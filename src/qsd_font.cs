@@ -62,7 +62,6 @@ namespace QuranNavigator
         PrivateFontCollection myFont;
         FontFamily[] pageFont = new FontFamily[4];
         IntPtr[] MemFont = new IntPtr[4];
-        // new code -------------------------
         public Int32 curSura;
         public Int32 curAya;
         public Int32 lastSura = -1;
@@ -70,7 +69,6 @@ namespace QuranNavigator
         public Int32 firstSura = 1;
         public Int32 firstAya = 1;
         string signAddOn = "";
-        // end of variable declaration .................
 
         int curblock = -1;
         public bool doublepage = true;
