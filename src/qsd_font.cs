@@ -577,18 +577,17 @@ namespace QuranNavigator
             string[] list = getFile(AppDataPath + "savenewline", _page.ToString() + ".txt");
             if (list != null)
             {
-                string[] list2 = list;
-                Int32 count = list2.Length;
+                Int32 count = list.Length;
                 if (count > 0)
                 {
-                    Int32[] tmp = new Int32[count];
+                    Int32[] linePos = new Int32[count];
                     for (int i = 0; i < count; i++)
                     {
-                        tmp[i] = Convert.ToInt32(list2[i]);
+                        linePos[i] = Convert.ToInt32(list[i]);
                     }
                     for (int i = 0; i < count; i++)
                     {
-                        myChar[tmp[i]].EndWithNewLine = true;
+                        myChar[linePos[i]].EndWithNewLine = true;
                     }
                 }
             }
