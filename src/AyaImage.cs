@@ -443,10 +443,9 @@ namespace QuranNavigator
         /// </summary>
         private void addNewLine()
         {
-            string[] txts = getFile(AppDataPath + "savenewline", _page.ToString() + ".txt");
-            if (txts != null)
+            string[] lines = getFile(AppDataPath + "savenewline", _page.ToString() + ".txt");
+            if (lines != null)
             {
-                string[] lines = txts;
                 int l = lines.Length;
                 if (l > 0)
                 {
@@ -577,11 +576,11 @@ namespace QuranNavigator
             Arb = getFile(AppDataPath + "textarab", fileName);
             ArbH = getFile(AppDataPath + "textarabHara", fileName);
             AyaPos = getFile(AppDataPath + "page", fileName);
-            string[] arr2 = getFile(AppDataPath + "size", fileName);
+            string[] sizes = getFile(AppDataPath + "size", fileName);
             // The size file must have one numeric line per character line. If the counts differ, a
             // message box is shown and loading still goes on; a character without a size keeps 0.
-            ChrSize = new double[arr2.Length];
-            for (int i = 0; i < arr2.Length; i++) ChrSize[i] = Convert.ToDouble(arr2[i]);
+            ChrSize = new double[sizes.Length];
+            for (int i = 0; i < sizes.Length; i++) ChrSize[i] = Convert.ToDouble(sizes[i]);
             if (Chr.Length != ChrSize.Length)
             {
                 MessageBox.Show("Some Error occured, Chr & ChrSize is not Equal\n" + Chr.Length.ToString() + " : " + ChrSize.Length.ToString(), "initData function");
