@@ -261,28 +261,28 @@ namespace QuranNavigator
                 myChar = null;
                 if (suratitle != null)
                 {
-                    Int32 jkl;
+                    Int32 titleCount;
                     if (PageSuraTitle != null)
                     {
-                        jkl = PageSuraTitle.Length;
+                        titleCount = PageSuraTitle.Length;
                         Array.Resize<_myChar>(ref PageSuraTitle, PageSuraTitle.Length + suratitle.Length);
                     }
                     else
                     {
-                        jkl = 0;
-                        Array.Resize<_myChar>(ref PageSuraTitle, jkl + suratitle.Length);
+                        titleCount = 0;
+                        Array.Resize<_myChar>(ref PageSuraTitle, titleCount + suratitle.Length);
                     }
                     for (int i = 0; i < suratitle.Length; i++)
                     {
-                        PageSuraTitle[jkl + i].sura = suratitle[i].sura;
-                        PageSuraTitle[jkl + i].aya = suratitle[i].aya;
-                        PageSuraTitle[jkl + i].chr = suratitle[i].chr;
-                        PageSuraTitle[jkl + i].color = suratitle[i].color;
-                        PageSuraTitle[jkl + i].font = suratitle[i].font;
-                        PageSuraTitle[jkl + i].RC = suratitle[i].RC;
-                        PageSuraTitle[jkl + i].RC.X += this.Left2;
-                        PageSuraTitle[jkl + i].RC.X += this.Left;
-                        PageSuraTitle[jkl + i].RC.Y += this.Top;
+                        PageSuraTitle[titleCount + i].sura = suratitle[i].sura;
+                        PageSuraTitle[titleCount + i].aya = suratitle[i].aya;
+                        PageSuraTitle[titleCount + i].chr = suratitle[i].chr;
+                        PageSuraTitle[titleCount + i].color = suratitle[i].color;
+                        PageSuraTitle[titleCount + i].font = suratitle[i].font;
+                        PageSuraTitle[titleCount + i].RC = suratitle[i].RC;
+                        PageSuraTitle[titleCount + i].RC.X += this.Left2;
+                        PageSuraTitle[titleCount + i].RC.X += this.Left;
+                        PageSuraTitle[titleCount + i].RC.Y += this.Top;
                     }
                     suratitle = null;
                 }
@@ -694,57 +694,57 @@ namespace QuranNavigator
                     Font lineFont = new Font(pageFont[curpageFont], fontSize + sizeDecrease);
                     RectangleF[] val = getOutletAya(str, layoutRect, lineFont, hdc);
                     lineFont.Dispose();
-                    Int32 jls = 0;
+                    Int32 j = 0;
                     if (endID > -1)
                     {
                         if (val.Length > 0)
                         {
                             for (int i = startID; i <= endID; i++)
                             {
-                                myChar[i].RC = val[jls++];
+                                myChar[i].RC = val[j++];
                             }
                         }
                     }
                     layoutRect.Y += linePixel + LinespaceAdd;
                 } while (endID > 0);
             }
-            int jhg = -1;
+            int headerIndex = -1;
             for (int i = 0; i < myChar.Length; i++)
             {
-                jhg = addHeader(i);// get header index
-                if (jhg > -1)
+                headerIndex = addHeader(i);// get header index
+                if (headerIndex > -1)
                 {
-                    addHeadTitle(i, jhg, HDC, hdc);
+                    addHeadTitle(i, headerIndex, HDC, hdc);
                 }
                 if (addBisml(i))
                 {
                     //inserting
-                    int jls = 0;
-                    if (bismillah != null) { jls = bismillah.Length; }
-                    Array.Resize<_myChar>(ref bismillah, jls + 1);
+                    int bismIndex = 0;
+                    if (bismillah != null) { bismIndex = bismillah.Length; }
+                    Array.Resize<_myChar>(ref bismillah, bismIndex + 1);
                     // Page 2 uses a longer glyph sequence in font slot 1 at the enlarged size;
                     // every other page uses slot 0.
                     if (this.Page == 2)
                     {
-                        bismillah[jls].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251, 84, 251 });
-                        bismillah[jls].font = new Font(pageFont[1], fontSize + this.addSizeFont);
+                        bismillah[bismIndex].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251, 84, 251 });
+                        bismillah[bismIndex].font = new Font(pageFont[1], fontSize + this.addSizeFont);
                     }
                     else
                     {
-                        bismillah[jls].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251 });
-                        bismillah[jls].font = new Font(pageFont[0], fontSize);
+                        bismillah[bismIndex].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251 });
+                        bismillah[bismIndex].font = new Font(pageFont[0], fontSize);
                     }
-                    SizeF fontlen = hdc.MeasureString(bismillah[jls].chr, bismillah[jls].font);
-                    bismillah[jls].color = QuranSetting.Default.ForeColor;
+                    SizeF fontlen = hdc.MeasureString(bismillah[bismIndex].chr, bismillah[bismIndex].font);
+                    bismillah[bismIndex].color = QuranSetting.Default.ForeColor;
                     // The invocation is centered horizontally and placed one line above the
                     // character it precedes.
-                    bismillah[jls].RC.X = (Int32)((HDC.Width - fontlen.Width) / 2); bismillah[jls].RC.Y = myChar[i].RC.Y - this.linePixel;
+                    bismillah[bismIndex].RC.X = (Int32)((HDC.Width - fontlen.Width) / 2); bismillah[bismIndex].RC.Y = myChar[i].RC.Y - this.linePixel;
 
-                    bismillah[jls].RC.Width = fontlen.Width;
-                    bismillah[jls].RC.Height = fontlen.Height;
+                    bismillah[bismIndex].RC.Width = fontlen.Width;
+                    bismillah[bismIndex].RC.Height = fontlen.Height;
 
-                    bismillah[jls].sura = myChar[i].sura;
-                    bismillah[jls].aya = 0;
+                    bismillah[bismIndex].sura = myChar[i].sura;
+                    bismillah[bismIndex].aya = 0;
                 }
                 RectangleF cr = myChar[i].RC;
                 cr.X = cr.X - 5;
@@ -756,10 +756,10 @@ namespace QuranNavigator
             }
             // Header id 9999 marks a chapter title placed below the last line of the page instead
             // of before a character.
-            jhg = addHeader(9999);// get header index
-            if (jhg > -1)
+            headerIndex = addHeader(9999);// get header index
+            if (headerIndex > -1)
             {
-                addHeadTitle(9999, jhg, HDC, hdc);
+                addHeadTitle(9999, headerIndex, HDC, hdc);
             }
             // Recording _lastpage here lets openPage and CalcImage skip work when the same page is
             // requested again.
