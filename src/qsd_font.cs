@@ -617,10 +617,9 @@ namespace QuranNavigator
             }
             for (int i = 0; i < myChar.Length; i++)
             {
-                Int32 stmp = myChar[i].ayaInPage;
                 // Characters after the last listed verse, such as trailing text past the final
                 // marker, take the page's last sura and aya.
-                if (stmp > suraList.Length)
+                if (myChar[i].ayaInPage > suraList.Length)
                 {
                     myChar[i].sura = suraList[suraList.Length - 1];
                     myChar[i].aya = ayaList[ayaList.Length - 1];
@@ -873,10 +872,9 @@ namespace QuranNavigator
             {
                 CR[i] = new CharacterRange(i, 1);
             }
-            Region[] r = new Region[CR.Length];
             S.Alignment = StringAlignment.Center;
             S.SetMeasurableCharacterRanges(CR);
-            r = g.MeasureCharacterRanges(str, mythisFont, layoutRectA, S);
+            Region[] r = g.MeasureCharacterRanges(str, mythisFont, layoutRectA, S);
             RectangleF[] cr = new RectangleF[r.Length];
             for (int i = 0; i < r.Length; i++)
             {
