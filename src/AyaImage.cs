@@ -260,8 +260,7 @@ namespace QuranNavigator
                 rc.X -= 5;
                 rc.Width += 30;
 
-                Font myFont = new Font(pageFont, (float)fontSize);
-                myChar[i].font = myFont;
+                myChar[i].font = new Font(pageFont, fontSize);
             }
             g.Dispose();
             newbit.Dispose();
@@ -376,14 +375,12 @@ namespace QuranNavigator
             for (int i = 0; i < str.Length; i++)
                 characterRangesA[i] = new CharacterRange(i, 1);
 
-            Region[] stringRegionsA = new Region[characterRangesA.Length];
-
             // Set character ranges to the StringFormat object.
             stringFormatA.Alignment = StringAlignment.Center;
             stringFormatA.SetMeasurableCharacterRanges(characterRangesA);
 
             // Measure ranges of substring.
-            stringRegionsA = g.MeasureCharacterRanges(str, mythisFont,
+            Region[] stringRegionsA = g.MeasureCharacterRanges(str, mythisFont,
                 layoutRectA, stringFormatA);
 
             // Create and initialize RectangleF array.
@@ -507,10 +504,9 @@ namespace QuranNavigator
             }
             for (int i = 0; i < myChar.Length; i++)
             {
-                int pID = myChar[i].ayaInPage;
                 // A character after the last "x" can have a number beyond the listed ayas; it is
                 // attached to the last listed aya rather than indexing past the end of the arrays.
-                if (pID > suraNo.Length)
+                if (myChar[i].ayaInPage > suraNo.Length)
                 {
                     myChar[i].sura = suraNo[suraNo.Length - 1];
                     myChar[i].aya = ayaNo[ayaNo.Length - 1];
