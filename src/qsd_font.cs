@@ -852,7 +852,7 @@ namespace QuranNavigator
         /// Returns one rectangle per character of str, centered in layoutRectA and shifted 40px
         /// left. On pages 1 and 2 the text is ignored and the fixed table for curUserLine is used.
         /// </summary>
-        RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font mythisFont, Graphics g)
+        RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font font, Graphics g)
         {
             RectangleF[] cra;
             if (_page < 3)
@@ -874,7 +874,7 @@ namespace QuranNavigator
             }
             S.Alignment = StringAlignment.Center;
             S.SetMeasurableCharacterRanges(CR);
-            Region[] r = g.MeasureCharacterRanges(str, mythisFont, layoutRectA, S);
+            Region[] r = g.MeasureCharacterRanges(str, font, layoutRectA, S);
             RectangleF[] cr = new RectangleF[r.Length];
             for (int i = 0; i < r.Length; i++)
             {
@@ -982,25 +982,25 @@ namespace QuranNavigator
         {
             string str = "";
             Byte[] arr = new Byte[] { 140, 251 };
-            string str2 = "";
+            string glyphs = "";
             string pre_str = Encoding.Unicode.GetString(arr);
             for (int ia = 141; ia < 178; ia++)
             {
                 arr[0] = (byte)ia;
                 str = Encoding.Unicode.GetString(arr);
-                str2 = str2 + str;
+                glyphs = glyphs + str;
             }
             for (int ib = 211; ib < 256; ib++)
             {
                 arr[0] = (byte)ib;
                 str = Encoding.Unicode.GetString(arr);
-                str2 = str2 + str;
+                glyphs = glyphs + str;
             }
             for (int ic = 0; ic < 60; ic++)
             {
                 arr[0] = (byte)ic; arr[1] = 252;
                 str = Encoding.Unicode.GetString(arr);
-                str2 = str2 + str;
+                glyphs = glyphs + str;
             }
             if (id == 9999)// 9999 = basmalah
             {
@@ -1010,7 +1010,7 @@ namespace QuranNavigator
             {
                 // id indexes the combined glyph list, whose length is 37 + 45 + 60 = 142; an id at
                 // or above 142 makes Substring throw.
-                return (pre_str + str2.Substring(id, 1));
+                return (pre_str + glyphs.Substring(id, 1));
             }
         }
         Color getColor(Int32 index)
