@@ -352,7 +352,7 @@ namespace QuranNavigator
                 return 0;
             }
         }
-        private RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font mythisFont, Graphics g)
+        private RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font font, Graphics g)
         {
             // For pages 1 and 2 the rectangles come from getRectPage, keyed by the current line
             // number, and the text is not measured.
@@ -380,7 +380,7 @@ namespace QuranNavigator
             stringFormatA.SetMeasurableCharacterRanges(characterRangesA);
 
             // Measure ranges of substring.
-            Region[] stringRegionsA = g.MeasureCharacterRanges(str, mythisFont,
+            Region[] stringRegionsA = g.MeasureCharacterRanges(str, font,
                 layoutRectA, stringFormatA);
 
             // Create and initialize RectangleF array.
