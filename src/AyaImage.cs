@@ -260,8 +260,7 @@ namespace QuranNavigator
                 rc.X -= 5;
                 rc.Width += 30;
 
-                Font myFont = new Font(pageFont, (float)fontSize);
-                myChar[i].font = myFont;
+                myChar[i].font = new Font(pageFont, fontSize);
             }
             g.Dispose();
             newbit.Dispose();
@@ -353,7 +352,7 @@ namespace QuranNavigator
                 return 0;
             }
         }
-        private RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font mythisFont, Graphics g)
+        private RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font font, Graphics g)
         {
             // For pages 1 and 2 the rectangles come from getRectPage, keyed by the current line
             // number, and the text is not measured.
@@ -376,14 +375,12 @@ namespace QuranNavigator
             for (int i = 0; i < str.Length; i++)
                 characterRangesA[i] = new CharacterRange(i, 1);
 
-            Region[] stringRegionsA = new Region[characterRangesA.Length];
-
             // Set character ranges to the StringFormat object.
             stringFormatA.Alignment = StringAlignment.Center;
             stringFormatA.SetMeasurableCharacterRanges(characterRangesA);
 
             // Measure ranges of substring.
-            stringRegionsA = g.MeasureCharacterRanges(str, mythisFont,
+            Region[] stringRegionsA = g.MeasureCharacterRanges(str, font,
                 layoutRectA, stringFormatA);
 
             // Create and initialize RectangleF array.
@@ -443,10 +440,9 @@ namespace QuranNavigator
         /// </summary>
         private void addNewLine()
         {
-            string[] txts = getFile(AppDataPath + "savenewline", _page.ToString() + ".txt");
-            if (txts != null)
+            string[] lines = getFile(AppDataPath + "savenewline", _page.ToString() + ".txt");
+            if (lines != null)
             {
-                string[] lines = txts;
                 int l = lines.Length;
                 if (l > 0)
                 {
@@ -508,10 +504,9 @@ namespace QuranNavigator
             }
             for (int i = 0; i < myChar.Length; i++)
             {
-                int pID = myChar[i].ayaInPage;
                 // A character after the last "x" can have a number beyond the listed ayas; it is
                 // attached to the last listed aya rather than indexing past the end of the arrays.
-                if (pID > suraNo.Length)
+                if (myChar[i].ayaInPage > suraNo.Length)
                 {
                     myChar[i].sura = suraNo[suraNo.Length - 1];
                     myChar[i].aya = ayaNo[ayaNo.Length - 1];
@@ -577,11 +572,11 @@ namespace QuranNavigator
             Arb = getFile(AppDataPath + "textarab", fileName);
             ArbH = getFile(AppDataPath + "textarabHara", fileName);
             AyaPos = getFile(AppDataPath + "page", fileName);
-            string[] arr2 = getFile(AppDataPath + "size", fileName);
+            string[] sizes = getFile(AppDataPath + "size", fileName);
             // The size file must have one numeric line per character line. If the counts differ, a
             // message box is shown and loading still goes on; a character without a size keeps 0.
-            ChrSize = new double[arr2.Length];
-            for (int i = 0; i < arr2.Length; i++) ChrSize[i] = Convert.ToDouble(arr2[i]);
+            ChrSize = new double[sizes.Length];
+            for (int i = 0; i < sizes.Length; i++) ChrSize[i] = Convert.ToDouble(sizes[i]);
             if (Chr.Length != ChrSize.Length)
             {
                 MessageBox.Show("Some Error occured, Chr & ChrSize is not Equal\n" + Chr.Length.ToString() + " : " + ChrSize.Length.ToString(), "initData function");

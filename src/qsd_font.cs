@@ -62,7 +62,6 @@ namespace QuranNavigator
         PrivateFontCollection myFont;
         FontFamily[] pageFont = new FontFamily[4];
         IntPtr[] MemFont = new IntPtr[4];
-        // new code -------------------------
         public Int32 curSura;
         public Int32 curAya;
         public Int32 lastSura = -1;
@@ -70,7 +69,6 @@ namespace QuranNavigator
         public Int32 firstSura = 1;
         public Int32 firstAya = 1;
         string signAddOn = "";
-        // end of variable declaration .................
 
         int curblock = -1;
         public bool doublepage = true;
@@ -263,28 +261,28 @@ namespace QuranNavigator
                 myChar = null;
                 if (suratitle != null)
                 {
-                    Int32 jkl;
+                    Int32 titleCount;
                     if (PageSuraTitle != null)
                     {
-                        jkl = PageSuraTitle.Length;
+                        titleCount = PageSuraTitle.Length;
                         Array.Resize<_myChar>(ref PageSuraTitle, PageSuraTitle.Length + suratitle.Length);
                     }
                     else
                     {
-                        jkl = 0;
-                        Array.Resize<_myChar>(ref PageSuraTitle, jkl + suratitle.Length);
+                        titleCount = 0;
+                        Array.Resize<_myChar>(ref PageSuraTitle, titleCount + suratitle.Length);
                     }
                     for (int i = 0; i < suratitle.Length; i++)
                     {
-                        PageSuraTitle[jkl + i].sura = suratitle[i].sura;
-                        PageSuraTitle[jkl + i].aya = suratitle[i].aya;
-                        PageSuraTitle[jkl + i].chr = suratitle[i].chr;
-                        PageSuraTitle[jkl + i].color = suratitle[i].color;
-                        PageSuraTitle[jkl + i].font = suratitle[i].font;
-                        PageSuraTitle[jkl + i].RC = suratitle[i].RC;
-                        PageSuraTitle[jkl + i].RC.X += this.Left2;
-                        PageSuraTitle[jkl + i].RC.X += this.Left;
-                        PageSuraTitle[jkl + i].RC.Y += this.Top;
+                        PageSuraTitle[titleCount + i].sura = suratitle[i].sura;
+                        PageSuraTitle[titleCount + i].aya = suratitle[i].aya;
+                        PageSuraTitle[titleCount + i].chr = suratitle[i].chr;
+                        PageSuraTitle[titleCount + i].color = suratitle[i].color;
+                        PageSuraTitle[titleCount + i].font = suratitle[i].font;
+                        PageSuraTitle[titleCount + i].RC = suratitle[i].RC;
+                        PageSuraTitle[titleCount + i].RC.X += this.Left2;
+                        PageSuraTitle[titleCount + i].RC.X += this.Left;
+                        PageSuraTitle[titleCount + i].RC.Y += this.Top;
                     }
                     suratitle = null;
                 }
@@ -579,18 +577,17 @@ namespace QuranNavigator
             string[] list = getFile(AppDataPath + "savenewline", _page.ToString() + ".txt");
             if (list != null)
             {
-                string[] list2 = list;
-                Int32 count = list2.Length;
+                Int32 count = list.Length;
                 if (count > 0)
                 {
-                    Int32[] tmp = new Int32[count];
+                    Int32[] linePos = new Int32[count];
                     for (int i = 0; i < count; i++)
                     {
-                        tmp[i] = Convert.ToInt32(list2[i]);
+                        linePos[i] = Convert.ToInt32(list[i]);
                     }
                     for (int i = 0; i < count; i++)
                     {
-                        myChar[tmp[i]].EndWithNewLine = true;
+                        myChar[linePos[i]].EndWithNewLine = true;
                     }
                 }
             }
@@ -620,10 +617,9 @@ namespace QuranNavigator
             }
             for (int i = 0; i < myChar.Length; i++)
             {
-                Int32 stmp = myChar[i].ayaInPage;
                 // Characters after the last listed verse, such as trailing text past the final
                 // marker, take the page's last sura and aya.
-                if (stmp > suraList.Length)
+                if (myChar[i].ayaInPage > suraList.Length)
                 {
                     myChar[i].sura = suraList[suraList.Length - 1];
                     myChar[i].aya = ayaList[ayaList.Length - 1];
@@ -697,57 +693,57 @@ namespace QuranNavigator
                     Font lineFont = new Font(pageFont[curpageFont], fontSize + sizeDecrease);
                     RectangleF[] val = getOutletAya(str, layoutRect, lineFont, hdc);
                     lineFont.Dispose();
-                    Int32 jls = 0;
+                    Int32 j = 0;
                     if (endID > -1)
                     {
                         if (val.Length > 0)
                         {
                             for (int i = startID; i <= endID; i++)
                             {
-                                myChar[i].RC = val[jls++];
+                                myChar[i].RC = val[j++];
                             }
                         }
                     }
                     layoutRect.Y += linePixel + LinespaceAdd;
                 } while (endID > 0);
             }
-            int jhg = -1;
+            int headerIndex = -1;
             for (int i = 0; i < myChar.Length; i++)
             {
-                jhg = addHeader(i);// get header index
-                if (jhg > -1)
+                headerIndex = addHeader(i);// get header index
+                if (headerIndex > -1)
                 {
-                    addHeadTitle(i, jhg, HDC, hdc);
+                    addHeadTitle(i, headerIndex, HDC, hdc);
                 }
                 if (addBisml(i))
                 {
                     //inserting
-                    int jls = 0;
-                    if (bismillah != null) { jls = bismillah.Length; }
-                    Array.Resize<_myChar>(ref bismillah, jls + 1);
+                    int bismIndex = 0;
+                    if (bismillah != null) { bismIndex = bismillah.Length; }
+                    Array.Resize<_myChar>(ref bismillah, bismIndex + 1);
                     // Page 2 uses a longer glyph sequence in font slot 1 at the enlarged size;
                     // every other page uses slot 0.
                     if (this.Page == 2)
                     {
-                        bismillah[jls].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251, 84, 251 });
-                        bismillah[jls].font = new Font(pageFont[1], fontSize + this.addSizeFont);
+                        bismillah[bismIndex].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251, 84, 251 });
+                        bismillah[bismIndex].font = new Font(pageFont[1], fontSize + this.addSizeFont);
                     }
                     else
                     {
-                        bismillah[jls].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251 });
-                        bismillah[jls].font = new Font(pageFont[0], fontSize);
+                        bismillah[bismIndex].chr = Encoding.Unicode.GetString(new Byte[] { 81, 251, 82, 251, 83, 251 });
+                        bismillah[bismIndex].font = new Font(pageFont[0], fontSize);
                     }
-                    SizeF fontlen = hdc.MeasureString(bismillah[jls].chr, bismillah[jls].font);
-                    bismillah[jls].color = QuranSetting.Default.ForeColor;
+                    SizeF fontlen = hdc.MeasureString(bismillah[bismIndex].chr, bismillah[bismIndex].font);
+                    bismillah[bismIndex].color = QuranSetting.Default.ForeColor;
                     // The invocation is centered horizontally and placed one line above the
                     // character it precedes.
-                    bismillah[jls].RC.X = (Int32)((HDC.Width - fontlen.Width) / 2); bismillah[jls].RC.Y = myChar[i].RC.Y - this.linePixel;
+                    bismillah[bismIndex].RC.X = (Int32)((HDC.Width - fontlen.Width) / 2); bismillah[bismIndex].RC.Y = myChar[i].RC.Y - this.linePixel;
 
-                    bismillah[jls].RC.Width = fontlen.Width;
-                    bismillah[jls].RC.Height = fontlen.Height;
+                    bismillah[bismIndex].RC.Width = fontlen.Width;
+                    bismillah[bismIndex].RC.Height = fontlen.Height;
 
-                    bismillah[jls].sura = myChar[i].sura;
-                    bismillah[jls].aya = 0;
+                    bismillah[bismIndex].sura = myChar[i].sura;
+                    bismillah[bismIndex].aya = 0;
                 }
                 RectangleF cr = myChar[i].RC;
                 cr.X = cr.X - 5;
@@ -759,10 +755,10 @@ namespace QuranNavigator
             }
             // Header id 9999 marks a chapter title placed below the last line of the page instead
             // of before a character.
-            jhg = addHeader(9999);// get header index
-            if (jhg > -1)
+            headerIndex = addHeader(9999);// get header index
+            if (headerIndex > -1)
             {
-                addHeadTitle(9999, jhg, HDC, hdc);
+                addHeadTitle(9999, headerIndex, HDC, hdc);
             }
             // Recording _lastpage here lets openPage and CalcImage skip work when the same page is
             // requested again.
@@ -856,7 +852,7 @@ namespace QuranNavigator
         /// Returns one rectangle per character of str, centered in layoutRectA and shifted 40px
         /// left. On pages 1 and 2 the text is ignored and the fixed table for curUserLine is used.
         /// </summary>
-        RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font mythisFont, Graphics g)
+        RectangleF[] getOutletAya(string str, Rectangle layoutRectA, Font font, Graphics g)
         {
             RectangleF[] cra;
             if (_page < 3)
@@ -876,10 +872,9 @@ namespace QuranNavigator
             {
                 CR[i] = new CharacterRange(i, 1);
             }
-            Region[] r = new Region[CR.Length];
             S.Alignment = StringAlignment.Center;
             S.SetMeasurableCharacterRanges(CR);
-            r = g.MeasureCharacterRanges(str, mythisFont, layoutRectA, S);
+            Region[] r = g.MeasureCharacterRanges(str, font, layoutRectA, S);
             RectangleF[] cr = new RectangleF[r.Length];
             for (int i = 0; i < r.Length; i++)
             {
@@ -987,25 +982,25 @@ namespace QuranNavigator
         {
             string str = "";
             Byte[] arr = new Byte[] { 140, 251 };
-            string str2 = "";
+            string glyphs = "";
             string pre_str = Encoding.Unicode.GetString(arr);
             for (int ia = 141; ia < 178; ia++)
             {
                 arr[0] = (byte)ia;
                 str = Encoding.Unicode.GetString(arr);
-                str2 = str2 + str;
+                glyphs = glyphs + str;
             }
             for (int ib = 211; ib < 256; ib++)
             {
                 arr[0] = (byte)ib;
                 str = Encoding.Unicode.GetString(arr);
-                str2 = str2 + str;
+                glyphs = glyphs + str;
             }
             for (int ic = 0; ic < 60; ic++)
             {
                 arr[0] = (byte)ic; arr[1] = 252;
                 str = Encoding.Unicode.GetString(arr);
-                str2 = str2 + str;
+                glyphs = glyphs + str;
             }
             if (id == 9999)// 9999 = basmalah
             {
@@ -1015,7 +1010,7 @@ namespace QuranNavigator
             {
                 // id indexes the combined glyph list, whose length is 37 + 45 + 60 = 142; an id at
                 // or above 142 makes Substring throw.
-                return (pre_str + str2.Substring(id, 1));
+                return (pre_str + glyphs.Substring(id, 1));
             }
         }
         Color getColor(Int32 index)
