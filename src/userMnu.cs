@@ -118,7 +118,7 @@ namespace QuranNavigator
                 if (childcount == 0) return;
                 for (int i = 0; i < childcount; i++)
                 {
-                    menuitems thisMN = (menuitems)child[i];
+                    menuitems thisMN = child[i];
                     // Tags are compared as string values with ==, and a null Tag matches only a
                     // null argument. Every child is set or cleared, so at most the matching ones
                     // stay selected.
@@ -138,7 +138,7 @@ namespace QuranNavigator
                 if (childcount == 0) return;
                 for (int i = 0; i < childcount; i++)
                 {
-                    menuitems thisMN = (menuitems)child[i];
+                    menuitems thisMN = child[i];
                     // Selection becomes exactly the children whose Tag appears in the array. An
                     // empty array clears them all.
                     if (isExit(thisMN.Tag, tag))
