@@ -93,7 +93,7 @@ namespace QuranNavigator
                 isExistChild = true;
             }
 
-            private bool isExit(String txt, String[] txt2)
+            private bool isExist(String txt, String[] txt2)
             {
                 if (txt2.Length == 0) return false;
                 for (int i = 0; i < txt2.Length; i++)
@@ -141,7 +141,7 @@ namespace QuranNavigator
                     menuitems thisMN = child[i];
                     // Selection becomes exactly the children whose Tag appears in the array. An
                     // empty array clears them all.
-                    if (isExit(thisMN.Tag, tag))
+                    if (isExist(thisMN.Tag, tag))
                     {
                         thisMN.Selected = true;
                     }
@@ -157,10 +157,10 @@ namespace QuranNavigator
                 // The font size is 10 times the zoom, clamped to 7..12. For example, zoom 1.5
                 // gives 15, which becomes 12, and zoom 0.5 gives 5, which becomes 7. Every new
                 // item starts with this font unless a caller replaces it.
-                int sl = (int)(10 * QuranSetting.Default.zoom);
-                if (sl < 7) sl = 7;
-                if (sl > 12) sl = 12;
-                this.Font = new System.Drawing.Font("Tahoma", sl);
+                int fontSize = (int)(10 * QuranSetting.Default.zoom);
+                if (fontSize < 7) fontSize = 7;
+                if (fontSize > 12) fontSize = 12;
+                this.Font = new System.Drawing.Font("Tahoma", fontSize);
                 this.BackColor = QuranSetting.Default.BackColor;
                 this.ForeColor = QuranSetting.Default.ForeColor;
                 this.Selected = false;
@@ -302,10 +302,10 @@ namespace QuranNavigator
 
             public menuitems findItem(String tag)
             {
-                menuitems getindex = new menuitems();
+                menuitems result = new menuitems();
                 // This never returns null. When nothing matches, it returns a fresh item whose Tag
                 // is null, so callers must compare Tag to detect a miss.
-                if (nmyMenu == 0) return getindex;
+                if (nmyMenu == 0) return result;
                 for (int i = 0; i < nmyMenu; i++)
                 {
                     if (myMenu[i].Tag == tag)
@@ -313,13 +313,13 @@ namespace QuranNavigator
                         return myMenu[i];
                     }
                 }
-                return getindex;
+                return result;
             }
 
-            public menuitems fintItemFromTagName(menuitems curmenu, String tag, bool includeSubChild)
+            public menuitems findItemFromTagName(menuitems curmenu, String tag, bool includeSubChild)
             {
-                menuitems getindex = new menuitems();
-                if (curmenu.childcount == 0) return getindex;
+                menuitems result = new menuitems();
+                if (curmenu.childcount == 0) return result;
                 for (int i = 0; i < curmenu.childcount; i++)
                 {
                     if (curmenu.child[i].Tag == tag)
@@ -332,26 +332,26 @@ namespace QuranNavigator
                         {
                             if (includeSubChild)
                             {
-                                getindex = fintItemFromTagName(curmenu.child[i], tag, true);
+                                result = findItemFromTagName(curmenu.child[i], tag, true);
                                 // A miss in a recursive call returns a fresh item with a null Tag.
                                 // Checking the Tag tells a real hit from that placeholder, and the
                                 // search goes on with the next sibling.
-                                if (getindex.Tag == tag)
+                                if (result.Tag == tag)
                                 {
-                                    return getindex;
+                                    return result;
                                 }
 
                             }
                         }
                     }
                 }
-                return getindex;
+                return result;
             }
 
-            public menuitems fintItemFromTextName(menuitems curmenu, String text, bool includeSubChild)
+            public menuitems findItemFromTextName(menuitems curmenu, String text, bool includeSubChild)
             {
-                menuitems getindex = new menuitems();
-                if (curmenu.childcount == 0) return getindex;
+                menuitems result = new menuitems();
+                if (curmenu.childcount == 0) return result;
                 for (int i = 0; i < curmenu.childcount; i++)
                 {
                     if (curmenu.child[i].Text == text)
@@ -364,26 +364,26 @@ namespace QuranNavigator
                         {
                             if (includeSubChild)                            
                             {
-                                getindex = fintItemFromTextName(curmenu.child[i], text, true);
+                                result = findItemFromTextName(curmenu.child[i], text, true);
                                 // The check works the same way as in the tag search: a placeholder
                                 // has a null Text, so only a real match returns early.
-                                if (getindex.Text == text)
+                                if (result.Text == text)
                                 {
-                                    return getindex;
+                                    return result;
                                 }
 
                             }
                         }
                     }
                 }
-                return getindex;
+                return result;
             }
 
-            public void addItem(String text, String index, EventHandler eventHandler, bool selected)
+            public void addItem(String text, String tag, EventHandler eventHandler, bool selected)
             {
                 myMenu[nmyMenu] = new menuitems();
                 myMenu[nmyMenu].Text = text;
-                myMenu[nmyMenu].Tag = index;
+                myMenu[nmyMenu].Tag = tag;
                 myMenu[nmyMenu].ClickEventHandler = eventHandler;
                 myMenu[nmyMenu].childcount = 0;
                 myMenu[nmyMenu].child = null;
@@ -451,9 +451,9 @@ namespace QuranNavigator
                 Graphics mg = frmMenu.CreateGraphics();
                 for (i = 0; i < nmyMenu; i++)
                 {
-                    SizeF DrawString = mg.MeasureString(myMenu[i].Text, myMenu[i].Font);
-                    mw2 = DrawString.Width;
-                    mh2 = DrawString.Height;
+                    SizeF textSize = mg.MeasureString(myMenu[i].Text, myMenu[i].Font);
+                    mw2 = textSize.Width;
+                    mh2 = textSize.Height;
                     if (mw2 > maxW) maxW = (int)mw2;
                     if (mh2 > maxH) maxH = (int)mh2;
                 }
@@ -665,18 +665,18 @@ namespace QuranNavigator
 
                 loadMenu();
 
-                int temp_y, temp_x;
+                int screenHeight, screenWidth;
                 Rectangle tempRec = Screen.PrimaryScreen.WorkingArea;
-                temp_y = tempRec.Height;
-                temp_x = Screen.PrimaryScreen.WorkingArea.Width;
+                screenHeight = tempRec.Height;
+                screenWidth = Screen.PrimaryScreen.WorkingArea.Width;
                 // If the menu would run past the right edge, the first menu is pushed flush
                 // against that edge. Later menus flip to the left of the main menu's rectangle
                 // instead. If that goes below zero, they fall back to the right edge.
-                if (x + frmMenu.Width > temp_x)
+                if (x + frmMenu.Width > screenWidth)
                 {
                 if (Quran.menuCount == 0)
                 {
-                    x = temp_x - frmMenu.Width;
+                    x = screenWidth - frmMenu.Width;
                 }
                 else
                 {
@@ -685,14 +685,14 @@ namespace QuranNavigator
 
                     if (x < 0)
                     {
-                        x = temp_x - frmMenu.Width;
+                        x = screenWidth - frmMenu.Width;
                     }
                 }
                 // The bottom is clamped using menuHeight, not the clipped form height. y is then
                 // kept at least 2, which also covers menus taller than the screen.
-                if (y + menuHeight > temp_y)
+                if (y + menuHeight > screenHeight)
                 {
-                    y = temp_y - menuHeight;
+                    y = screenHeight - menuHeight;
                 }
                 if (y < 2) y = 2;
                 frmMenu.Left = x;
