@@ -589,8 +589,6 @@ namespace QuranNavigator
                     mySubMenu = null;
                 }
                 if (myMenu[bkid].isExistChild == false) return;
-                int wx = xPos;
-                int wy = yPos;
 
                 mySubMenu = new userMenu(myMenu[bkid]);
                 mySubMenu.bgBarColor = bgBarColor;
@@ -600,7 +598,7 @@ namespace QuranNavigator
                 mySubMenu.useChildColor = myMenu[bkid].useChildColor;
 
                 mySubMenu.myParentMenu = this;
-                mySubMenu.ShowMenu(wx, wy);
+                mySubMenu.ShowMenu(xPos, yPos);
             }
 
             public void CloseMenu()
@@ -666,8 +664,7 @@ namespace QuranNavigator
                 loadMenu();
 
                 int screenHeight, screenWidth;
-                Rectangle tempRec = Screen.PrimaryScreen.WorkingArea;
-                screenHeight = tempRec.Height;
+                screenHeight = Screen.PrimaryScreen.WorkingArea.Height;
                 screenWidth = Screen.PrimaryScreen.WorkingArea.Width;
                 // If the menu would run past the right edge, the first menu is pushed flush
                 // against that edge. Later menus flip to the left of the main menu's rectangle
