@@ -73,7 +73,7 @@ namespace QuranNavigator
                 // its hover look.
                 for (int i = 0; i < Buttons.Length; i++)
                 {
-                    if (Buttons[i].status == 1)
+                    if (Buttons[i].status == (int)eButtonState.MOUSE_ON)
                     {
                         Buttons[i].status = 0;
                     }
@@ -118,7 +118,7 @@ namespace QuranNavigator
             {
                 if (lastIndex > -1)
                 {
-                    Buttons[lastIndex].status = (int)0;
+                    Buttons[lastIndex].status = 0;
                 }
 
                 if (curIndex > -1)
@@ -136,7 +136,7 @@ namespace QuranNavigator
             // Five 30x20 rects at x = 10, 50, 90, 130, 170, y = 2. The last one ends at 200,
             // inside the 205-pixel bar.
             Buttons= new iconstate[5];
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < Buttons.Length; i++)
             {
                 Buttons[i].Rect=new Rectangle( i * 40 + 10, 2,30,20);
                 Buttons[i].status = 0;
@@ -413,7 +413,7 @@ namespace QuranNavigator
         {
             for (int i = 0; i < Buttons.Length; i++)
             {
-                if (Buttons[i].status == 1 || i == selectedItem)
+                if (Buttons[i].status == (int)eButtonState.MOUSE_ON || i == selectedItem)
                 {
                     Buttons[i].status = 0;
                 }
