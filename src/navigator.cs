@@ -512,7 +512,7 @@ namespace QuranNavigator
         /// <summary>
         /// 5x20 strip. The 2x5 bar lands at x = (5-2)/2 = 1, y = (20-5)/2 = 7.
         /// </summary>
-        public Bitmap bVolumn(int status)
+        public Bitmap bVolume(int status)
         {
             setColor(status);
 
