@@ -280,12 +280,9 @@ namespace QuranNavigator
 
             g.Clear(nBackColor);
 
-            int x = 0;
-            int y = 0;
-
             Size size1 = new Size(12, 12);
-            x = (bitmap1.Width - size1.Width) / 2;
-            y = (bitmap1.Height - size1.Height) / 2;
+            int x = (bitmap1.Width - size1.Width) / 2;
+            int y = (bitmap1.Height - size1.Height) / 2;
 
             Point[] plist = new Point[3];
             plist[0] = new Point(x, y);
@@ -320,12 +317,10 @@ namespace QuranNavigator
 
             g.Clear(nBackColor);
 
-            int x = 2;
-            int y = 4;
             Size size1 = new Size(6, 12);
 
-            x = (bitmap1.Width - 15) / 2;
-            y = (bitmap1.Height - size1.Height) / 2;
+            int x = (bitmap1.Width - 15) / 2;
+            int y = (bitmap1.Height - size1.Height) / 2;
 
             Point[] plist = new Point[3];
             plist[0] = new Point(x, y);
@@ -367,12 +362,10 @@ namespace QuranNavigator
             Bitmap bitmap1 = new Bitmap(24, 20);
             Graphics g = Graphics.FromImage(bitmap1);
             g.Clear(nBackColor);
-            int x = 2;
-            int y = 4;
             Size size1 = new Size(2, 12);
 
-            x = (bitmap1.Width - 15) / 2;
-            y = (bitmap1.Height - size1.Height) / 2;
+            int x = (bitmap1.Width - 15) / 2;
+            int y = (bitmap1.Height - size1.Height) / 2;
             SolidBrush area = new SolidBrush(nAreaColor);
             g.FillRectangle(area, new Rectangle(x, y, size1.Width, size1.Height));
 
@@ -443,14 +436,12 @@ namespace QuranNavigator
             Graphics g = Graphics.FromImage(bitmap1);
             g.Clear(nBackColor);
 
-            int x = 1;
-            int y = 3;
             Size[] size1 = new Size[2];
             size1[0] = new Size(3, 12);
             size1[1] = new Size(3, 12);
 
-            x = (bitmap1.Width - size1[0].Width * 3) / 2;
-            y = (bitmap1.Height - size1[0].Height) / 2;
+            int x = (bitmap1.Width - size1[0].Width * 3) / 2;
+            int y = (bitmap1.Height - size1[0].Height) / 2;
 
             SolidBrush area = new SolidBrush(nAreaColor);
             Pen edge = new Pen(nAreaColor, 1);
@@ -482,14 +473,10 @@ namespace QuranNavigator
             Graphics g = Graphics.FromImage(bitmap1);
             g.Clear(nBackColor);
 
-            int x = 8;
-            int y = 3;
-
-
             Size size1 = new Size(12, 12);
 
-            x = (bitmap1.Width - size1.Width) / 2;
-            y = (bitmap1.Height - size1.Height) / 2;
+            int x = (bitmap1.Width - size1.Width) / 2;
+            int y = (bitmap1.Height - size1.Height) / 2;
 
             SolidBrush area = new SolidBrush(nAreaColor);
             Pen edge = new Pen(nAreaColor, 1);
@@ -520,14 +507,10 @@ namespace QuranNavigator
             Graphics g = Graphics.FromImage(bitmap1);
             g.Clear(nBackColor);
 
-            int x = 8;
-            int y = 3;
-
-
             Size size1 = new Size(2, 5);
 
-            x = (bitmap1.Width - size1.Width) / 2;
-            y = (bitmap1.Height - size1.Height) / 2;
+            int x = (bitmap1.Width - size1.Width) / 2;
+            int y = (bitmap1.Height - size1.Height) / 2;
 
             g.FillRectangle(new SolidBrush(nAreaColor), new Rectangle(x, y, size1.Width, size1.Height));
             g.DrawRectangle(new Pen(new SolidBrush(nAreaColor), 1), new Rectangle(x, y, size1.Width, size1.Height));
