@@ -424,25 +424,25 @@ namespace QuranNavigator
             Quran.frmBoard.QuranSound.nsoundItem = 0;
             Quran.frmBoard.QuranSound.cursoundItem = 0;
             string[] f4;
-            int f5, f6, f7, f8, f9;
-            for (f5 = 0; f5 < f3.Length; f5++)
+            int i, startSura, startAya, endSura, endAya;
+            for (i = 0; i < f3.Length; i++)
             {
-                if (f3[f5].Trim() != "")
+                if (f3[i].Trim() != "")
                 {
-                    f4 = f3[f5].Split((';'));
-                    f6 = val(f4[0]) + 1;
-                    f7 = val(f4[1]);
-                    f8 = val(f4[2]) + 1;
-                    f9 = val(f4[3]);
+                    f4 = f3[i].Split((';'));
+                    startSura = val(f4[0]) + 1;
+                    startAya = val(f4[1]);
+                    endSura = val(f4[2]) + 1;
+                    endAya = val(f4[3]);
                     int readerid = val(f4[4]);
                     // A start aya below 2 becomes 0. An end aya below 1 becomes -1. For example,
                     // "0;1;1;0;3" queues sura 1 aya 0 to sura 2 aya -1 with reader 3.
-                    if (f7 < 2) f7 = 0;
-                    if (f9 < 1) f9 = -1;
+                    if (startAya < 2) startAya = 0;
+                    if (endAya < 1) endAya = -1;
                     // The reader is set per item before it is queued, so one favourite can mix
                     // reciters.
                     Quran.frmBoard.setReader(readerid);
-                    Quran.frmBoard.QuranSound.addAyas(f6, f7, f8, f9);
+                    Quran.frmBoard.QuranSound.addAyas(startSura, startAya, endSura, endAya);
                 }
             }
             // Reset after all setReader calls, before playback starts.
@@ -864,8 +864,8 @@ namespace QuranNavigator
             menuitems ss = (menuitems)sender;
             // Tag 0 (built-in) gives -1 and opens the editor. Tag k gives line k - 1 of
             // ToneString.
-            int makan = ss == null ? -1 : val(ss.Tag) - 1;
-            if (makan == -1)
+            int toneLine = ss == null ? -1 : val(ss.Tag) - 1;
+            if (toneLine == -1)
             {
                 Quran.frmBoard.closeMenu();
                 Application.DoEvents();
@@ -878,7 +878,7 @@ namespace QuranNavigator
                 string tone = QuranSetting.Default.ToneString;
                 string[] l1 = tone.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                 // Nine colon-separated "r,g,b" fields, in this order. A shorter line throws.
-                string[] l2 = l1[makan].Split(":".ToCharArray());
+                string[] l2 = l1[toneLine].Split(":".ToCharArray());
                 string[] l3 = l2[0].Split((",").ToCharArray());
                 string[] l4 = l2[1].Split((",").ToCharArray());
                 string[] l5 = l2[2].Split((",").ToCharArray());
