@@ -129,8 +129,7 @@ namespace QuranNavigator
             }
             t = MainMenu.findItem("88");
             cnt = 0;
-            string ttt = QuranSetting.Default.ToneString;
-            string[] l1 = ttt.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string[] l1 = QuranSetting.Default.ToneString.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             // Index -1 inserts the built-in entry with tag 0 ahead of the saved tones. Saved tone
             // k (0-based) therefore gets tag k + 1. Menu_Tone subtracts 1 to recover the line.
             for (int i = -1; i < l1.Length; i++)
@@ -816,8 +815,7 @@ namespace QuranNavigator
                 z1[cnt] = (float)z;
                 cnt++;
             }
-            float nzoom = z1[Tg];
-            Quran.frmBoard.setSize(nzoom);
+            Quran.frmBoard.setSize(z1[Tg]);
             QuranSetting.Default.Save();
             Quran.frmBoard.refresh();
         }
