@@ -89,7 +89,7 @@ namespace QuranNavigator
             // The tag of each sura child is its 1-based number, which Menu_OpenSura passes
             // straight to displayAya.
             menuitems t = MainMenu.findItem("7");
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < Quran.SuraTable.Length; i++)
             {
                 t.addChild((i + 1).ToString() + " " + Quran.SuraTable[i].strTitle, (i + 1).ToString(),
                     new EventHandler(Menu_OpenSura));
