@@ -241,7 +241,7 @@ namespace QuranNavigator
             myFont.Dispose();
         }
             
-        private void createBackgroud()
+        private void createBackground()
         {
             obj[0].status = false;
             if (obj[0].DC != null)
@@ -314,7 +314,7 @@ namespace QuranNavigator
             return tmpbitmap;
 
         }
-        private string[] getFileRamdomList()
+        private string[] getFileRandomList()
         {
             DirectoryInfo dir = new DirectoryInfo(Quran.proglocation + "view");
             FileInfo[] files = dir.GetFiles("*.jpg");
@@ -369,9 +369,9 @@ namespace QuranNavigator
 
 
 
-            fList = getFileRamdomList();
+            fList = getFileRandomList();
 
-            createBackgroud();
+            createBackground();
 
             ayaimage = new AyaImage();
 
@@ -753,7 +753,7 @@ namespace QuranNavigator
             return newBitmap;
         }
 
-        private unsafe void clearBackgroup(Bitmap tmpbitmap, Byte transparent)
+        private unsafe void clearBackground(Bitmap tmpbitmap, Byte transparent)
         {
             System.Drawing.Imaging.PixelFormat format = System.Drawing.Imaging.PixelFormat.Format32bppArgb;
             System.Drawing.Imaging.BitmapData bitmapData = tmpbitmap.LockBits(new Rectangle(0, 0, tmpbitmap.Width, tmpbitmap.Height),
@@ -785,7 +785,7 @@ namespace QuranNavigator
             tmpbitmap.UnlockBits(bitmapData);
 
         }
-        private unsafe void removeBackgroup(Bitmap tmpbitmap)
+        private unsafe void removeBackground(Bitmap tmpbitmap)
         {
             System.Drawing.Imaging.PixelFormat format = System.Drawing.Imaging.PixelFormat.Format32bppArgb;
             System.Drawing.Imaging.BitmapData bitmapData = tmpbitmap.LockBits(new Rectangle(0, 0, tmpbitmap.Width, tmpbitmap.Height),
