@@ -449,9 +449,9 @@ namespace QuranNavigator
 
             if (sura > 0)
             {
-                int mywidth =  100;
+                int barHeight =  100;
               
-                obj[3].DC = new Bitmap(Board.Width, mywidth);
+                obj[3].DC = new Bitmap(Board.Width, barHeight);
                 Graphics g = Graphics.FromImage(obj[3].DC);
                 g.Clear(QuranSetting.Default.TitleBarColor);
                 g.Dispose();
@@ -459,15 +459,15 @@ namespace QuranNavigator
                 obj[3].Position = new Point((Board.Width - obj[3].DC.Width) / 2, 10);
                 obj[3].status = true;
 
-                mywidth =  150;
-                obj[4].DC = new Bitmap(Board.Width, mywidth);
+                barHeight =  150;
+                obj[4].DC = new Bitmap(Board.Width, barHeight);
                 g = Graphics.FromImage(obj[4].DC);
                 g.Clear(QuranSetting.Default.TitleBarColor);
                 g.Dispose();
                 maketransparent(obj[4].DC, 128);
                 // With a height of 150, the bottom bar spans y 490 to 640 on the board. The top
                 // bar spans y 10 to 110.
-                obj[4].Position = new Point((Board.Width - obj[4].DC.Width) / 2, Board.Height - mywidth);
+                obj[4].Position = new Point((Board.Width - obj[4].DC.Width) / 2, Board.Height - barHeight);
                 obj[4].status = true;
 
                 obj[28].DC = ayaimage.getBlock(sura, aya);
