@@ -296,7 +296,7 @@ namespace QuranNavigator
             StringFormat tmpstringFormat = new StringFormat();
             // The path starts at (5,5), and the bitmap adds 30 px of width and 50 px of height
             // past the path bounds so the outlined glyph is not clipped.
-            aPath.AddString(txt, tmpfont.FontFamily, (int)0, tmpfont.Size, new RectangleF(5, 5, 300, 300), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Regular, tmpfont.Size, new RectangleF(5, 5, 300, 300), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
             Bitmap tmpbitmap = new Bitmap((int)yMaxBounds.Width + 30, (int)yMaxBounds.Height + 50);
@@ -528,7 +528,7 @@ namespace QuranNavigator
             // number in Arabic-Indic digits.
             tmpstringFormat.SetDigitSubstitution(0x0C01, StringDigitSubstitute.National);
 
-            aPath.AddString(txt, tmpfont.FontFamily, (int)0, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Regular, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
             Bitmap tmpbitmap = new Bitmap((int)yMaxBounds.Width + 30, (int)yMaxBounds.Height + 50);
@@ -565,7 +565,7 @@ namespace QuranNavigator
             
 
             
-            aPath.AddString(txt, tmpfont.FontFamily, (int)0, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Regular, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
             Bitmap tmpbitmap = new Bitmap((int)yMaxBounds.Width + 30, (int)yMaxBounds.Height + 50);
@@ -612,7 +612,7 @@ namespace QuranNavigator
             tmpstringFormat.Alignment = StringAlignment.Center;
             // The text wraps within 790 px and is centred. The bitmap is always 800 px wide, and
             // its height follows the wrapped text plus 50.
-            aPath.AddString(txt, tmpfont.FontFamily, (int)1, tmpfont.Size, new RectangleF(5, 5, 790, 500), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Bold, tmpfont.Size, new RectangleF(5, 5, 790, 500), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
 
