@@ -80,8 +80,8 @@ namespace QuranNavigator
 
             Quran.getAyaFromPaqe(QuranSetting.Default.Page, ref starting, ref ending);
 
-            int s1 = Quran.LineFromAya(starting.sura, starting.aya);
-            int s2 = Quran.LineFromAya(ending.sura, ending.aya);
+            int firstLine = Quran.LineFromAya(starting.sura, starting.aya);
+            int lastLine = Quran.LineFromAya(ending.sura, ending.aya);
 
             string[] sa;
 
@@ -92,10 +92,10 @@ namespace QuranNavigator
             if ((QuranSetting.Default.TranslationXtra & 1) == 1)
             {
                 sa = Quran.ReadAllLines(Quran.proglocation + @"tran\arb.txt", Encoding.GetEncoding(1256));
-                for (int i = s1; i <= s2; i++)
+                for (int i = firstLine; i <= lastLine; i++)
                 {
-                    // Each ListBox holds only the page's lines, so its index is l - s1 rather than
-                    // the file line number.
+                    // Each ListBox holds only the page's lines, so its index is l - firstLine rather
+                    // than the file line number.
                     lb.Items.Add(sa[i]);
                 }
                 sa = null;
@@ -111,7 +111,7 @@ namespace QuranNavigator
                 {
                     sa = Quran.ReadAllLines(Quran.proglocation + "tran\\" + Quran.translationInfo[i].location + ".txt", Quran.translationInfo[i].encoding); 
                     lbs[i] = new ListBox();
-                    for (int k = s1; k <= s2; k++)
+                    for (int k = firstLine; k <= lastLine; k++)
                     {
                         lbs[i].Items.Add(sa[k]);
                     }
@@ -127,7 +127,7 @@ namespace QuranNavigator
 
             int sura = 0, aya = 0;
 
-            for (int l = s1; l <= s2; l++)
+            for (int l = firstLine; l <= lastLine; l++)
             {
                 j = 1;
                 Quran.AyaFromLine(l, ref sura, ref aya);
@@ -151,7 +151,7 @@ namespace QuranNavigator
                 // j is 1 here, so this tests the Arabic bit.
                 if ((QuranSetting.Default.TranslationXtra & j) == j)
                 {
-                    htmlsb.Append("<tr><td colspan='2' valign='top' class='fArabColor' dir='rtl'>" + lb.Items[l - s1].ToString() + "</td></tr>");
+                    htmlsb.Append("<tr><td colspan='2' valign='top' class='fArabColor' dir='rtl'>" + lb.Items[l - firstLine].ToString() + "</td></tr>");
                 }
 
                 for (int i = 0; i < Quran.translationInfo.Length; i++)
@@ -165,7 +165,7 @@ namespace QuranNavigator
                     j *= 2;
                     if ((QuranSetting.Default.TranslationXtra & j) == j)
                     {
-                        string txt = lbs[i].Items[l - s1].ToString();
+                        string txt = lbs[i].Items[l - firstLine].ToString();
                         int ind = txt.IndexOf("<bookmark>");
 
                         if (ind > -1)
@@ -227,8 +227,8 @@ namespace QuranNavigator
 
             Quran.getAyaFromPaqe(QuranSetting.Default.Page, ref starting, ref ending);
 
-            int s1 = Quran.LineFromAya(starting.sura, starting.aya);
-            int s2 = Quran.LineFromAya(ending.sura, ending.aya);
+            int firstLine = Quran.LineFromAya(starting.sura, starting.aya);
+            int lastLine = Quran.LineFromAya(ending.sura, ending.aya);
 
             StringBuilder htmlsb = new StringBuilder();
 
@@ -238,7 +238,7 @@ namespace QuranNavigator
 
             int aya=0,sura=0;
 
-            for (int i = s1; i <= s2; i++)
+            for (int i = firstLine; i <= lastLine; i++)
             {
                 Quran.AyaFromLine(i, ref sura, ref aya);
                 if (aya == 1)
