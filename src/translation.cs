@@ -255,18 +255,18 @@ namespace QuranNavigator
 
                     if ((QuranSetting.Default.Style == 2) || (QuranSetting.Default.Style == 3))
                     {
-                        string g = QuranTranslationSuraTable[sura - 1];
-                        g = g.Replace("<@>", "<br>");
-                        g = g.Replace("<%>", "@");
+                        string title = QuranTranslationSuraTable[sura - 1];
+                        title = title.Replace("<@>", "<br>");
+                        title = title.Replace("<%>", "@");
                         // A sura title line splits at "@" (written as "<@>" for a line break or
                         // "<%>" for a field break); when more than one field exists the code reads
                         // fields 1 and 2, so such a line needs at least three fields.
-                        String[] i1 = g.Split('@');
-                        htmlsb.Append("<tr align='center'><td colspan='2' bgColor='#" + Color2HTML(QuranSetting.Default.TitleBarColor) + "'  class='fHeader'>" + i1[0] + "</td></tr>\r\n");
-                        if (i1.Length > 1)
+                        String[] titleFields = title.Split('@');
+                        htmlsb.Append("<tr align='center'><td colspan='2' bgColor='#" + Color2HTML(QuranSetting.Default.TitleBarColor) + "'  class='fHeader'>" + titleFields[0] + "</td></tr>\r\n");
+                        if (titleFields.Length > 1)
                         {
-                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + i1[1] + "</td></tr>\r\n");
-                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + i1[2] + "</td></tr>\r\n");
+                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + titleFields[1] + "</td></tr>\r\n");
+                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + titleFields[2] + "</td></tr>\r\n");
                         }
                     }
                     // Suras 1 and 9 get no separate opening line; all others get one built from
