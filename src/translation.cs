@@ -47,7 +47,7 @@ namespace QuranNavigator
             string textfile, tablefile;
 
             // Files are reread only when the selected translation differs from the one loaded;
-            // clearQuranTransation resets lastLang so the next call reloads.
+            // clearQuranTranslation resets lastLang so the next call reloads.
             if (lastLang != QuranSetting.Default.TranslationID)
             {
                 textfile = Quran.proglocation + "tran\\" + Quran.translationInfo[QuranSetting.Default.TranslationID].location + ".txt";
@@ -66,7 +66,7 @@ namespace QuranNavigator
             QuranTextSuraTable = null;
         }
 
-        public void clearQuranTransation()
+        public void clearQuranTranslation()
         {
             QuranTranslation = null;
             QuranTranslationSuraTable = null;
