@@ -576,18 +576,18 @@ namespace QuranNavigator
         }
 
         //faster Load file method
-        public static byte[] loadLine(string filename, int[] buff, int lineno)
+        public static byte[] loadLine(string filename, int[] lineEnds, int lineno)
         {
-            if (buff == null)
+            if (lineEnds == null)
                 return null;
             int starting_position = 0, ending_position = 0;
             if (lineno > 0)
             {
                 // Line N begins right after the CRLF that ends line N-1; line 0 begins at offset 0.
                 // With CRs at 10 and 25, line 1 covers bytes 12 to 24.
-                starting_position = buff[lineno - 1] + 2;
+                starting_position = lineEnds[lineno - 1] + 2;
             }
-            ending_position = buff[lineno];
+            ending_position = lineEnds[lineno];
             // The length excludes the ending CR, so the bytes returned carry no line break.
             int length = ending_position - starting_position;
             byte[] data = new byte[length];
@@ -612,9 +612,9 @@ namespace QuranNavigator
         /// offsets were counted in; a multi-byte encoding whose code units hold 13 in other
         /// positions would give wrong line ends.
         /// </summary>
-        public static string loadLine(string filename, int lineno, int[] buff, Encoding ec)
+        public static string loadLine(string filename, int lineno, int[] lineEnds, Encoding ec)
         {
-            return ec.GetString(loadLine(filename, buff, lineno));
+            return ec.GetString(loadLine(filename, lineEnds, lineno));
         }
 
         public static int[] loadTextFileInfo(string filename)
