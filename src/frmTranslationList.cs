@@ -88,15 +88,15 @@ namespace QuranNavigator
             {
                 checkedListBox1.Visible = true;
                 listBox1.Visible = false;
-                long index = 1;
+                long bit = 1;
                 if (Quran.translationInfo != null)
                 {
                     for (int i = 0; i < Quran.translationInfo.Length; i++)
                     {
                         // Item i maps to bit i+1 of TranslationXtra, so the first item is 2, then
                         // 4, 8, and so on.
-                        index *= 2;
-                        checkedListBox1.Items.Add(Quran.translationInfo[i].name, (QuranSetting.Default.TranslationXtra & index) == index);
+                        bit *= 2;
+                        checkedListBox1.Items.Add(Quran.translationInfo[i].name, (QuranSetting.Default.TranslationXtra & bit) == bit);
                     }
                 }
             }
@@ -130,20 +130,20 @@ namespace QuranNavigator
 
             // Starting at 1 keeps bit 0 always set. For example, items 0 and 2 checked give 1 + 2
             // + 8 = 11.
-            long index = 1;
-            long value = 1;
+            long mask = 1;
+            long bit = 1;
             for (int i = 0; i < checkedListBox1.Items.Count; i++)
             {
-                value *= 2;
+                bit *= 2;
                 if (checkedListBox1.GetItemCheckState(i) == CheckState.Checked)
                 {
-                    index += value;
+                    mask += bit;
                 }
             }
             // Saves and redraws the board only when the mask actually changed.
-            if (index != QuranSetting.Default.TranslationXtra)
+            if (mask != QuranSetting.Default.TranslationXtra)
             {
-                QuranSetting.Default.TranslationXtra = index;
+                QuranSetting.Default.TranslationXtra = mask;
                 QuranSetting.Default.Save();
                 Quran.frmBoard.refresh();
             }
