@@ -269,8 +269,7 @@ namespace QuranNavigator
         public void loadWavePoint()
         {
             string path = Quran.proglocation + "data\\loImg";
-            string fileContain = "";
-            fileContain = this.getFile(path, QuranSetting.Default.ReciterID);
+            string fileContain = this.getFile(path, QuranSetting.Default.ReciterID);
             // One wave point line per verse, split on CRLF; getFileInfo indexes it by table line.
             wavePoint = fileContain.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             modifiedWave();
