@@ -643,19 +643,19 @@ namespace QuranNavigator
                     return;
                 }
             }
-            int ty = 0;
-            int tx = 0;
-            int aya = 0;
+            int ayaCount = 0;
+            int firstAya = 0;
+            int lastAya = 0;
             int count = 1;
             for (int sura = suraStart; sura <= suraEnd; sura++)
             {
-                ty = Quran.SuraTable[sura - 1].ayaCount;
-                if (sura == suraStart) { tx = ayaStart; } else { tx = 0; }
-                if (sura == suraEnd) { aya = ayaEnd; } else { aya = ty; }
+                ayaCount = Quran.SuraTable[sura - 1].ayaCount;
+                if (sura == suraStart) { firstAya = ayaStart; } else { firstAya = 0; }
+                if (sura == suraEnd) { lastAya = ayaEnd; } else { lastAya = ayaCount; }
                 // -1 as the end verse means the last verse of that chapter.
-                if (aya == -1) { aya = ty; }
+                if (lastAya == -1) { lastAya = ayaCount; }
 
-                for (int x = tx; x <= aya; x++)
+                for (int x = firstAya; x <= lastAya; x++)
                 {
                     // Chapters 1 and 9 never get a separate verse 0 item.
                     if (((sura == 1) && (x == 0)) || ((sura == 9) && (x == 0))) { x++; }
