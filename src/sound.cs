@@ -321,13 +321,13 @@ namespace QuranNavigator
             {
                 line += aya - 1; 
             }
-            double x1 = 0, x2 = 0;
+            double start = 0, end = 0;
             // With five or fewer wave point lines, offsets stay 0 and the whole file plays.
             if (wavePoint.Length > 5)
             {
                 string[] x = wavePoint[line].Split(new char[] { ',' }); //only an aya
-                x1 = Convert.ToDouble(x[0]);
-                x2 = Convert.ToDouble(x[1]);
+                start = Convert.ToDouble(x[0]);
+                end = Convert.ToDouble(x[1]);
                 if (x.Length == 3)
                 {
                     // The optional third field is the file number used by some naming schemes.
@@ -344,16 +344,16 @@ namespace QuranNavigator
             {
                 // Verse 0 always plays the reciter's besm.wav from start to end.
                 file += QuranNavigator.Quran.Reciter[QuranSetting.Default.ReciterID].location + "\\besm.wav";
-                x1 = 0;
-                x2 = 99999;
+                start = 0;
+                end = 99999;
             }
             else
             {
                 file += QuranNavigator.Quran.Reciter[QuranSetting.Default.ReciterID].location + "\\" + getSoundName(sura, aya, no);
             }
             wavefile = file;
-            startpos = x1;
-            endpos = x2;
+            startpos = start;
+            endpos = end;
         }
 
         // get a sound name by specific format
