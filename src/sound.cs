@@ -134,8 +134,7 @@ namespace QuranNavigator
             Quran.MouseClickSura = 0;
             Quran.MouseClickAya = 0;
             
-            // displayAya is called twice here as in the shown code; removing one call may change
-            // the repaint.
+            // displayAya is called twice here; removing one call may change the repaint.
             Quran.frmBoard.displayAya();
             Quran.frmBoard.displayAya();
 
