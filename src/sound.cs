@@ -134,8 +134,7 @@ namespace QuranNavigator
             Quran.MouseClickSura = 0;
             Quran.MouseClickAya = 0;
             
-            // displayAya is called twice here as in the shown code; removing one call may change
-            // the repaint.
+            // displayAya is called twice here; removing one call may change the repaint.
             Quran.frmBoard.displayAya();
             Quran.frmBoard.displayAya();
 
@@ -269,8 +268,7 @@ namespace QuranNavigator
         public void loadWavePoint()
         {
             string path = Quran.proglocation + "data\\loImg";
-            string fileContain = "";
-            fileContain = this.getFile(path, QuranSetting.Default.ReciterID);
+            string fileContain = this.getFile(path, QuranSetting.Default.ReciterID);
             // One wave point line per verse, split on CRLF; getFileInfo indexes it by table line.
             wavePoint = fileContain.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             modifiedWave();
@@ -322,13 +320,13 @@ namespace QuranNavigator
             {
                 line += aya - 1; 
             }
-            double x1 = 0, x2 = 0;
+            double start = 0, end = 0;
             // With five or fewer wave point lines, offsets stay 0 and the whole file plays.
             if (wavePoint.Length > 5)
             {
                 string[] x = wavePoint[line].Split(new char[] { ',' }); //only an aya
-                x1 = Convert.ToDouble(x[0]);
-                x2 = Convert.ToDouble(x[1]);
+                start = Convert.ToDouble(x[0]);
+                end = Convert.ToDouble(x[1]);
                 if (x.Length == 3)
                 {
                     // The optional third field is the file number used by some naming schemes.
@@ -345,16 +343,16 @@ namespace QuranNavigator
             {
                 // Verse 0 always plays the reciter's besm.wav from start to end.
                 file += QuranNavigator.Quran.Reciter[QuranSetting.Default.ReciterID].location + "\\besm.wav";
-                x1 = 0;
-                x2 = 99999;
+                start = 0;
+                end = 99999;
             }
             else
             {
                 file += QuranNavigator.Quran.Reciter[QuranSetting.Default.ReciterID].location + "\\" + getSoundName(sura, aya, no);
             }
             wavefile = file;
-            startpos = x1;
-            endpos = x2;
+            startpos = start;
+            endpos = end;
         }
 
         // get a sound name by specific format
@@ -644,19 +642,19 @@ namespace QuranNavigator
                     return;
                 }
             }
-            int ty = 0;
-            int tx = 0;
-            int aya = 0;
+            int ayaCount = 0;
+            int firstAya = 0;
+            int lastAya = 0;
             int count = 1;
             for (int sura = suraStart; sura <= suraEnd; sura++)
             {
-                ty = Quran.SuraTable[sura - 1].ayaCount;
-                if (sura == suraStart) { tx = ayaStart; } else { tx = 0; }
-                if (sura == suraEnd) { aya = ayaEnd; } else { aya = ty; }
+                ayaCount = Quran.SuraTable[sura - 1].ayaCount;
+                if (sura == suraStart) { firstAya = ayaStart; } else { firstAya = 0; }
+                if (sura == suraEnd) { lastAya = ayaEnd; } else { lastAya = ayaCount; }
                 // -1 as the end verse means the last verse of that chapter.
-                if (aya == -1) { aya = ty; }
+                if (lastAya == -1) { lastAya = ayaCount; }
 
-                for (int x = tx; x <= aya; x++)
+                for (int x = firstAya; x <= lastAya; x++)
                 {
                     // Chapters 1 and 9 never get a separate verse 0 item.
                     if (((sura == 1) && (x == 0)) || ((sura == 9) && (x == 0))) { x++; }

@@ -241,7 +241,7 @@ namespace QuranNavigator
             myFont.Dispose();
         }
             
-        private void createBackgroud()
+        private void createBackground()
         {
             obj[0].status = false;
             if (obj[0].DC != null)
@@ -296,7 +296,7 @@ namespace QuranNavigator
             StringFormat tmpstringFormat = new StringFormat();
             // The path starts at (5,5), and the bitmap adds 30 px of width and 50 px of height
             // past the path bounds so the outlined glyph is not clipped.
-            aPath.AddString(txt, tmpfont.FontFamily, (int)0, tmpfont.Size, new RectangleF(5, 5, 300, 300), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Regular, tmpfont.Size, new RectangleF(5, 5, 300, 300), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
             Bitmap tmpbitmap = new Bitmap((int)yMaxBounds.Width + 30, (int)yMaxBounds.Height + 50);
@@ -314,7 +314,7 @@ namespace QuranNavigator
             return tmpbitmap;
 
         }
-        private string[] getFileRamdomList()
+        private string[] getFileRandomList()
         {
             DirectoryInfo dir = new DirectoryInfo(Quran.proglocation + "view");
             FileInfo[] files = dir.GetFiles("*.jpg");
@@ -369,9 +369,9 @@ namespace QuranNavigator
 
 
 
-            fList = getFileRamdomList();
+            fList = getFileRandomList();
 
-            createBackgroud();
+            createBackground();
 
             ayaimage = new AyaImage();
 
@@ -449,9 +449,9 @@ namespace QuranNavigator
 
             if (sura > 0)
             {
-                int mywidth =  100;
+                int barHeight =  100;
               
-                obj[3].DC = new Bitmap(Board.Width, mywidth);
+                obj[3].DC = new Bitmap(Board.Width, barHeight);
                 Graphics g = Graphics.FromImage(obj[3].DC);
                 g.Clear(QuranSetting.Default.TitleBarColor);
                 g.Dispose();
@@ -459,15 +459,15 @@ namespace QuranNavigator
                 obj[3].Position = new Point((Board.Width - obj[3].DC.Width) / 2, 10);
                 obj[3].status = true;
 
-                mywidth =  150;
-                obj[4].DC = new Bitmap(Board.Width, mywidth);
+                barHeight =  150;
+                obj[4].DC = new Bitmap(Board.Width, barHeight);
                 g = Graphics.FromImage(obj[4].DC);
                 g.Clear(QuranSetting.Default.TitleBarColor);
                 g.Dispose();
                 maketransparent(obj[4].DC, 128);
                 // With a height of 150, the bottom bar spans y 490 to 640 on the board. The top
                 // bar spans y 10 to 110.
-                obj[4].Position = new Point((Board.Width - obj[4].DC.Width) / 2, Board.Height - mywidth);
+                obj[4].Position = new Point((Board.Width - obj[4].DC.Width) / 2, Board.Height - barHeight);
                 obj[4].status = true;
 
                 obj[28].DC = ayaimage.getBlock(sura, aya);
@@ -528,7 +528,7 @@ namespace QuranNavigator
             // number in Arabic-Indic digits.
             tmpstringFormat.SetDigitSubstitution(0x0C01, StringDigitSubstitute.National);
 
-            aPath.AddString(txt, tmpfont.FontFamily, (int)0, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Regular, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
             Bitmap tmpbitmap = new Bitmap((int)yMaxBounds.Width + 30, (int)yMaxBounds.Height + 50);
@@ -565,7 +565,7 @@ namespace QuranNavigator
             
 
             
-            aPath.AddString(txt, tmpfont.FontFamily, (int)0, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Regular, tmpfont.Size, new RectangleF(5, 5, 800, 500), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
             Bitmap tmpbitmap = new Bitmap((int)yMaxBounds.Width + 30, (int)yMaxBounds.Height + 50);
@@ -612,7 +612,7 @@ namespace QuranNavigator
             tmpstringFormat.Alignment = StringAlignment.Center;
             // The text wraps within 790 px and is centred. The bitmap is always 800 px wide, and
             // its height follows the wrapped text plus 50.
-            aPath.AddString(txt, tmpfont.FontFamily, (int)1, tmpfont.Size, new RectangleF(5, 5, 790, 500), tmpstringFormat);
+            aPath.AddString(txt, tmpfont.FontFamily, (int)FontStyle.Bold, tmpfont.Size, new RectangleF(5, 5, 790, 500), tmpstringFormat);
             tmpfont.Dispose();
             RectangleF yMaxBounds = aPath.GetBounds();
 
@@ -753,7 +753,7 @@ namespace QuranNavigator
             return newBitmap;
         }
 
-        private unsafe void clearBackgroup(Bitmap tmpbitmap, Byte transparent)
+        private unsafe void clearBackground(Bitmap tmpbitmap, Byte transparent)
         {
             System.Drawing.Imaging.PixelFormat format = System.Drawing.Imaging.PixelFormat.Format32bppArgb;
             System.Drawing.Imaging.BitmapData bitmapData = tmpbitmap.LockBits(new Rectangle(0, 0, tmpbitmap.Width, tmpbitmap.Height),
@@ -785,7 +785,7 @@ namespace QuranNavigator
             tmpbitmap.UnlockBits(bitmapData);
 
         }
-        private unsafe void removeBackgroup(Bitmap tmpbitmap)
+        private unsafe void removeBackground(Bitmap tmpbitmap)
         {
             System.Drawing.Imaging.PixelFormat format = System.Drawing.Imaging.PixelFormat.Format32bppArgb;
             System.Drawing.Imaging.BitmapData bitmapData = tmpbitmap.LockBits(new Rectangle(0, 0, tmpbitmap.Width, tmpbitmap.Height),

@@ -47,7 +47,7 @@ namespace QuranNavigator
             string textfile, tablefile;
 
             // Files are reread only when the selected translation differs from the one loaded;
-            // clearQuranTransation resets lastLang so the next call reloads.
+            // clearQuranTranslation resets lastLang so the next call reloads.
             if (lastLang != QuranSetting.Default.TranslationID)
             {
                 textfile = Quran.proglocation + "tran\\" + Quran.translationInfo[QuranSetting.Default.TranslationID].location + ".txt";
@@ -66,7 +66,7 @@ namespace QuranNavigator
             QuranTextSuraTable = null;
         }
 
-        public void clearQuranTransation()
+        public void clearQuranTranslation()
         {
             QuranTranslation = null;
             QuranTranslationSuraTable = null;
@@ -80,8 +80,8 @@ namespace QuranNavigator
 
             Quran.getAyaFromPaqe(QuranSetting.Default.Page, ref starting, ref ending);
 
-            int s1 = Quran.LineFromAya(starting.sura, starting.aya);
-            int s2 = Quran.LineFromAya(ending.sura, ending.aya);
+            int firstLine = Quran.LineFromAya(starting.sura, starting.aya);
+            int lastLine = Quran.LineFromAya(ending.sura, ending.aya);
 
             string[] sa;
 
@@ -92,10 +92,10 @@ namespace QuranNavigator
             if ((QuranSetting.Default.TranslationXtra & 1) == 1)
             {
                 sa = Quran.ReadAllLines(Quran.proglocation + @"tran\arb.txt", Encoding.GetEncoding(1256));
-                for (int i = s1; i <= s2; i++)
+                for (int i = firstLine; i <= lastLine; i++)
                 {
-                    // Each ListBox holds only the page's lines, so its index is l - s1 rather than
-                    // the file line number.
+                    // Each ListBox holds only the page's lines, so its index is l - firstLine rather
+                    // than the file line number.
                     lb.Items.Add(sa[i]);
                 }
                 sa = null;
@@ -111,7 +111,7 @@ namespace QuranNavigator
                 {
                     sa = Quran.ReadAllLines(Quran.proglocation + "tran\\" + Quran.translationInfo[i].location + ".txt", Quran.translationInfo[i].encoding); 
                     lbs[i] = new ListBox();
-                    for (int k = s1; k <= s2; k++)
+                    for (int k = firstLine; k <= lastLine; k++)
                     {
                         lbs[i].Items.Add(sa[k]);
                     }
@@ -127,7 +127,7 @@ namespace QuranNavigator
 
             int sura = 0, aya = 0;
 
-            for (int l = s1; l <= s2; l++)
+            for (int l = firstLine; l <= lastLine; l++)
             {
                 j = 1;
                 Quran.AyaFromLine(l, ref sura, ref aya);
@@ -151,7 +151,7 @@ namespace QuranNavigator
                 // j is 1 here, so this tests the Arabic bit.
                 if ((QuranSetting.Default.TranslationXtra & j) == j)
                 {
-                    htmlsb.Append("<tr><td colspan='2' valign='top' class='fArabColor' dir='rtl'>" + lb.Items[l - s1].ToString() + "</td></tr>");
+                    htmlsb.Append("<tr><td colspan='2' valign='top' class='fArabColor' dir='rtl'>" + lb.Items[l - firstLine].ToString() + "</td></tr>");
                 }
 
                 for (int i = 0; i < Quran.translationInfo.Length; i++)
@@ -165,7 +165,7 @@ namespace QuranNavigator
                     j *= 2;
                     if ((QuranSetting.Default.TranslationXtra & j) == j)
                     {
-                        string txt = lbs[i].Items[l - s1].ToString();
+                        string txt = lbs[i].Items[l - firstLine].ToString();
                         int ind = txt.IndexOf("<bookmark>");
 
                         if (ind > -1)
@@ -227,8 +227,8 @@ namespace QuranNavigator
 
             Quran.getAyaFromPaqe(QuranSetting.Default.Page, ref starting, ref ending);
 
-            int s1 = Quran.LineFromAya(starting.sura, starting.aya);
-            int s2 = Quran.LineFromAya(ending.sura, ending.aya);
+            int firstLine = Quran.LineFromAya(starting.sura, starting.aya);
+            int lastLine = Quran.LineFromAya(ending.sura, ending.aya);
 
             StringBuilder htmlsb = new StringBuilder();
 
@@ -238,7 +238,7 @@ namespace QuranNavigator
 
             int aya=0,sura=0;
 
-            for (int i = s1; i <= s2; i++)
+            for (int i = firstLine; i <= lastLine; i++)
             {
                 Quran.AyaFromLine(i, ref sura, ref aya);
                 if (aya == 1)
@@ -255,18 +255,18 @@ namespace QuranNavigator
 
                     if ((QuranSetting.Default.Style == 2) || (QuranSetting.Default.Style == 3))
                     {
-                        string g = QuranTranslationSuraTable[sura - 1];
-                        g = g.Replace("<@>", "<br>");
-                        g = g.Replace("<%>", "@");
+                        string title = QuranTranslationSuraTable[sura - 1];
+                        title = title.Replace("<@>", "<br>");
+                        title = title.Replace("<%>", "@");
                         // A sura title line splits at "@" (written as "<@>" for a line break or
                         // "<%>" for a field break); when more than one field exists the code reads
                         // fields 1 and 2, so such a line needs at least three fields.
-                        String[] i1 = g.Split('@');
-                        htmlsb.Append("<tr align='center'><td colspan='2' bgColor='#" + Color2HTML(QuranSetting.Default.TitleBarColor) + "'  class='fHeader'>" + i1[0] + "</td></tr>\r\n");
-                        if (i1.Length > 1)
+                        String[] titleFields = title.Split('@');
+                        htmlsb.Append("<tr align='center'><td colspan='2' bgColor='#" + Color2HTML(QuranSetting.Default.TitleBarColor) + "'  class='fHeader'>" + titleFields[0] + "</td></tr>\r\n");
+                        if (titleFields.Length > 1)
                         {
-                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + i1[1] + "</td></tr>\r\n");
-                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + i1[2] + "</td></tr>\r\n");
+                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + titleFields[1] + "</td></tr>\r\n");
+                            htmlsb.Append("<tr><td colspan=2 class='fSubHeader'>" + titleFields[2] + "</td></tr>\r\n");
                         }
                     }
                     // Suras 1 and 9 get no separate opening line; all others get one built from
@@ -576,18 +576,18 @@ namespace QuranNavigator
         }
 
         //faster Load file method
-        public static byte[] loadLine(string filename, int[] buff, int lineno)
+        public static byte[] loadLine(string filename, int[] lineEnds, int lineno)
         {
-            if (buff == null)
+            if (lineEnds == null)
                 return null;
             int starting_position = 0, ending_position = 0;
             if (lineno > 0)
             {
                 // Line N begins right after the CRLF that ends line N-1; line 0 begins at offset 0.
                 // With CRs at 10 and 25, line 1 covers bytes 12 to 24.
-                starting_position = buff[lineno - 1] + 2;
+                starting_position = lineEnds[lineno - 1] + 2;
             }
-            ending_position = buff[lineno];
+            ending_position = lineEnds[lineno];
             // The length excludes the ending CR, so the bytes returned carry no line break.
             int length = ending_position - starting_position;
             byte[] data = new byte[length];
@@ -612,9 +612,9 @@ namespace QuranNavigator
         /// offsets were counted in; a multi-byte encoding whose code units hold 13 in other
         /// positions would give wrong line ends.
         /// </summary>
-        public static string loadLine(string filename, int lineno, int[] buff, Encoding ec)
+        public static string loadLine(string filename, int lineno, int[] lineEnds, Encoding ec)
         {
-            return ec.GetString(loadLine(filename, buff, lineno));
+            return ec.GetString(loadLine(filename, lineEnds, lineno));
         }
 
         public static int[] loadTextFileInfo(string filename)
