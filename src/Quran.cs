@@ -225,7 +225,7 @@ namespace QuranNavigator
             return findStart(pageStart, sura, aya) + 1;
         }
 
-        public static void getAyaFromPaqe(int page, ref ayainfo first, ref ayainfo last)
+        public static void getAyaFromPage(int page, ref ayainfo first, ref ayainfo last)
         {
             first = pageStart[page - 1];
             last = endBefore(pageStart, page);

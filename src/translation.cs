@@ -78,7 +78,7 @@ namespace QuranNavigator
             Quran.ayainfo starting = new Quran.ayainfo();
             Quran.ayainfo ending = new Quran.ayainfo();
 
-            Quran.getAyaFromPaqe(QuranSetting.Default.Page, ref starting, ref ending);
+            Quran.getAyaFromPage(QuranSetting.Default.Page, ref starting, ref ending);
 
             int s1 = Quran.LineFromAya(starting.sura, starting.aya);
             int s2 = Quran.LineFromAya(ending.sura, ending.aya);
@@ -225,7 +225,7 @@ namespace QuranNavigator
             Quran.ayainfo starting = new Quran.ayainfo();
             Quran.ayainfo ending = new Quran.ayainfo();
 
-            Quran.getAyaFromPaqe(QuranSetting.Default.Page, ref starting, ref ending);
+            Quran.getAyaFromPage(QuranSetting.Default.Page, ref starting, ref ending);
 
             int s1 = Quran.LineFromAya(starting.sura, starting.aya);
             int s2 = Quran.LineFromAya(ending.sura, ending.aya);

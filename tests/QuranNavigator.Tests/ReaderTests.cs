@@ -288,7 +288,7 @@ namespace QuranNavigator.Tests
                 new[] { 50, 3, 1, 3, 9 }, new[] { 604, 112, 1, 114, 6 } })
             {
                 Quran.ayainfo first = new Quran.ayainfo(), last = new Quran.ayainfo();
-                Quran.getAyaFromPaqe(p[0], ref first, ref last);
+                Quran.getAyaFromPage(p[0], ref first, ref last);
                 Assert.Equal(new[] { p[1], p[2], p[3], p[4] }, new[] { first.sura, first.aya, last.sura, last.aya });
             }
         }
