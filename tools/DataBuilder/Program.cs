@@ -1,4 +1,4 @@
-// DataBuilder: writes the generated files of the program folder (design.md section 3) from the
+// DataBuilder: writes the generated files of the program folder from the
 // npm package quran-json and the committed tables data/pages.txt and data/parts.txt.
 // Usage: mono DataBuilder.exe <quran-json dist dir> <repo data dir> <output dir>
 using System;
