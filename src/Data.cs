@@ -132,8 +132,7 @@ namespace QuranNavigator
                 for (int x = 0; x < countField; x++)
                 {
                     int lng = br.ReadInt32();
-                    byte[] bytes = new byte[lng];
-                    bytes = br.ReadBytes(lng);
+                    byte[] bytes = br.ReadBytes(lng);
                     mycab.EncodeSd(bytes, password, true);
                     mystring[x] = ByteToString(bytes);
                 }
@@ -180,7 +179,6 @@ namespace QuranNavigator
             bw.Write(withCompress);
             //1.04          4  bytes  number of field
             bw.Write(countField);
-            Convert.ToInt32(fs.Position);
 
             int NoOfRecord = 0;
             bw.Write(NoOfRecord);
@@ -240,10 +238,8 @@ namespace QuranNavigator
             di.count = ReadInt32(fs, lng + 9 + radu);
             di.NoRecAddr = lng + 9 + radu;
             fs.Seek(-8, SeekOrigin.End);
-            int startAddr = br.ReadInt32();
-            di.firstRow = startAddr;
-            int EndAddr = br.ReadInt32();
-            di.lastRow = EndAddr;
+            di.firstRow = br.ReadInt32();
+            di.lastRow = br.ReadInt32();
 
             br.Close();
             fs.Close();
