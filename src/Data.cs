@@ -26,7 +26,7 @@ namespace QuranNavigator
             public bool isOpening;
             Cab mycab;
             BinaryReader br;
-            string[] mystring;
+            string[] fields;
 
             public void moveNext()
             {
@@ -67,7 +67,7 @@ namespace QuranNavigator
                 {
                     db = new FileStream(src, FileMode.Open, FileAccess.ReadWrite);
                     br = new BinaryReader(db);
-                    mystring = new string[countField];
+                    fields = new string[countField];
 
                 }
                 db.Position = firstRow;
@@ -94,9 +94,8 @@ namespace QuranNavigator
                 bool hasRec = true;
                 int prevRow = 0;
                 int nextRow = 0;
-                int bytesRemaining = 0;
 
-                bytesRemaining = lastRow; //start to end
+                int oldLastRow = lastRow; //start to end
                 lastRow = Convert.ToInt32(db.Position);//current row contain no movement
 
                 BinaryWriter bw = new BinaryWriter(db);
@@ -116,7 +115,7 @@ namespace QuranNavigator
                 bw.Write(lastRow);
                 db.Position = lastRow + 1;//for end row
 
-                bw.Write(bytesRemaining);//now last row  (for next record) (recursive)// chain functionality
+                bw.Write(oldLastRow);//now last row  (for next record) (recursive)// chain functionality
                 bw.Write(nextRow);
 
                 db.Position = NoRecAddr;
@@ -134,10 +133,10 @@ namespace QuranNavigator
                     int lng = br.ReadInt32();
                     byte[] bytes = br.ReadBytes(lng);
                     mycab.EncodeSd(bytes, password, true);
-                    mystring[x] = ByteToString(bytes);
+                    fields[x] = ByteToString(bytes);
                 }
                 db.Position = current;
-                return mystring;
+                return fields;
             }
 
             byte[] StringToByte(string Text)
@@ -232,11 +231,11 @@ namespace QuranNavigator
 
 
             int lng = crypto.Length;
-            int radu = randomInt * 4;
-            di.isCompress = ReadBool(fs, lng + 4 + radu);
-            di.countField = ReadInt32(fs, lng + 5 + radu);
-            di.count = ReadInt32(fs, lng + 9 + radu);
-            di.NoRecAddr = lng + 9 + radu;
+            int randomSize = randomInt * 4;
+            di.isCompress = ReadBool(fs, lng + 4 + randomSize);
+            di.countField = ReadInt32(fs, lng + 5 + randomSize);
+            di.count = ReadInt32(fs, lng + 9 + randomSize);
+            di.NoRecAddr = lng + 9 + randomSize;
             fs.Seek(-8, SeekOrigin.End);
             di.firstRow = br.ReadInt32();
             di.lastRow = br.ReadInt32();
