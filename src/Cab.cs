@@ -61,14 +61,14 @@ namespace QuranNavigator
             }
             return null;
         }
-        public byte[] ExportRawString(CabInfo usercab, int lineno)
+        public byte[] ExportRawString(CabInfo usercab, int cabID)
         {
-            if (!(usercab.isReady) || lineno < 0 || lineno > usercab.count - 1)
+            if (!(usercab.isReady) || cabID < 0 || cabID > usercab.count - 1)
             {
                 return null;
             }
 
-            return extractFile2Byte(usercab.src, usercab.Files[lineno].startPos, usercab.Files[lineno].size, usercab.password, usercab.isCompress);
+            return extractFile2Byte(usercab.src, usercab.Files[cabID].startPos, usercab.Files[cabID].size, usercab.password, usercab.isCompress);
         }
         public void ExportFile(CabInfo usercab, string path, int no)
         {
@@ -345,10 +345,10 @@ namespace QuranNavigator
                 bw.Write(_stamp);
                 //1.00 compress marker
                 int lng2 = crypto.Length;
-                byte[] bytes2 = new byte[lng2];
-                Array.Copy(crypto, bytes2, lng2);
-                EncodeSd(bytes2, password, false);
-                bw.Write(bytes2);//stamp
+                byte[] crypto2 = new byte[lng2];
+                Array.Copy(crypto, crypto2, lng2);
+                EncodeSd(crypto2, password, false);
+                bw.Write(crypto2);//stamp
 
                 bw.Write(withCompress);
                 //1.1 total files
@@ -603,12 +603,12 @@ namespace QuranNavigator
             }
             return null;
         }
-        private byte[] CompressByte(byte[] buffer, CompressionMode comPress)
+        private byte[] CompressByte(byte[] buffer, CompressionMode mode)
         {
             string fname1 = Path.GetTempPath() + "tmp.dir";
             string fname2 = Path.GetTempPath() + "tmp2.dir";
             File.WriteAllBytes(fname1, buffer);
-            if (comPress == CompressionMode.Compress)
+            if (mode == CompressionMode.Compress)
             {
                 CompressFile(fname1, fname2);
             }
