@@ -380,8 +380,7 @@ namespace QuranNavigator
                     }
                 }
                 File.Delete(fname);
-                int startFileSize =0;
-                startFileSize=Convert.ToInt32(fs.Position);//2.content files size
+                int startFileSize=Convert.ToInt32(fs.Position);//2.content files size
                 for (int x = 0; x < lng; x++)
                 {
                     bw.Write(filesize[x]);
