@@ -31,9 +31,8 @@ namespace QuranNavigator
             public void moveNext()
             {
                 int r = Convert.ToInt32(db.Position);//current row contain no movement
-                int prev = 0;
                 bool hasRec = br.ReadBoolean();//1 byte read one byte //return hasRec & nextRow & prevoiusRow properties
-                prev = br.ReadInt32();
+                int prev = br.ReadInt32();
                 int next = br.ReadInt32();//4 byte read four byte
                 db.Position = next;//current position is next
 
@@ -41,9 +40,8 @@ namespace QuranNavigator
             public void movePrevious()
             {
                 int r = Convert.ToInt32(db.Position);//current row contain no movement
-                int prev = 0;
                 bool hasRec = br.ReadBoolean();//1 byte read one byte //return hasRec & nextRow & prevoiusRow properties
-                prev = br.ReadInt32();
+                int prev = br.ReadInt32();
                 int next = br.ReadInt32();//4 byte read four byte
                 db.Position = prev;//current position is previous
             }
@@ -105,8 +103,7 @@ namespace QuranNavigator
                 for (int x = 0; x < countField; x++)
                 {
                     byte[] bytes = StringToByte(strRow[x]);
-                    prevRow = bytes.Length;
-                    bw.Write(prevRow);
+                    bw.Write(bytes.Length);
                     mycab.EncodeSd(bytes, password, false);
                     bw.Write(bytes);
                 }
