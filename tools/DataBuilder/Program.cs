@@ -290,8 +290,7 @@ namespace QuranNavigator.DataBuilder
             using (var bmp = new Bitmap(width, height))
             {
                 using (var g = Graphics.FromImage(bmp)) g.Clear(color);
-                string path = Out(file);
-                bmp.Save(path, format);
+                bmp.Save(Out(file), format);
             }
         }
 
