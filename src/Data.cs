@@ -26,14 +26,13 @@ namespace QuranNavigator
             public bool isOpening;
             Cab mycab;
             BinaryReader br;
-            string[] mystring;
+            string[] fields;
 
             public void moveNext()
             {
                 int r = Convert.ToInt32(db.Position);//current row contain no movement
-                int prev = 0;
                 bool hasRec = br.ReadBoolean();//1 byte read one byte //return hasRec & nextRow & prevoiusRow properties
-                prev = br.ReadInt32();
+                int prev = br.ReadInt32();
                 int next = br.ReadInt32();//4 byte read four byte
                 db.Position = next;//current position is next
 
@@ -41,9 +40,8 @@ namespace QuranNavigator
             public void movePrevious()
             {
                 int r = Convert.ToInt32(db.Position);//current row contain no movement
-                int prev = 0;
                 bool hasRec = br.ReadBoolean();//1 byte read one byte //return hasRec & nextRow & prevoiusRow properties
-                prev = br.ReadInt32();
+                int prev = br.ReadInt32();
                 int next = br.ReadInt32();//4 byte read four byte
                 db.Position = prev;//current position is previous
             }
@@ -67,7 +65,7 @@ namespace QuranNavigator
                 {
                     db = new FileStream(src, FileMode.Open, FileAccess.ReadWrite);
                     br = new BinaryReader(db);
-                    mystring = new string[countField];
+                    fields = new string[countField];
 
                 }
                 db.Position = firstRow;
@@ -94,9 +92,8 @@ namespace QuranNavigator
                 bool hasRec = true;
                 int prevRow = 0;
                 int nextRow = 0;
-                int bytesRemaining = 0;
 
-                bytesRemaining = lastRow; //start to end
+                int oldLastRow = lastRow; //start to end
                 lastRow = Convert.ToInt32(db.Position);//current row contain no movement
 
                 BinaryWriter bw = new BinaryWriter(db);
@@ -106,8 +103,7 @@ namespace QuranNavigator
                 for (int x = 0; x < countField; x++)
                 {
                     byte[] bytes = StringToByte(strRow[x]);
-                    prevRow = bytes.Length;
-                    bw.Write(prevRow);
+                    bw.Write(bytes.Length);
                     mycab.EncodeSd(bytes, password, false);
                     bw.Write(bytes);
                 }
@@ -116,7 +112,7 @@ namespace QuranNavigator
                 bw.Write(lastRow);
                 db.Position = lastRow + 1;//for end row
 
-                bw.Write(bytesRemaining);//now last row  (for next record) (recursive)// chain functionality
+                bw.Write(oldLastRow);//now last row  (for next record) (recursive)// chain functionality
                 bw.Write(nextRow);
 
                 db.Position = NoRecAddr;
@@ -132,13 +128,12 @@ namespace QuranNavigator
                 for (int x = 0; x < countField; x++)
                 {
                     int lng = br.ReadInt32();
-                    byte[] bytes = new byte[lng];
-                    bytes = br.ReadBytes(lng);
+                    byte[] bytes = br.ReadBytes(lng);
                     mycab.EncodeSd(bytes, password, true);
-                    mystring[x] = ByteToString(bytes);
+                    fields[x] = ByteToString(bytes);
                 }
                 db.Position = current;
-                return mystring;
+                return fields;
             }
 
             byte[] StringToByte(string Text)
@@ -180,7 +175,6 @@ namespace QuranNavigator
             bw.Write(withCompress);
             //1.04          4  bytes  number of field
             bw.Write(countField);
-            Convert.ToInt32(fs.Position);
 
             int NoOfRecord = 0;
             bw.Write(NoOfRecord);
@@ -234,16 +228,14 @@ namespace QuranNavigator
 
 
             int lng = crypto.Length;
-            int radu = randomInt * 4;
-            di.isCompress = ReadBool(fs, lng + 4 + radu);
-            di.countField = ReadInt32(fs, lng + 5 + radu);
-            di.count = ReadInt32(fs, lng + 9 + radu);
-            di.NoRecAddr = lng + 9 + radu;
+            int randomSize = randomInt * 4;
+            di.isCompress = ReadBool(fs, lng + 4 + randomSize);
+            di.countField = ReadInt32(fs, lng + 5 + randomSize);
+            di.count = ReadInt32(fs, lng + 9 + randomSize);
+            di.NoRecAddr = lng + 9 + randomSize;
             fs.Seek(-8, SeekOrigin.End);
-            int startAddr = br.ReadInt32();
-            di.firstRow = startAddr;
-            int EndAddr = br.ReadInt32();
-            di.lastRow = EndAddr;
+            di.firstRow = br.ReadInt32();
+            di.lastRow = br.ReadInt32();
 
             br.Close();
             fs.Close();

@@ -1,4 +1,4 @@
-// DataBuilder: writes the generated files of the program folder (design.md section 3) from the
+// DataBuilder: writes the generated files of the program folder from the
 // npm package quran-json and the committed tables data/pages.txt and data/parts.txt.
 // Usage: mono DataBuilder.exe <quran-json dist dir> <repo data dir> <output dir>
 using System;
@@ -290,8 +290,7 @@ namespace QuranNavigator.DataBuilder
             using (var bmp = new Bitmap(width, height))
             {
                 using (var g = Graphics.FromImage(bmp)) g.Clear(color);
-                string path = Out(file);
-                bmp.Save(path, format);
+                bmp.Save(Out(file), format);
             }
         }
 
