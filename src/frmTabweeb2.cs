@@ -180,7 +180,6 @@ namespace QuranNavigator
         int SearchString(string text)
         {
 
-            TreeNode[] findtree = treeView1.Nodes.Find(text, true);
             System.Text.StringBuilder sb = new StringBuilder();
             for (int i = 0; i < st.TitleString.Length; i++)
             {
