@@ -26,7 +26,7 @@ namespace QuranNavigator
         public void CreateTree()
         {
             List<string> titles = new List<string>();
-            List<string> list = new List<string>();
+            List<string> refList = new List<string>();
             TreeNode[] last = new TreeNode[8];
             tree.Nodes.Clear();
             foreach (string line in Quran.ReadAllLines(Quran.proglocation + "data\\title.txt", Encoding.UTF8))
@@ -41,7 +41,7 @@ namespace QuranNavigator
                 n.ImageIndex = f.Length > 1 ? 2 : 0;
                 n.SelectedImageIndex = f.Length > 1 ? 3 : 1;
                 titles.Add(f[0]);
-                list.Add(f.Length > 1 ? f[1] : "");
+                refList.Add(f.Length > 1 ? f[1] : "");
                 if (depth == 0)
                     tree.Nodes.Add(n);
                 else
@@ -49,7 +49,7 @@ namespace QuranNavigator
                 last[depth] = n;
             }
             TitleString = titles.ToArray();
-            refs = list.ToArray();
+            refs = refList.ToArray();
         }
 
         /// <summary>
