@@ -52,15 +52,15 @@ namespace QuranNavigator
             refs = refList.ToArray();
         }
 
-        /// <summary>
-        /// The page of a topic: each aya's Arabic text linked as "x[sura]:[aya]", followed by its
-        /// translation.
-        /// </summary>
         static string enc(string text)
         {
             return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
         }
 
+        /// <summary>
+        /// The page of a topic: each aya's Arabic text linked as "x[sura]:[aya]", followed by its
+        /// translation.
+        /// </summary>
         public string HTMLString(string tag)
         {
             int i = Quran.val(tag);
