@@ -38,7 +38,7 @@ namespace QuranNavigator
             button1 = new Button();
             button2 = new Button();
             SuspendLayout();
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < swatch.Length; i++)
             {
                 Label l = new Label();
                 l.AutoSize = true;
@@ -89,7 +89,7 @@ namespace QuranNavigator
             QuranSetting s = QuranSetting.Default;
             Color[] c = { s.BackColor, s.ForeColor, s.MouseOnColor, s.RecitingColor, s.SignColor,
                 s.AyaColor, s.TitleBarColor, s.BarMoveColor, s.BarSelectColor };
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < swatch.Length; i++)
                 swatch[i].BackColor = c[i];
         }
 
@@ -123,8 +123,8 @@ namespace QuranNavigator
 
         private void button2_Click(object sender, EventArgs e)
         {
-            string[] groups = new string[9];
-            for (int i = 0; i < 9; i++)
+            string[] groups = new string[swatch.Length];
+            for (int i = 0; i < swatch.Length; i++)
             {
                 Color c = swatch[i].BackColor;
                 groups[i] = c.R + "," + c.G + "," + c.B;
