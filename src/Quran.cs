@@ -110,7 +110,7 @@ namespace QuranNavigator
             soundlocation = proglocation + "Sound\\";
 
             int line = 1;
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < SuraTable.Length; i++)
             {
                 SuraTable[i].ayaCount = ayaCounts[i];
                 SuraTable[i].line = line;
@@ -168,7 +168,7 @@ namespace QuranNavigator
         {
             string folder = proglocation + "lang\\" + langInfo[QuranSetting.Default.LanguageID].location + "\\";
             string[] titles = ReadAllLines(folder + "chapters.inf", Encoding.Unicode);
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < SuraTable.Length; i++)
                 SuraTable[i].strTitle = titles[i];
             allstring = ReadAllLines(folder + "strings.txt", Encoding.UTF8);
         }

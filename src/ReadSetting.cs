@@ -134,7 +134,7 @@ namespace QuranNavigator
             radioButton2.Text = Quran.allstring[89];
             comboBox1.BackColor = comboBox2.BackColor = QuranSetting.Default.BackColor;
             comboBox1.ForeColor = comboBox2.ForeColor = QuranSetting.Default.ForeColor;
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < Quran.SuraTable.Length; i++)
                 comboBox1.Items.Add((i + 1) + ". " + Quran.SuraTable[i].strTitle);
             // Captions 42..71 are "Part 1".."Part 30".
             for (int i = 1; i <= 30; i++)

@@ -111,7 +111,7 @@ namespace QuranNavigator
         private void frmCopy_Load(object sender, EventArgs e)
         {
             Text = Quran.allstring[9].TrimEnd('.');
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < Quran.SuraTable.Length; i++)
                 comboBox1.Items.Add((i + 1) + ". " + Quran.SuraTable[i].strTitle);
             if (curSura < 1 || curSura > 114) curSura = 1;
             comboBox1.SelectedIndex = curSura - 1;

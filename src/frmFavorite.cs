@@ -154,7 +154,7 @@ namespace QuranNavigator
             label4.Text = Quran.allstring[5];
             label5.Text = Quran.allstring[25];
             label6.Text = Quran.allstring[22];
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < Quran.SuraTable.Length; i++)
             {
                 string s = (i + 1).ToString() + "- " + Quran.SuraTable[i].strTitle;
                 comboBox1.Items.Add(s);

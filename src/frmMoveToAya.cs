@@ -88,7 +88,7 @@ namespace QuranNavigator
         private void frmMoveToAya_Load(object sender, EventArgs e)
         {
             Text = Quran.allstring[77].TrimEnd('.');
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < Quran.SuraTable.Length; i++)
                 comboBox1.Items.Add((i + 1).ToString() + " - " + Quran.SuraTable[i].strTitle);
             // Selecting the sura fills comboBox2 with its ayas.
             comboBox1.SelectedIndex = curSura - 1;

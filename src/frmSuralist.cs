@@ -59,7 +59,7 @@ namespace QuranNavigator
             ForeColor = QuranSetting.Default.ForeColor;
             listBox1.BackColor = QuranSetting.Default.BackColor;
             listBox1.ForeColor = QuranSetting.Default.ForeColor;
-            for (int i = 0; i < 114; i++)
+            for (int i = 0; i < Quran.SuraTable.Length; i++)
                 listBox1.Items.Add((i + 1).ToString() + " - " + Quran.SuraTable[i].strTitle);
         }
 
