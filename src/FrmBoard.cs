@@ -688,27 +688,27 @@ namespace QuranNavigator
             // first, and any other style closes it.
             if (QuranSetting.Default.Style == 4)
             {
-                if (Quran.frmTrasList != null)
+                if (Quran.frmTransList != null)
                 {
-                    if (!Quran.frmTrasList.IsDisposed)
-                       Quran.frmTrasList.Dispose();
+                    if (!Quran.frmTransList.IsDisposed)
+                       Quran.frmTransList.Dispose();
 
-                    Quran.frmTrasList = null;
+                    Quran.frmTransList = null;
                 }
 
-                Quran.frmTrasList = new frmTranslationList();
-                Quran.frmTrasList.Show(this);
+                Quran.frmTransList = new frmTranslationList();
+                Quran.frmTransList.Show(this);
 
 
             }
             else
             {
-                if (Quran.frmTrasList != null)
+                if (Quran.frmTransList != null)
                 {
-                    if (!Quran.frmTrasList.IsDisposed)
-                        Quran.frmTrasList.Dispose();
+                    if (!Quran.frmTransList.IsDisposed)
+                        Quran.frmTransList.Dispose();
 
-                    Quran.frmTrasList = null;
+                    Quran.frmTransList = null;
                 }
             }
 

@@ -48,7 +48,7 @@ namespace QuranNavigator
         }
 
         public static FrmBoard frmBoard;
-        public static frmTranslationList frmTrasList;
+        public static frmTranslationList frmTransList;
         public static string proglocation = Application.StartupPath + Path.DirectorySeparatorChar;
         public static string soundlocation = "";
 

@@ -661,14 +661,14 @@ namespace QuranNavigator
             {
                 // Only one translation list exists at a time. Any earlier instance is disposed and
                 // replaced.
-                if (Quran.frmTrasList != null)
+                if (Quran.frmTransList != null)
                 {
-                    if (Quran.frmTrasList.IsDisposed == false)
-                        Quran.frmTrasList.Dispose();
-                    Quran.frmTrasList = null;
+                    if (Quran.frmTransList.IsDisposed == false)
+                        Quran.frmTransList.Dispose();
+                    Quran.frmTransList = null;
                 }
-                Quran.frmTrasList = new frmTranslationList();
-                Quran.frmTrasList.Show(Quran.frmBoard);
+                Quran.frmTransList = new frmTranslationList();
+                Quran.frmTransList.Show(Quran.frmBoard);
             }
             if (Tg == 33)
             {

@@ -61,7 +61,7 @@ namespace QuranNavigator.Tests
                 Assert.Equal(page, d.qsd != null);
                 if (page) Assert.Equal(twoPages, d.qsd.doublepage);
                 Assert.Null(d.mySlide);
-                Assert.Equal(style == 4, Quran.frmTrasList != null && Quran.frmTrasList.Visible);
+                Assert.Equal(style == 4, Quran.frmTransList != null && Quran.frmTransList.Visible);
             }
             finally
             {

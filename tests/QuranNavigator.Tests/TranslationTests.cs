@@ -111,7 +111,7 @@ namespace QuranNavigator.Tests
             {
                 Open(2, 1);
                 Menu("Menu_Click", "96");
-                frmTranslationList list = Quran.frmTrasList;
+                frmTranslationList list = Quran.frmTransList;
                 Assert.True(list.listBox1.Visible);
                 Assert.False(list.checkedListBox1.Visible);
                 Assert.Equal(Quran.translationInfo.Length, list.listBox1.Items.Count);
@@ -125,7 +125,7 @@ namespace QuranNavigator.Tests
             finally
             {
                 S.TranslationID = 0;
-                Quran.frmTrasList.Dispose();
+                Quran.frmTransList.Dispose();
                 B.Style = 1;
             }
         }
@@ -139,7 +139,7 @@ namespace QuranNavigator.Tests
                 Open(1, 2);
                 // Style 4 opens the check list: item i is bit i+1; bit 0 (Arabic) is not listed.
                 B.Style = 4;
-                CheckedListBox list = Quran.frmTrasList.checkedListBox1;
+                CheckedListBox list = Quran.frmTransList.checkedListBox1;
                 Assert.True(list.Visible);
                 Assert.Equal(new[] { 0 }, list.CheckedIndices.Cast<int>().ToArray());
 
@@ -176,7 +176,7 @@ namespace QuranNavigator.Tests
                 B.Style = 1;
                 S.TranslationXtra = 3;
             }
-            Assert.Null(Quran.frmTrasList);
+            Assert.Null(Quran.frmTransList);
         }
 
         [Fact]
