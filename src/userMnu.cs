@@ -663,9 +663,8 @@ namespace QuranNavigator
 
                 loadMenu();
 
-                int screenHeight, screenWidth;
-                screenHeight = Screen.PrimaryScreen.WorkingArea.Height;
-                screenWidth = Screen.PrimaryScreen.WorkingArea.Width;
+                int screenHeight = Screen.PrimaryScreen.WorkingArea.Height;
+                int screenWidth = Screen.PrimaryScreen.WorkingArea.Width;
                 // If the menu would run past the right edge, the first menu is pushed flush
                 // against that edge. Later menus flip to the left of the main menu's rectangle
                 // instead. If that goes below zero, they fall back to the right edge.
