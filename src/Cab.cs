@@ -679,7 +679,7 @@ namespace QuranNavigator
                 sourceStream = new FileStream(sourceFile, FileMode.Open);
                 compressedStream = new GZipStream(sourceStream, CompressionMode.Decompress, true);
                 fileLengthBuffer = new byte[4];
-                int position = (Int32)sourceStream.Length - 4;
+                int position = Math.Max((Int32)sourceStream.Length - 4, 0);
                 sourceStream.Position = position;
                 sourceStream.Read(fileLengthBuffer, 0, 4);
                 sourceStream.Position = 0;

@@ -47,10 +47,19 @@ namespace QuranNavigator.Tests
 
             // compactFile keeps its temp file on the desktop, which a test host may lack.
             Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
-            cab.compactFile(new[] { dir + "1.txt", dir + "2.txt" }, archive, "pw", true, dir.Length);
+            File.WriteAllBytes(dir + "0.txt", new byte[0]);
+            cab.compactFile(new[] { dir + "1.txt", dir + "0.txt", dir + "2.txt" }, archive, "pw", true, dir.Length);
             info = cab.getCabInfo(archive, "pw");
             Assert.True(info.isCompress);
             Assert.Equal(second, cab.ExportRawString(info, "2.txt"));
+            Assert.Empty(cab.ExportRawString(info, "0.txt"));
+            Directory.Delete(all, true);
+            Assert.True(cab.ExportFile(info, one, "0.txt"));
+            cab.ExportFiles(info, all);
+            Assert.Empty(File.ReadAllBytes(Path.Combine(one, "0.txt")));
+            Assert.Empty(File.ReadAllBytes(Path.Combine(all, "0.txt")));
+            Assert.Equal(first, File.ReadAllBytes(Path.Combine(all, "1.txt")));
+            Assert.Equal(second, File.ReadAllBytes(Path.Combine(all, "2.txt")));
         }
 
         [Fact]
